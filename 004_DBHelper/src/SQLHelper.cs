@@ -419,5 +419,78 @@ namespace DBHelper
             cmd.Parameters.Clear();
             return temp;
         }
+
+        #region 按连接字符串执行（每次使用独立连接）
+        /// <summary>
+        /// 数据库连接字符串
+        /// </summary>
+        public static string connectionString = string.Empty;
+        /// <summary>
+        /// 执行SQL语句，返回影响的记录数
+        /// </summary>
+        public static int ExecuteSql(string SQLString, params SqlParameter[] cmdParms)
+        {
+            using (SqlConnection connection = new SqlConnection(connectionString))
+            using (SqlCommand cmd = new SqlCommand(SQLString, connection))
+            {
+                cmd.Parameters.AddRange(cmdParms);
+                connection.Open();
+                int rows = cmd.ExecuteNonQuery();
+                cmd.Parameters.Clear();
+                return rows;
+            }
+        }
+        /// <summary>
+        /// 执行查询语句，返回SqlDataReader（关闭reader时关闭连接）
+        /// </summary>
+        public static SqlDataReader ExecuteReader(string strSQL)
+        {
+            SqlConnection connection = new SqlConnection(connectionString);
+            SqlCommand cmd = new SqlCommand(strSQL, connection);
+            try
+            {
+                connection.Open();
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                connection.Close();
+                throw;
+            }
+        }
+        /// <summary>
+        /// 执行查询语句，返回DataSet
+        /// </summary>
+        public static DataSet Query(string SQLString, params SqlParameter[] cmdParms)
+        {
+            using (SqlConnection connection = new SqlConnection(connectionString))
+            using (SqlDataAdapter da = new SqlDataAdapter(SQLString, connection))
+            {
+                da.SelectCommand.Parameters.AddRange(cmdParms);
+                DataSet ds = new DataSet();
+                da.Fill(ds, "ds");
+                da.SelectCommand.Parameters.Clear();
+                return ds;
+            }
+        }
+        /// <summary>
+        /// 查询是否有记录
+        /// </summary>
+        public static bool Exists(string strSql, params SqlParameter[] cmdParms)
+        {
+            using (SqlConnection connection = new SqlConnection(connectionString))
+            using (SqlCommand cmd = new SqlCommand(strSql, connection))
+            {
+                cmd.Parameters.AddRange(cmdParms);
+                connection.Open();
+                using (SqlDataReader reader = cmd.ExecuteReader())
+                {
+                    bool has = reader.Read();
+                    cmd.Parameters.Clear();
+                    return has;
+                }
+            }
+        }
+        #endregion
     }
 }

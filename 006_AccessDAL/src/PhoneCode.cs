@@ -1,81 +1,111 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-
+using System.Data.OleDb;
+using Module;
+using IDAL;
+using DBHelper;
 namespace AccessDAL
 {
-    /// <summary>
-    /// SMS phone numbers kept in t_gsm and grouped by _type.
-    /// </summary>
-    public class PhoneCode:IDAL.IPhoneCode
+    public class PhoneCode:IPhoneCode
     {
-        public PhoneCode(string conn)
-        {
-            DBHelper.ACCESS.ConnectDB(conn);
-        }
+        public PhoneCode(string conn) { DbHelperOleDb.connectionString = conn; }
+        #region IPhoneCode 成员
 
-        public bool AddItem(Module.PhoneCodeInfo item)
+        public bool Delete()
         {
-            // The column list and paras must stay in the same order, because OleDb binds by
-            // position.
-            string strSql = "insert into t_gsm (_tel,_memo,_type) values(@_tel,@_memo,@_type)";
-            System.Data.OleDb.OleDbParameter[] paras =
+            string sql = "delete from t_gsm ";
+            try
             {
-                new System.Data.OleDb.OleDbParameter("@_tel",System.Data.OleDb.OleDbType.VarChar,255),
-                new System.Data.OleDb.OleDbParameter("@_memo",System.Data.OleDb.OleDbType.VarChar,255),
-                new System.Data.OleDb.OleDbParameter("@_type",System.Data.OleDb.OleDbType.VarChar,10)
-            };
-            paras[0].Value = item.Number;
-            paras[1].Value = item.Memo;
-            paras[2].Value = item.Type;
-            int result = DBHelper.ACCESS.ExecuteNonQuery(DBHelper.ACCESS.Connect, strSql,paras);
-            if (result>=1)
-            {
-                return true;
+                int result = DbHelperOleDb.ExecuteSql(sql);
+                if (result > 0)
+                    return true;
+                else
+                    return false;
             }
-            return false;
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
+            }
         }
 
-        public IList<Module.PhoneCodeInfo> GetItem(string type)
+        public bool AddItem(PhoneCodeInfo item)
         {
-            string strSql = "select * from t_gsm where [_type]=@_type";
-            System.Data.OleDb.OleDbParameter[] paras =
+            string sql = @"insert into t_gsm (_tel,_memo,_type) values(@_tel,@_memo,@_type)";
+            OleDbParameter[] parameters = {
+                    new OleDbParameter("@_tel",OleDbType.VarChar,255),
+                    new OleDbParameter("@_memo",OleDbType.VarChar,255),
+                    new OleDbParameter("@_type",OleDbType.VarChar,10)
+                                          };
+            parameters[0].Value = item.Number;
+            parameters[1].Value = item.Memo;
+            parameters[2].Value = item.Type;
+            try
             {
-                new System.Data.OleDb.OleDbParameter("@_type",System.Data.OleDb.OleDbType.VarChar,10)
-            };
-            // A null type is matched as an empty string. It finds rows whose _type is '' but never
-            // rows where it is NULL.
-            paras[0].Value = type ?? string.Empty;
-            IList<Module.PhoneCodeInfo> result = new List<Module.PhoneCodeInfo>();
-           using (System.Data.OleDb.OleDbDataReader reader= DBHelper.ACCESS.ExecuteReader(DBHelper.ACCESS.Connect, strSql, paras))
-           {
-               if (reader != null)
-               {
-                   while (reader.Read())
-                   {
-                       Module.PhoneCodeInfo model = new Module.PhoneCodeInfo();
-                       // A DBNull _id makes int.Parse throw. _type is not copied into the model.
-                       model.ID = int.Parse(reader["_id"].ToString());
-                       model.Number = reader["_tel"].ToString();
-                       model.Memo = reader["_memo"].ToString();
-                       result.Add(model);
-                   }
-                   return result;
-               }
-           }
-            // Null only when the reader is null; no matches give an empty list.
-            return null;
+                int result = DbHelperOleDb.ExecuteSql(sql, parameters);
+                if (result < 1)
+                    return false;
+                else
+                    return true;
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
+            }
+            
+        }
+
+        public IList<PhoneCodeInfo> GetItem(string type)
+        {
+            string sql = @"select * from t_gsm where [_type]='"+(type ?? "").Replace("'", "''")+"'";
+            IList<PhoneCodeInfo> items = new List<PhoneCodeInfo>();
+            try
+            {
+                using(OleDbDataReader item_reader=DbHelperOleDb.ExecuteReader(sql))
+                {
+                    if (item_reader != null)
+                    {
+                        
+                        while (item_reader.Read())
+                        {
+                            PhoneCodeInfo item = new PhoneCodeInfo();
+                            item.ID = int.Parse(item_reader["_id"].ToString());
+                            item.Number = item_reader["_tel"].ToString();
+                            item.Memo = item_reader["_memo"].ToString();
+                            items.Add(item);
+                        }
+                        return items;
+                    }
+                    
+                }
+                return null;
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
+            }
         }
 
         public void Delete(string id)
         {
-            string strSql = "delete * from t_gsm where [_id]=@_id";
-            System.Data.OleDb.OleDbParameter[] paras =
+            try
             {
-                new System.Data.OleDb.OleDbParameter("@_id",System.Data.OleDb.OleDbType.Integer)
-            };
-            paras[0].Value = id;
-            DBHelper.ACCESS.ExecuteNonQuery(DBHelper.ACCESS.Connect, strSql,paras);
+                string sql = "delete * from t_gsm where [_id]=" + int.Parse(id);
+                DbHelperOleDb.ExecuteSql(sql);
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
+            }
         }
+
+        #endregion
+
+        #region IDisposable 成员
+
+        public void Dispose()
+        {
+        }
+
+        #endregion
     }
 }

@@ -1,113 +1,127 @@
-using System.Web;
-using System.Web.Security;
-using System.Web.UI;
-using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
-using System.Web.UI.HtmlControls;
-using System.Data.OleDb;
+using System;
 using System.Collections.Generic;
-using DBHelper;
+using System.Linq;
+using IDAL;
+using System.Data.OleDb;
 using Module;
-
+using DBHelper;
 namespace AccessDAL
 {
-   public class Ring :IDAL.IRing
+    public class Ring:IDAL.IRing
     {
-        public Ring(string conn)
+        #region IRing 成员
+
+        public void Dispose()
         {
-            ACCESS.ConnectDB(conn);
-        }
-        /// <summary>
-        /// 删除
-        /// </summary>
-        public void Delete(string id)
-        {
-            string sql = "delete * from tab_ring where [_id]=@id";
-            OleDbParameter[] parms ={   
-                    new OleDbParameter("@id",OleDbType.Integer)
-            };
-            parms[0].Value = id;
-            ACCESS.ExecuteNonQuery(ACCESS.Connect, sql, parms);
         }
 
-        /// <summary>
-        /// 查询列表数据
-        /// </summary>
+        #endregion
+        public Ring(string conn) { DbHelperOleDb.connectionString = conn; }
+        #region IRing 成员
+
+        public void Delete(string id)
+        {
+            try
+            {
+                string sql = @"delete * from tab_ring where [id]=" + int.Parse(id);
+                DbHelperOleDb.ExecuteSql(sql);
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
+            }
+        }
+
         public IList<RingInfo> GetMoudles(string where)
         {
             string sql;
             if (string.IsNullOrEmpty(where))
             {
-                sql = "select * from tab_ring";
+                sql = @"select * from tab_ring";
             }
             else
             {
-                sql = "select * from tab_ring where " + where;
+                sql = @"select * from tab_ring where " + where;
             }
-            IList<RingInfo> list = new List<RingInfo>();
-            using (OleDbDataReader dr = ACCESS.ExecuteReader(ACCESS.Connect, sql))
+            IList<RingInfo> items = new List<RingInfo>();
+            try
             {
-                if (dr != null)
+                using (OleDbDataReader reader = DbHelperOleDb.ExecuteReader(sql))
                 {
-                    while (dr.Read())
+                    if (reader != null)
                     {
-                        RingInfo item = new RingInfo();
-                        item.AskContex=dr["askcontex"].ToString();
-                        item.Number = dr["ringnumber"].ToString();
-                        item.RingTime = dr["asktime"].ToString();
-                        list.Add(item);
+                         while(reader.Read())
+                        {
+                            RingInfo item = new RingInfo();
+                            item.AskContex = reader["askcontex"].ToString();
+                            item.Number = reader["ringnumber"].ToString();
+                            item.RingTime = reader["asktime"].ToString();
+                            items.Add(item);
+                        }
+                         return items;
                     }
-                    return list;
+                    else
+                        return null;
                 }
-                else
-                    return null;
             }
-
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
+            }
         }
 
-        /// <summary>
-        /// 添加数据
-        /// </summary>
         public bool AddItem(RingInfo item)
         {
-            string sql = "insert into tab_ring (asktime,askcontex,ringnumber) values(@asktime,@askcontex,@ringnumber)";
-            OleDbParameter[] parms ={   
-                new OleDbParameter("@asktime",OleDbType.VarChar,50),
-                new OleDbParameter("@askcontex",OleDbType.VarChar,50),
-                new OleDbParameter("@ringnumber",OleDbType.VarChar,50),
-            };
-            parms[0].Value = item.RingTime;
-            parms[1].Value = item.AskContex;
-            parms[2].Value = item.Number;
-            int result = ACCESS.ExecuteNonQuery(ACCESS.Connect, sql, parms);
-            if (result >= 1)
-                return true;
-            else
-                return false;
-        }
-
-         public RingInfo GetModule(string id)
-        {
-            string sql = "select * from tab_ring where id=@id";
-            OleDbParameter[] parms ={   
-                    new OleDbParameter("@id",OleDbType.Integer)
-            };
-            parms[0].Value = id;
-            using (OleDbDataReader dr = ACCESS.ExecuteReader(ACCESS.Connect, sql, parms))
+            string sql = @"insert into tab_ring (asktime,askcontex,ringnumber) values(@asktime,@askcontex,@ringnumber)";
+            OleDbParameter[] parameters = {
+                    new OleDbParameter("@asktime",OleDbType.VarChar,50),
+                    new OleDbParameter("@askcontex",OleDbType.VarChar,50),
+                    new OleDbParameter("@ringnumber",OleDbType.VarChar,50)
+                };
+            parameters[0].Value = item.RingTime;
+            parameters[1].Value = item.AskContex;
+            parameters[2].Value = item.Number;
+            try
             {
-                if (dr != null)
-                {
-                    while (dr.Read())
-                    {
-                        RingInfo item = new RingInfo();
-                        item.AskContex=dr["ringcontex"].ToString();
-                        item.Number = dr["ringnumber"].ToString();
-                        item.RingTime = dr["asktime"].ToString();
-                        return item;
-                    }
-                }
-                return null;
+                int result = DbHelperOleDb.ExecuteSql(sql,parameters);
+                if (result >= 1)
+                    return true;
+                else
+                    return false;
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
             }
         }
+
+        public RingInfo GetModule(string id)
+        {
+            try
+            {
+                string sql=@"select * from tab_ring where id="+int.Parse(id);
+                using (OleDbDataReader reader = DbHelperOleDb.ExecuteReader(sql))
+                {
+                    if (reader != null)
+                    {
+                        while (reader.Read())
+                        {
+                            RingInfo item = new RingInfo();
+                            item.AskContex = reader["askcontex"].ToString();
+                            item.Number = reader["ringnumber"].ToString();
+                            item.RingTime = reader["asktime"].ToString();
+                            return item;
+                        }
+                    }
+                    return null;
+                }
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
+            }
+        }
+
+        #endregion
     }
 }

@@ -1,100 +1,124 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using IDAL;
 using System.Data.OleDb;
-using DBHelper;
 using Module;
-
+using DBHelper;
 namespace AccessDAL
 {
-    /// <summary>
-    /// 功能：操作短信发送表
-    /// 日期：2013-07-10
-    /// </summary>
     public class SMS:IDAL.ISMS
     {
-        public SMS(string conn)
+        #region ISMS 成员
+
+        public void Dispose()
         {
-            ACCESS.ConnectDB(conn);
-        }
-         /// <summary>
-        /// 删除
-        /// </summary>
-        public void Delete(string id)
-        {
-            string sql = "delete * from tab_sms where [_id]=@id";
-            OleDbParameter[] parms ={   
-                    new OleDbParameter("@id",OleDbType.Integer)
-            };
-            parms[0].Value = id;
-            ACCESS.ExecuteNonQuery(ACCESS.Connect, sql, parms);
         }
 
-        /// <summary>
-        /// 查询列表数据
-        /// </summary>
+        
+
+        #endregion
+
+        public SMS(string conn) { DbHelperOleDb.connectionString = conn; }
+
+        #region ISMS 成员
+
+        public void Delete(string id)
+        {
+            try
+            {
+                string sql = @"delete * from tab_sms where [id]=" + int.Parse(id);
+                DbHelperOleDb.ExecuteSql(sql);
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
+            }
+        }
+
+        public void Delete()
+        {
+            try
+            {
+                string sql = @"delete * from tab_sms";
+                DbHelperOleDb.ExecuteSql(sql);
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
+            }
+        }
         public IList<SmsInfo> GetMoudles(string where)
         {
             string sql;
             if (string.IsNullOrEmpty(where))
             {
-                sql = "select * from tab_sms";
+                sql = @"select * from tab_sms";
             }
             else
             {
-                sql = "select * from tab_sms where " + where;
+                sql = @"select * from tab_sms where " + where;
             }
-            IList<SmsInfo> list = new List<SmsInfo>();
-            using (OleDbDataReader dr = ACCESS.ExecuteReader(ACCESS.Connect, sql))
+            try
             {
-                if (dr != null)
+                IList<SmsInfo> items = new List<SmsInfo>();
+                using (OleDbDataReader reader = DbHelperOleDb.ExecuteReader(sql))
                 {
-                    while (dr.Read())
+                    if (reader != null)
                     {
-                        SmsInfo item = new SmsInfo();
-                        item.ID = dr["id"].ToString();
-                        item.DHT = dr["dhtid"].ToString();
-                        item.Contex = dr["contex"].ToString();
-                        item.AskDate = DateTime.Parse(dr["asktime"].ToString());
-                        item.Flag = dr["_flag"].ToString();
-                        item.SendDate = DateTime.Parse(dr["sendtime"].ToString());
-                        item.SendPhone = dr["sendphone"].ToString();
-                        list.Add(item);
+                        while (reader.Read())
+                        {
+                            SmsInfo item = new SmsInfo();
+                            item.ID = reader["id"].ToString();
+                            item.DHT = reader["dhtid"].ToString();
+                            item.Contex = reader["contex"].ToString();
+                            item.AskDate = DateTime.Parse(reader["asktime"].ToString());
+                            item.Flag = reader["_flag"].ToString();
+                            item.SendDate = DateTime.Parse(reader["sendtime"].ToString());
+                            item.SendPhone = reader["sendphone"].ToString();
+                            items.Add(item);
+                        }
+                        return items;
                     }
-                    return list;
+                    else
+                        return null;
                 }
-                else
-                    return null;
             }
-
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
+            }
         }
 
-        /// <summary>
-        /// 添加数据
-        /// </summary>
         public bool AddItem(SmsInfo item)
         {
-            string sql = "insert into tab_sms (dhtid,contex,asktime,_flag,sendtime,sendphone) values(@dhtid,@contex,@asktime,@_flag,@sendtime,@sendphone)";
-            OleDbParameter[] parms ={   
-                new OleDbParameter("@dhtid",OleDbType.VarChar,5),
-                new OleDbParameter("@contex",OleDbType.VarChar,255),
-                new OleDbParameter("@asktime",OleDbType.VarChar,50),
-                new OleDbParameter("@_flag",OleDbType.VarChar,50),
-                new OleDbParameter("@sendtime",OleDbType.VarChar,50),
-                new OleDbParameter("@sendphone",OleDbType.VarChar,50),
-            };
-            parms[0].Value = item.DHT;
-            parms[1].Value = item.Contex;
-            parms[2].Value = item.AskDate;
-            parms[3].Value = item.Flag;
-            parms[4].Value = item.SendDate;
-            parms[5].Value = item.SendPhone;
-            int result = ACCESS.ExecuteNonQuery(ACCESS.Connect,sql,parms);
-            if (result >= 1)
-                return true;
-            else
-                return false;
-
+            string sql = @"insert into tab_sms (dhtid,contex,asktime,_flag,sendtime,sendphone) values(@dhtid,@contex,@asktime,@_flag,@sendtime,@sendphone)";
+            OleDbParameter[] parameters = {
+                    new OleDbParameter("@dhtid",OleDbType.VarChar,5),
+                    new OleDbParameter("@contex",OleDbType.VarChar,255),
+                    new OleDbParameter("@asktime",OleDbType.VarChar,50),
+                    new OleDbParameter("@_flag",OleDbType.VarChar,50),
+                    new OleDbParameter("@sendtime",OleDbType.VarChar,50),
+                    new OleDbParameter("@sendphone",OleDbType.VarChar,50)
+                };
+            parameters[0].Value = item.DHT;
+            parameters[1].Value = item.Contex;
+            parameters[2].Value = item.AskDate;
+            parameters[3].Value = item.Flag;
+            parameters[4].Value = item.SendDate;
+            parameters[5].Value = item.SendPhone;
+            try
+            {
+                int result =  DbHelperOleDb.ExecuteSql(sql, parameters);
+                if (result >= 1)
+                    return true;
+                else
+                    return false;
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
+            }
         }
 
         public bool UpdateMoudle(SmsInfo item)
@@ -104,30 +128,36 @@ namespace AccessDAL
 
         public SmsInfo GetModule(string id)
         {
-            string sql = "select * from tab_sms where id=@id";
-            OleDbParameter[] parms ={   
-                    new OleDbParameter("@id",OleDbType.Integer)
-            };
-            parms[0].Value = id;
-            using (OleDbDataReader dr = ACCESS.ExecuteReader(ACCESS.Connect, sql, parms))
+            try
             {
-                if (dr != null)
+                string sql = @"select * from tab_sms where id="+int.Parse(id);
+                using (OleDbDataReader reader = DbHelperOleDb.ExecuteReader(sql))
                 {
-                    while (dr.Read())
+                    if (reader != null)
                     {
-                        SmsInfo item = new SmsInfo();
-                        item.ID = dr["id"].ToString();
-                        item.DHT = dr["dhtid"].ToString();
-                        item.Contex = dr["contex"].ToString();
-                        item.AskDate = DateTime.Parse(dr["asktime"].ToString());
-                        item.Flag = dr["_flag"].ToString();
-                        item.SendDate = DateTime.Parse(dr["sendtime"].ToString());
-                        item.SendPhone = dr["sendphone"].ToString();
-                        return item;
+                        while (reader.Read())
+                        {
+                            SmsInfo item = new SmsInfo();
+                            item.ID = reader["id"].ToString();
+                            item.DHT = reader["dhtid"].ToString();
+                            item.Contex = reader["contex"].ToString();
+                            item.AskDate = DateTime.Parse(reader["asktime"].ToString());
+                            item.Flag = reader["_flag"].ToString();
+                            item.SendDate = DateTime.Parse(reader["sendtime"].ToString());
+                            item.SendPhone = reader["sendphone"].ToString();
+                            return item;
+                        }
                     }
+                    return null;
                 }
-                return null;
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
             }
         }
+
+        #endregion
     }
+
 }

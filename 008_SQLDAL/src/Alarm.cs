@@ -1,146 +1,186 @@
 using System;
-using System.Collections.Generic;
-using Module;
-using System.Data.SqlClient;
-using DBHelper;
-using IDAL;
 using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+using IDAL;
+using DBHelper;
+using Module;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Collections;
 
 namespace SQLDAL
 {
-    public class Alarm : IAlarm
+	/// <summary>
+	/// 接返给用户的数据层。
+	/// </summary>
+    public class Alarm : IDisposable, IDAL.IAlarm
     {
         public Alarm(string conn)
         {
-            //链接数据库
-            SQLHelper.ConnectDB(conn);
+            DBHelper.SQLHelper.connectionString = conn;
         }
-        /// <summary>
-        ///  说明：增加温度预警的设置
-        /// </summary>
-        /// <param name="item"></param>
-        /// <returns></returns>
-        public bool AddAlarm(AlarmDHT item)
-        {
+        #region IDisposable 成员
 
+        public void Dispose()
+        {
+            
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 删除。
+        /// </summary>
+        public bool Delete()
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("delete from tab_alarm ");
             try
             {
-                string strsql = "insert into tab_alarm(_number,_type,_value,_bound,"
-              + "_alarmtime,_sendsms,_address) values(@_number,@_type,@_value,@_bound,@_alarmtime,@_sendsms,@_address)";
-                //参数集合
-                SqlParameter[] para = new SqlParameter[]
-            {
-                new SqlParameter ("@_number",SqlDbType.VarChar,10),
-                new SqlParameter ("@_type",SqlDbType.VarChar,10),
-                new SqlParameter ("@_value",SqlDbType.Float),
-                new SqlParameter ("@_bound",SqlDbType.VarChar,50),
-                new SqlParameter ("@_alarmtime",SqlDbType.VarChar,50),
-                new SqlParameter ("@_sendsms",SqlDbType.VarChar,50),
-                 new SqlParameter ("@_address",SqlDbType.VarChar,50)
-            };
-                para[0].Value = item.Number;
-                para[1].Value = item.Type;
-                para[2].Value = item.AlarmValue;
-                para[3].Value = item.Bound;
-                para[4].Value = item.AlarmTime;
-                para[5].Value = item.SMS;
-                para[6].Value = item.Address;
-                int res = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, strsql, para);
-                if (res >= 1)
-                {                    
+                int rows = DBHelper.SQLHelper.ExecuteSql(strSql.ToString());
+                if (rows > 0)
+                {
                     return true;
                 }
                 else
+                {
                     return false;
+                }
             }
-            catch
+            catch(Exception err)
             {
-                return false;
+                throw new Exception(err.Message);
             }
-
         }
+
         /// <summary>
-        /// 说明：根据某一项来查找报警设置的数据
+        /// 添加报警器。
         /// </summary>
-        /// <param name="id"></param>
+        public bool AddAlarm(AlarmDHT item)
+        {
+            try
+            {
+                //向表中添加记录
+                string strSql = "insert into tab_alarm(_number,_type,_value,_bound,_alarmtime,_sendsms,_address,_name,_map)"
+                + " values(@_number,@_type,@_value,@_bound,@_alarmtime,@_sendsms,@_address,@_name,@_map)";
+                SqlParameter[] param = new SqlParameter[]
+				{
+					new SqlParameter("@_number",SqlDbType.NVarChar,50),
+					new SqlParameter("@_type",SqlDbType.NVarChar,50),
+					new SqlParameter("@_value",SqlDbType.Float),
+					new SqlParameter("@_bound",SqlDbType.NVarChar,50),
+					new SqlParameter("@_alarmtime",SqlDbType.NVarChar,50),
+					new SqlParameter("@_sendsms",SqlDbType.NVarChar,50),
+                    new SqlParameter("@_address",SqlDbType.NVarChar,50),
+                    new SqlParameter("@_name",SqlDbType.NVarChar,50),
+				    new SqlParameter("@_map",SqlDbType.NVarChar,50),
+				};
+                param[0].Value = item.Number;
+                param[1].Value = item.Type;
+                param[2].Value = item.AlarmValue;
+                param[3].Value = item.Bound;
+                param[4].Value = item.AlarmTime;
+                param[5].Value = item.SMS;
+                param[6].Value = item.Param.Address;
+                param[7].Value = item.Name;
+                param[8].Value = item.FullPath;
+                int rows = DBHelper.SQLHelper.ExecuteSql(strSql, param);
+                if (rows < 1) return false;
+                return true;
+            }
+            catch (Exception err)
+            {throw new Exception(err.Message);
+            }
+        }
+
+        /// <summary>
+        /// 根据编号获取报警记录
+        /// </summary>
+        /// <param name="id">编号</param>
         /// <returns></returns>
         public IList<AlarmDHT> GetAlarm(string id)
         {
-            //判断传入的值
-            if (string.IsNullOrEmpty(id))
+            if (string.IsNullOrEmpty(id)) return null;
+            string sql = "select * from tab_alarm where [_number]='" + id.Replace("'", "''") + "'";
+            IList<AlarmDHT> Alarms = new List<AlarmDHT>();
+            try
             {
-                return null;
+                using (SqlDataReader reader = DBHelper.SQLHelper.ExecuteReader(sql))
+                {
+                    if (reader != null)
+                    {
+                        while (reader.Read())
+                        {
+                            AlarmDHT alarmInfo = new AlarmDHT();
+                            alarmInfo.AlarmTime = reader["_alarmtime"].ToString();
+                            alarmInfo.AlarmValue = Convert.ToSingle(reader["_value"]);
+                            alarmInfo.Bound = reader["_bound"].ToString();
+                            alarmInfo.Number = reader["_number"].ToString();
+                            alarmInfo.Type = reader["_type"].ToString();
+                            alarmInfo.SMS = (reader["_sendsms"].ToString());
+                            alarmInfo.Param.Address = Convert.ToUInt16(reader["_address"]);
+                            alarmInfo.FullPath = reader["_map"].ToString();
+                            alarmInfo.Name = reader["_name"].ToString();
+                            alarmInfo.ID = reader["id"].ToString();
+                            Alarms.Add(alarmInfo);
+                        }
+                    }
+                    return Alarms;
+                }
+            }
+            catch (Exception err)
+            {
+                throw new Exception(err.Message);
+            }
+        }
+
+        /// <summary>
+        /// (数据查询接口实现)根据where条件获取记录返回ALarms
+        /// </summary>
+        /// <param name="where">查询条件</param>
+        /// <returns></returns>
+        public IList<AlarmDHT> GetModule(string where)
+        {
+            string sql;
+            if (string.IsNullOrEmpty(where))
+            {
+                sql = "select * from tab_alarm";
             }
             else
             {
-                //Sql语句
-                string strsql = "select * from tab_alarm where [_address]=@address";
-                SqlParameter[] para = new SqlParameter[]
-                {
-                    new SqlParameter("@address", id)
-                };
-                IList<AlarmDHT> item = new List<AlarmDHT>();
-                //执行语句
-                using (SqlDataReader dr = SQLHelper.ExecuteReader(SQLHelper.Connect, strsql, para))
-                {
-                    if (dr != null)
-                    {
-                        while (dr.Read())
-                        {
-                            AlarmDHT info = new AlarmDHT();
-                            info.AlarmTime = dr["_alarmtime"].ToString();
-                            info.AlarmValue = Convert.ToSingle(dr["_value"]);
-                            info.Bound = dr["_bound"].ToString();
-                            info.Number = dr["_number"].ToString();
-                            info.Type = dr["_type"].ToString();
-                            info.SMS = dr["_sendsms"].ToString();
-                            info.Address = Convert.ToInt16(dr["_address"]);
-                            info.ID = dr["id"].ToString();
-                            item.Add(info);
-                        }
-                        dr.Close();
-                    }
-                    return item;
-                }
+                sql = "select * from tab_alarm where " + where;
             }
 
-        }
-        /// <summary>
-        /// 说明：得到温湿度警示数据
-        /// </summary>
-        /// <param name="where"></param>
-        /// <returns></returns>
-        public IList<AlarmDHT> GetModule(string @where)
-        {
-            string strsql;
-            if (string.IsNullOrEmpty(@where))
+            IList<AlarmDHT> Alarms = new List<AlarmDHT>();
+            try
             {
-                strsql = "select * from tab_alarm";
-            }
-            else
-                strsql = "select * from tab_alarm where " + @where;
-            IList<AlarmDHT> item = new List<AlarmDHT>();
-            //执行语句
-            using (SqlDataReader dr = SQLHelper.ExecuteReader(SQLHelper.Connect, strsql))
-            {
-                if (dr != null)
+                using (SqlDataReader reader = DBHelper.SQLHelper.ExecuteReader(sql))
                 {
-                    while (dr.Read())
+                    if (reader != null)
                     {
-                        AlarmDHT info = new AlarmDHT();
-                        info.AlarmTime = dr["_alarmtime"].ToString();
-                        info.AlarmValue = Convert.ToSingle(dr["_value"]);
-                        info.Bound = dr["_bound"].ToString();
-                        info.Number = dr["_number"].ToString();
-                        info.Type = dr["_type"].ToString();
-                        info.SMS = dr["_sendsms"].ToString();
-                        info.Address = Convert.ToInt16(dr["_address"]);
-                        info.ID = dr["id"].ToString();
-                        item.Add(info);
+                        while (reader.Read())
+                        {
+                            AlarmDHT alarmInfo = new AlarmDHT();
+                            alarmInfo.AlarmTime = reader["_alarmtime"].ToString();
+                            alarmInfo.AlarmValue = Convert.ToSingle(reader["_value"]);
+                            alarmInfo.Bound = reader["_bound"].ToString();
+                            alarmInfo.Number = reader["_number"].ToString();
+                            alarmInfo.Type = reader["_type"].ToString();
+                            alarmInfo.SMS = (reader["_sendsms"].ToString());
+                            alarmInfo.Param.Address = Convert.ToUInt16(reader["_address"]);
+                            alarmInfo.FullPath = reader["_map"].ToString();
+                            alarmInfo.Name = reader["_name"].ToString();
+                            alarmInfo.ID = reader["id"].ToString();
+                            Alarms.Add(alarmInfo);
+                        }
                     }
-                    dr.Close();
+                    return Alarms;
                 }
-                return item;
+            }
+            catch (Exception err)
+            {
+                throw new Exception(err.Message);
             }
         }
     }

@@ -35,7 +35,7 @@ namespace SQLDAL
         {
             try
             {
-                string sql = "delete from tab_ring where [_id]=@_id";
+                string sql = "delete from tab_ring where [id]=@_id";
                 SqlParameter[] param = new SqlParameter[]
                 {
                     new SqlParameter("@_id", id),
@@ -139,7 +139,7 @@ namespace SQLDAL
                         while (reader.Read())
                         {
                             RingInfo ringInfo = new RingInfo();
-                            ringInfo.AskContex = reader["ringcontex"].ToString();
+                            ringInfo.AskContex = reader["askcontex"].ToString();
                             ringInfo.Number = reader["ringnumber"].ToString();
                             ringInfo.RingTime = reader["asktime"].ToString();
                             return ringInfo;

@@ -1,136 +1,200 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Data.SqlClient;
 using System.Data;
-using Module;
+using System.Data.SqlClient;
+using IDAL;
 using DBHelper;
+using Module;
+using System.Collections.Generic;
+using System.Data.Common;
 
 namespace SQLDAL
 {
-    public class SMS:IDAL.ISMS
+	/// <summary>
+	/// 接返给用户的数据层。
+	/// </summary>
+    public class SMS : IDisposable, IDAL.ISMS
     {
-        public SMS(string conn)
-        {
-            SQLHelper.ConnectDB(conn);
-        }
+        #region IDisposable 成员
 
-        #region ISMS 成员
-
-        public void Delete(string id)
+        public void Dispose()
         {
-            string strSql = "delete from tab_sms where [_id]=@id";
-            SqlParameter[] parm = {
-                                      new SqlParameter("@id",SqlDbType.Int)
-                                  };
-            parm[0].Value = id;
-            SQLHelper.ExecuteNonQuery(SQLHelper.Connect, strSql, parm);
-        }
 
-        public IList<Module.SmsInfo> GetMoudles(string where)
-        {
-            string strSql = "";
-            if (string.IsNullOrEmpty(where))
-            {
-                strSql = "select * from tab_sms";
-            }
-            else
-            {
-                strSql = "select * from tab_sms where " + where;
-            }
-            IList<SmsInfo> list = new List<SmsInfo>();
-            using (SqlDataReader dtreader = SQLHelper.ExecuteReader(SQLHelper.Connect, strSql))
-            {
-                if (dtreader != null)
-                {
-                    while (dtreader.Read())
-                    {
-                        SmsInfo info = new SmsInfo();
-                        info.ID = dtreader["id"].ToString();
-                        info.DHT = dtreader["dhtid"].ToString();
-                        info.Contex = dtreader["contex"].ToString();
-                        info.AskDate = DateTime.Parse(dtreader["asktime"].ToString());
-                        info.Flag = dtreader["_flag"].ToString();
-                        info.SendDate = DateTime.Parse(dtreader["sendtime"].ToString());
-                        info.SendPhone = dtreader["sendphone"].ToString();
-                        list.Add(info);
-                    }
-                    dtreader.Close();
-                    return list;
-                }
-                else
-                {
-                    return null;
-                }
-            }            
         }
 
         #endregion
 
-        #region IMoudle<string,SmsInfo> 成员
 
-        public bool AddItem(Module.SmsInfo item)
+        public SMS(string conn)
         {
-            string strSql = "insert into tab_sms (dhtid,contex,asktime,_flag,sendtime,sendphone) values(@dhtid,@contex,@asktime,@_flag,@sendtime,@sendphone)";
-
-            SqlParameter[] parm = {
-                                      new SqlParameter("@dhtid",SqlDbType.VarChar,5),
-                                      new SqlParameter("@contex",SqlDbType.VarChar,255),
-                                      new SqlParameter("@asktime",SqlDbType.VarChar,50),
-                                      new SqlParameter("@_flag",SqlDbType.VarChar,50),
-                                      new SqlParameter("@sendtime",SqlDbType.VarChar,50),
-                                      new SqlParameter("@sendphone",SqlDbType.VarChar,50)                                      
-                                  };
-            parm[0].Value = item.DHT;
-            parm[1].Value = item.Contex;
-            parm[2].Value = item.AskDate;
-            parm[3].Value = item.Flag;
-            parm[4].Value = item.SendDate;
-            parm[5].Value = item.SendPhone;
-
-            int i = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, strSql,parm);
-            if (i >= 1)
-            {
-                return true;
-            }
-            else
-                return false;
+            DBHelper.SQLHelper.connectionString = conn;
+        }
+    
+        /// <summary>
+        /// 按条件删除类型列表
+        /// </summary>
+        /// <param name="id"></param>
+        public void Delete(string id)
+        {
+			try
+			{
+				string sql="delete from tab_sms where [id]=@_id";
+				SqlParameter[] param = new SqlParameter[]
+				{
+					new SqlParameter("@_id", id),
+				};
+				DBHelper.SQLHelper.ExecuteSql(sql, param);
+			}
+			catch(Exception err)
+			{
+				throw new Exception(err.Message);
+			}
         }
 
-        public bool UpdateMoudle(Module.SmsInfo item)
+        public void Delete()
+        {
+			try
+			{
+				string sql="delete  from tab_sms";
+				DBHelper.SQLHelper.ExecuteSql(sql);
+			}
+			catch(Exception err)
+			{
+				throw new Exception(err.Message);
+			}
+        }
+
+		#region 实现接口
+		
+
+		/// <summary>
+		/// (数据查询接口实现)根据where条件获取记录返回Sms
+		/// </summary>
+		/// <param name="where">查询条件</param>
+		/// <returns></returns>
+		public IList<SmsInfo> GetMoudles(string where)
+		{
+            string sql;
+            if(string.IsNullOrEmpty(where))
+            {
+                sql = "select * from tab_sms";
+            }
+            else
+            {
+                sql = "select * from tab_sms where " + where;
+            }
+			
+			try
+			{
+                IList<SmsInfo> Sms = new List<SmsInfo>();
+                using (SqlDataReader reader = DBHelper.SQLHelper.ExecuteReader(sql))
+				{
+                    if (reader != null)
+					{
+						
+                        while (reader.Read())
+						{
+							SmsInfo SmsInfo=new SmsInfo();
+							
+							SmsInfo.ID=reader["id"].ToString();
+							SmsInfo.DHT=reader["dhtid"].ToString();
+							SmsInfo.Contex=reader["contex"].ToString();
+							SmsInfo.AskDate=(DateTime.Parse(reader["asktime"].ToString()));
+							SmsInfo.Flag=(reader["_flag"].ToString());
+							SmsInfo.SendDate = (DateTime.Parse(reader["sendtime"].ToString()));
+							SmsInfo.SendPhone =(reader["sendphone"].ToString());
+                            SmsInfo.Name = (reader["Devname"].ToString());
+							Sms.Add(SmsInfo);
+						}
+						return Sms;
+					}
+					return null;
+				}
+
+			}
+			catch (Exception err)
+			{
+				throw new Exception(err.Message);
+			}
+		}
+
+
+        /// <summary>
+        /// 添加一条数据
+        /// </summary>
+        /// <param name="item"></param>
+		public bool AddItem(SmsInfo item)
+		{
+                        //向表中添加记录
+            //字符串
+                        string strSql="insert into tab_sms (dhtid,Devname,contex,asktime,_flag,sendtime,sendphone) values(@dhtid,@Devname,@contex,@asktime,@_flag,@sendtime,@sendphone)";
+			SqlParameter[] param = new SqlParameter[]
+				{
+					new SqlParameter("@dhtid",SqlDbType.NVarChar,5),
+					new SqlParameter("@contex",SqlDbType.NVarChar,255),
+					new SqlParameter("@asktime",SqlDbType.NVarChar,50),
+					new SqlParameter("@_flag",SqlDbType.NVarChar,50),
+					new SqlParameter("@sendtime",SqlDbType.NVarChar,50),
+					new SqlParameter("@sendphone",SqlDbType.NVarChar,50),
+                    new SqlParameter("@Devname",SqlDbType.NVarChar,50),
+				};
+			param[0].Value = item.DHT;
+			param[1].Value = item.Contex;
+			param[2].Value = item.AskDate;
+			param[3].Value = item.Flag;
+			param[4].Value = item.SendDate;
+			param[5].Value = item.SendPhone;
+            param[6].Value = item.Name;
+			try
+			{
+				int rows= DBHelper.SQLHelper.ExecuteSql(strSql,param);
+				if( rows < 1 ) return false;
+				return true;
+				}
+				catch(Exception err)
+				{
+					throw new Exception(err.Message);
+				}
+				
+		}
+
+        public bool UpdateMoudle(SmsInfo item)
         {
             return true;
         }
 
-        public Module.SmsInfo GetModule(string id)
+        public SmsInfo GetModule(string id)
         {
-            string strSql ="select * from tab_sms where id=@id";
-            SqlParameter[] parm = {
-                                      new SqlParameter("@id",SqlDbType.Int)
-                                  };
-            parm[0].Value = id;
-                using (SqlDataReader dtreader = SQLHelper.ExecuteReader(SQLHelper.Connect,strSql,parm))
+            string sql = "select * from tab_sms where id='" + (id ?? string.Empty).Replace("'", "''") + "'";
+            try
+            {
+                using (SqlDataReader reader = DBHelper.SQLHelper.ExecuteReader(sql))
                 {
-                    if (dtreader != null)
+                    if (reader != null)
                     {
-                        while (dtreader.Read())
+
+                        while (reader.Read())
                         {
-                            SmsInfo info = new SmsInfo();
-                            info.ID = dtreader["id"].ToString();
-                            info.DHT = dtreader["dhtid"].ToString();
-                            info.Contex = dtreader["contex"].ToString();
-                            info.AskDate = DateTime.Parse(dtreader["asktime"].ToString());
-                            info.Flag = dtreader["_flag"].ToString();
-                            info.SendDate = DateTime.Parse(dtreader["sendtime"].ToString());
-                            info.SendPhone = dtreader["sendphone"].ToString();
-                            return info;
+                            SmsInfo SmsInfo = new SmsInfo();
+
+                            SmsInfo.ID = reader["id"].ToString();
+                            SmsInfo.DHT = reader["dhtid"].ToString();
+                            SmsInfo.Contex = reader["contex"].ToString();
+                            SmsInfo.AskDate = (DateTime.Parse(reader["asktime"].ToString()));
+                            SmsInfo.Flag = (reader["_flag"].ToString());
+                            SmsInfo.SendDate = (DateTime.Parse(reader["sendtime"].ToString()));
+                            SmsInfo.SendPhone = (reader["sendphone"].ToString());
+                            SmsInfo.Name = (reader["Devname"].ToString());
+                            return SmsInfo;
                         }
-                        dtreader.Close();
+
                     }
                     return null;
-                } 
+                }
+            }
+            catch (Exception err)
+            {throw new Exception(err.Message);
+            }
         }
-
-        #endregion
+		#endregion
     }
 }

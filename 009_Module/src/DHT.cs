@@ -5,6 +5,7 @@ namespace Module
     /// <summary>
     /// 产品设备存贮
     /// </summary>
+    [Serializable]
     public class DHT
 	{
         /// <summary>
