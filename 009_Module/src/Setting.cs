@@ -97,6 +97,8 @@ namespace Module
         public bool Checksms { get; set; }
         public bool Checkmodem { get; set; }
         public bool Passwordcheck { get; set; }
+        /// <summary>设置功能的密码（frmPassword 核对）</summary>
+        public string SysPassword { get; set; }
         public byte Delay_Out { get; set; }
 
         /// <summary>新设备的默认参数</summary>

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using ZenmeFen.Module;
+using Module;
 
 namespace ZenmeFen
 {

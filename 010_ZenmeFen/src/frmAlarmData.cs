@@ -196,7 +196,7 @@ namespace ZenmeFen
                     dialog.Filter = "Excel文件|*.xls";
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        new ExportData.ExportData().ExportAlarmData(this.CurrentItem, dialog.FileName);
+                        new ExportData().ExportAlarmData(this.CurrentItem, dialog.FileName);
                     }
                 }
             }

@@ -8,7 +8,6 @@ using ZedGraph;
 using Module;
 using BLL;
 using WeifenLuo.WinFormsUI.Docking;
-using SMS;
 
 
 namespace ZenmeFen
@@ -271,9 +270,9 @@ namespace ZenmeFen
                             if (Program.SysParam.Transducer[i].Read && Program.SysParam.Transducer[i].AddrType == 3 && !Program.SysParam.Transducer[i].Error)
                             {
                                 bytes = m_protocol.Read5433Command(Program.SysParam.Transducer[i].Param.WFGroupAddress, Program.SysParam.Transducer[i].Param.Address);
-                                if (this.c != null)
+                                if (this.OnMessageInfo != null)
                                 {
-                                    this.c("", "run");
+                                    this.OnMessageInfo("", "run");
                                 }
                                 try
                                 {
@@ -286,7 +285,7 @@ namespace ZenmeFen
                                     {
                                         Thread.Sleep(5);
                                         byte[] buffer2 = new byte[11];
-                                        int length = this.writePort(bytes, ref buffer2, 11, DelayTime_485);
+                                        int length = writePort(bytes, ref buffer2, 11, DelayTime_485);
                                         // Only an 11-byte reply is parsed. A short or missing
                                         // reply is skipped with no error count on this path.
                                         if (buffer2 != null && buffer2.Length == 11)
@@ -667,9 +666,9 @@ namespace ZenmeFen
                                 {
                                     //读湿度值指令
                                     bytes = m_protocol.ReadRegister(Program.SysParam.Transducer[i].Param.Address, 0, 6);
-                                    if (this.c != null)
+                                    if (this.OnMessageInfo != null)
                                     {
-                                        this.c("", "run");
+                                        this.OnMessageInfo("", "run");
                                     }
                                     try
                                     {
@@ -687,7 +686,7 @@ namespace ZenmeFen
                                             // gap before the next device.
                                             Thread.Sleep(Program.SysParam.Setting.ScanDelay);
                                             byte[] buffer2 = new byte[17];
-                                            int length = this.writePort(bytes, ref buffer2, 17, DelayTime_485);
+                                            int length = writePort(bytes, ref buffer2, 17, DelayTime_485);
                                             Thread.Sleep(20);
                                             if (buffer2 != null && buffer2.Length == 17)
                                             {
@@ -1030,9 +1029,9 @@ namespace ZenmeFen
         private void frmList_Load(object sender, EventArgs e)
         {
             Init();
-            if (this.c != null)
+            if (this.OnMessageInfo != null)
             {
-                this.c("初始化完成", "stop");
+                this.OnMessageInfo("初始化完成", "stop");
             }
         }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
 using WeifenLuo.WinFormsUI.Docking;
-using ZenmeFen.Module;
+using Module;
 using System.IO;
 using System.IO.Ports;
 using System.Media;
@@ -11,14 +11,12 @@ using System.Collections;
 
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using ZenmeFen.SMS;
-using ZenmeFen.Service;
 using System.Runtime.Remoting;
-using ZenmeFen.AgentServer;
+using Agent;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Web.Mail;
-using ZenmeFen.BLL;
+using BLL;
 using System.IO.Ports;
 
 namespace ZenmeFen
@@ -893,5 +891,7 @@ namespace ZenmeFen
     public delegate void InsertRing(string mode, string target, string content, string state);
     public delegate void MessageInfo(string value, string style);
     public delegate void PortStatus(bool isOpen, CommBase PortInfo);
+    public enum SendMailResult { Success, Failure }
+    public delegate void ShowLine(int x, int y);
     #endregion
 }

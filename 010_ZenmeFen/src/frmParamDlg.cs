@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using ZenmeFen;
-using ZenmeFen.Devcie;
 using System.IO.Ports;
 using System.IO;
 using System.Runtime.InteropServices;    // 引用动态链接库命名空间
