@@ -91,7 +91,9 @@ namespace Module
         {
             RS485_Comm = new CommBase();
             Modem_Comm = new CommBase();
+            Modem_Comm.PortName = "COM2";
             SmsComm = new CommBase();
+            SmsComm.PortName = "COM3";
         }
 
         public CommBase RS485_Comm { get; set; }

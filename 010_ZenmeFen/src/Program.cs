@@ -31,6 +31,9 @@ namespace ZenmeFen
         public static ControlBroad Broad = new ControlBroad();                          //控制板实例
         public static bool SysExit = false;                                             //系统退出
         public static DatabaseInfo databaseinfo;
+        public static IDAL.IDHT dht;                                                    //传感器表（tab_dht）
+        public static IDAL.ILine line;                                                  //机房表（tab_line）
+        public static PhoneCode phonecode;                                              //报警电话与邮件地址
 
         /// <summary>
         /// 应用程序的主入口点。

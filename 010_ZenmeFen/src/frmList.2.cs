@@ -799,8 +799,94 @@ namespace ZenmeFen
             }
         }
         /// <summary>
-        /// This doubles as the save handler. While a new device is being created, the button reads
-        /// "取消新建" and the method only restores the form to normal editing.
+        /// 把编辑区的参数保存到当前设备，返回该设备；被禁用、校验失败或没有当前设备时返回 null。
+        /// </summary>
+        private Transducer SaveProperites()
+        {
+            Transducer t = null;
+            if (Program.SysParam.Setting.Passwordcheck)
+            {
+                MessageBox.Show("系统已经禁用设置功能请启用设置功能后保存设置！", "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return null;
+            }
+            else
+            {
+                t = Program.SysParam.GetTransducer(CurrentKey);                    
+            }
+            // Equal values are rejected too, so the high buzzer threshold must be strictly
+            // above the low one, for both humidity and temperature.
+            if (num_lowHumi.Value >= num_topHumi.Value)
+            {
+                MessageBox.Show("输入的高湿报警值不能小于低湿报警值！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                num_topHumi.Focus();
+                return null;
+            }
+            else if (num_lowTemp.Value >= num_topTemp.Value)
+            {
+                MessageBox.Show("输入的高温报警值不能小于低温报警值！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                num_topTemp.Focus();
+                return null;
+            }
+            else
+            {
+                if (t == null)
+                {
+                    return null;
+                }
+                // num_freq feeds AlarmFrequency here and SaveFrq below, but SaveFrq is
+                // overwritten further down from num_SaveFrq.
+                t.AlarmFrequency = (int)num_freq.Value;
+                t.EmailAddress = getAlarmEmail();
+                t.EmailAlarm = chk_emailalarm.Checked;
+                t.DisableHumi = chk_showhumi.Checked;
+                t.DisableTemp = chk_showtemp.Checked;
+                t.Param.DelayOutput = (UInt16)num_delay.Value;
+                t.Param.SaveFrq = (UInt16)num_freq.Value;
+                t.Param.SaveType = (UInt16)(cmd_SaveType.SelectedIndex+1);
+                // If a text box still shows its placeholder, a fixed default is stored instead
+                // of the placeholder text.
+                if (txt_name.Text != txt_name.DefaultText) t.Name = txt_name.Text; else t.Name = "未命名";
+                if (txt_path.Text != txt_path.DefaultText) t.FullPath = txt_path.Text; else t.FullPath = "未指定";
+                if (txt_memo.Text != txt_memo.DefaultText) t.Memo = txt_memo.Text; else t.Memo = string.Empty;
+                t.PhoneCode = getAlarmPhone();
+                t.RingAlarm = false;
+                t.SMSAlarm = chk_smsalarm.Checked;
+                t.SoftAdjust = chk_softAdjust.Checked;
+                t.Param.Humi_Adjust = (float)num_humiAdjust.Value;
+                t.Param.Temp_Adjust = (float)num_tempAdjust.Value;
+                t.Param.Humi_Error_Max = (float)num_humiAlarmMaxErr.Value;
+                t.Param.Humi_Error_Min = (float)num_humiAlarmMinErr.Value;
+                t.Param.Temp_Error_Max = (float)num_tempAlarmMaxErr.Value;
+                t.Param.Temp_Error_Min = (float)num_tempAlarmMinErr.Value;
+                t.Param.HumiAlarmMax = (float)num_humiAlarmMaxVal.Value;
+                t.Param.HumiAlarmMin = (float)num_humiAlarmMinVal.Value;
+                t.Param.TempAlarmMax = (float)num_tempAlarmMaxVal.Value;
+                t.Param.TempAlarmMin = (float)num_tempAlarmMinVal.Value;
+                t.Param.HumiBuzzerCtl_Max = chk_topHumi.Checked;
+                t.Param.HumiBuzzerCtl_Min = chk_lowHumi.Checked;
+                t.Param.TempBuzzerCtl_Max = chk_topTemp.Checked;
+                t.Param.TempBuzzerCtl_Min = chk_lowTemp.Checked;
+                t.Param.HumiBuzzerVal_Max = (float)num_topHumi.Value;
+                t.Param.HumiBuzzerVal_Min = (float)num_lowHumi.Value;
+                t.Param.TempBuzzerVal_Max = (float)num_topTemp.Value;
+                t.Param.TempBuzzerVal_Min = (float)num_lowTemp.Value;
+                t.Param.WFGroupAddress = (UInt16)num_groupNo.Value;
+                t.Param.Port = (int)num_port.Value;
+                t.Param.SaveType = (UInt16)(cmd_SaveType.SelectedIndex+1);
+                t.Param.SaveFrq = (UInt16)num_SaveFrq.Value;
+                // The device is updated in memory and its name and location in the database
+                // before anything is sent, so a failed device write still leaves the local
+                // change saved.
+                UpdataTransducer(t);
+                DataItem item = new DataItem(Program.SysParam.Setting.ConnectionString, Program.SysParam.Setting.DataBaseType);
+                item.UpdateContex(t.GetKey, t.Name, t.FullPath);
+                return t;
+            }
+        }
+        /// <summary>
+        /// Saves the editor through SaveProperites, then writes the parameters to the device. While a
+        /// new device is being created, the button reads "取消新建" and the method only restores
+        /// the form to normal editing.
         /// </summary>
         private void DownloadParam_5485(Transducer trans)
         {
@@ -818,83 +904,8 @@ namespace ZenmeFen
                 groupType.Enabled = false;
                 txt_Address.Enabled = false;
             }
-            else
+            else if (SaveProperites() != null)
             {
-                Transducer t = null;
-                if (Program.SysParam.Setting.Passwordcheck)
-                {
-                    MessageBox.Show("系统已经禁用设置功能请启用设置功能后保存设置！", "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    return;
-                }
-                else
-                {
-                    t = Program.SysParam.GetTransducer(CurrentKey);                    
-                }
-                // Equal values are rejected too, so the high buzzer threshold must be strictly
-                // above the low one, for both humidity and temperature.
-                if (num_lowHumi.Value >= num_topHumi.Value)
-                {
-                    MessageBox.Show("输入的高湿报警值不能小于低湿报警值！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    num_topHumi.Focus();
-                }
-                else if (num_lowTemp.Value >= num_topTemp.Value)
-                {
-                    MessageBox.Show("输入的高温报警值不能小于低温报警值！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    num_topTemp.Focus();
-                }
-                else
-                {
-                    if (t == null)
-                    {
-                        return;
-                    }
-                    // num_freq feeds AlarmFrequency here and SaveFrq below, but SaveFrq is
-                    // overwritten further down from num_SaveFrq.
-                    t.AlarmFrequency = (int)num_freq.Value;
-                    t.EmailAddress = getAlarmEmail();
-                    t.EmailAlarm = chk_emailalarm.Checked;
-                    t.DisableHumi = chk_showhumi.Checked;
-                    t.DisableTemp = chk_showtemp.Checked;
-                    t.Param.DelayOutput = (UInt16)num_delay.Value;
-                    t.Param.SaveFrq = (UInt16)num_freq.Value;
-                    t.Param.SaveType = (UInt16)(cmd_SaveType.SelectedIndex+1);
-                    // If a text box still shows its placeholder, a fixed default is stored instead
-                    // of the placeholder text.
-                    if (txt_name.Text != txt_name.DefaultText) t.Name = txt_name.Text; else t.Name = "未命名";
-                    if (txt_path.Text != txt_path.DefaultText) t.FullPath = txt_path.Text; else t.FullPath = "未指定";
-                    if (txt_memo.Text != txt_memo.DefaultText) t.Memo = txt_memo.Text; else t.Memo = string.Empty;
-                    t.PhoneCode = getAlarmPhone();
-                    t.RingAlarm = false;
-                    t.SMSAlarm = chk_smsalarm.Checked;
-                    t.SoftAdjust = chk_softAdjust.Checked;
-                    t.Param.Humi_Adjust = (float)num_humiAdjust.Value;
-                    t.Param.Temp_Adjust = (float)num_tempAdjust.Value;
-                    t.Param.Humi_Error_Max = (float)num_humiAlarmMaxErr.Value;
-                    t.Param.Humi_Error_Min = (float)num_humiAlarmMinErr.Value;
-                    t.Param.Temp_Error_Max = (float)num_tempAlarmMaxErr.Value;
-                    t.Param.Temp_Error_Min = (float)num_tempAlarmMinErr.Value;
-                    t.Param.HumiAlarmMax = (float)num_humiAlarmMaxVal.Value;
-                    t.Param.HumiAlarmMin = (float)num_humiAlarmMinVal.Value;
-                    t.Param.TempAlarmMax = (float)num_tempAlarmMaxVal.Value;
-                    t.Param.TempAlarmMin = (float)num_tempAlarmMinVal.Value;
-                    t.Param.HumiBuzzerCtl_Max = chk_topHumi.Checked;
-                    t.Param.HumiBuzzerCtl_Min = chk_lowHumi.Checked;
-                    t.Param.TempBuzzerCtl_Max = chk_topTemp.Checked;
-                    t.Param.TempBuzzerCtl_Min = chk_lowTemp.Checked;
-                    t.Param.HumiBuzzerVal_Max = (float)num_topHumi.Value;
-                    t.Param.HumiBuzzerVal_Min = (float)num_lowHumi.Value;
-                    t.Param.TempBuzzerVal_Max = (float)num_topTemp.Value;
-                    t.Param.TempBuzzerVal_Min = (float)num_lowTemp.Value;
-                    t.Param.WFGroupAddress = (UInt16)num_groupNo.Value;
-                    t.Param.Port = (int)num_port.Value;
-                    t.Param.SaveType = (UInt16)(cmd_SaveType.SelectedIndex+1);
-                    t.Param.SaveFrq = (UInt16)num_SaveFrq.Value;
-                    // The device is updated in memory and its name and location in the database
-                    // before anything is sent, so a failed device write still leaves the local
-                    // change saved.
-                    UpdataTransducer(t);
-                    DataItem item = new DataItem(Program.SysParam.Setting.ConnectionString, Program.SysParam.Setting.DataBaseType);
-                    item.UpdateContex(t.GetKey, t.Name, t.FullPath);
                     if (Program.SysParam.Setting.Passwordcheck) return;//系统已经禁用写参数
                     // The frame is built from the trans argument, not from t, which was just
                     // edited.
@@ -920,7 +931,6 @@ namespace ZenmeFen
                     {
                         MessageBox.Show("参数更新失败，通信超时请检查设备！", "更新", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                }
             }
         }
         /// <summary>

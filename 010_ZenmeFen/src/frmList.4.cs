@@ -857,6 +857,7 @@ namespace ZenmeFen
                             }
                         }
                     }
+                    Program.SysParam.SoundAlarm = AlarmPending();
                     if (flag || Program.Broad.GetSystemPower)
                     {
                         try

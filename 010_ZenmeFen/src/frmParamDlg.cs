@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using ZenmeFen;
 using System.IO.Ports;
@@ -545,5 +548,526 @@ namespace ZenmeFen
             // reflects the whole form.
             FrmMain.SaveSysParam(Program.SysParam);
         }
+
+        /// <summary>
+        /// 读参数: the mirror of WriteParam. Every control WriteParam reads is filled from
+        /// Program.SysParam, so OK without changes stores the same values.
+        /// </summary>
+        private void ReadParam()
+        {
+            Module.Setting set = Program.SysParam.Setting;
+            Module.Param par = set.Param ?? new Module.Param();
+            Module.CommunicationInfo comm = Program.SysParam.CommunicationInfo;
+            Module.GDI_Info gdi = Program.SysParam.GdiInfo;
+
+            chk_useDefaultDB.Checked = set.DefaultDataBase;
+            txt_DBPath.Text = set.DataBasePath;
+            rdo_access.Checked = set.DataBaseType;
+            rdo_sql.Checked = !set.DataBaseType;
+            SelectIndex(cmb_Logo_type, set.LogoDataType);
+            txt_SQL_Name.Text = set.SQLObjectName;
+            txt_Data_Name.Text = set.SQLName;
+            txt_Password.Text = set.SQLPassword;
+            txt_UserName.Text = set.SQLUserName;
+
+            ReadComm(comm.RS485_Comm, cmbport, cmbbaudrate, cmbdatabit, cmbparity, cmbstopbit, cmbhand);
+            SelectIndex(cmb_protocol, comm.RS485_Comm.Protocol);
+            // WriteParam reads the modem handshake from cmb_Modem_protocol.
+            ReadComm(comm.Modem_Comm, cmb_Modem_port, cmb_Modem_baudrate, cmb_Modem_databit, cmb_Modem_parity, cmb_Modem_stopbit, cmb_Modem_protocol);
+            ReadComm(comm.SmsComm, cmb_SmsPort, cmb_SmsBaud, cmb_SmsDataBit, cmb_Smspar, cmb_SmsStopBit, cmb_SmsHank);
+
+            btn_back_color.BackColor = gdi.Back_color;
+            btn_frame_color.BackColor = gdi.Frame_color;
+            btn_h_max_color.BackColor = gdi.H_max_alarm_color;
+            btn_h_min_color.BackColor = gdi.H_min_alarm_color;
+            btn_t_max_color.BackColor = gdi.T_max_alarm_color;
+            btn_t_min_color.BackColor = gdi.T_min_alarm_color;
+            btn_h_color.BackColor = gdi.H_normal_color;
+            btn_t_normal.BackColor = gdi.T_normal_color;
+            btn_font_color.BackColor = gdi.FontColor;
+            chk_firsh.Checked = gdi.Flashing;
+            btn_panel_color.BackColor = gdi.Panel_color;
+            UpdatePreview();
+
+            txtPath.Text = set.SoundPath;
+            txt_alarmTel.Text = set.AlarmTel;
+
+            txt_smtp.Text = set.SmtpAddress;
+            txt_mailpassword.Text = set.Password;
+            txt_email.Text = set.User;
+            txtmailaddress.Text = set.EmailAddress;
+            SetNum(num_smtpaddress, set.SmtpPort);
+
+            chk_scan485.Checked = set.ScanRSDrv;
+            chk_scanwifi.Checked = set.ScanWifiDrv;
+            chk_scaneth.Checked = set.ScanEthDrv;
+
+            chk_downloadparam.Checked = set.Downparam;
+
+            // First octet in the high byte, as IPAddress.ByteToInt packs it.
+            SetNum(num_IP1_s, IPAddress.IP_1(set.IpAddr_s));
+            SetNum(num_IP2_s, IPAddress.IP_2(set.IpAddr_s));
+            SetNum(num_IP3_s, IPAddress.IP_3(set.IpAddr_s));
+            SetNum(num_IP4_s, IPAddress.IP_4(set.IpAddr_s));
+            SetNum(num_IP1_e, IPAddress.IP_1(set.IpAddr_e));
+            SetNum(num_IP2_e, IPAddress.IP_2(set.IpAddr_e));
+            SetNum(num_IP3_e, IPAddress.IP_3(set.IpAddr_e));
+            SetNum(num_IP4_e, IPAddress.IP_4(set.IpAddr_e));
+            SetNum(rs485_max, set.Rs485Addr_end);
+            SetNum(rs485_min, set.Rs485Addr_start);
+            SetNum(num_port, set.ScanPort);
+
+            chk5045.Checked = set.Collector5045;
+            chk5433.Checked = set.Collector5433;
+            chk_485.Checked = set.Collector5485;
+
+            SetNum(num_humi_maxring_val, par.HumiBuzzerVal_Max);
+            SetNum(num_humi_minring_val, par.HumiBuzzerVal_Min);
+            SetNum(num_temp_maxring_val, par.TempBuzzerVal_Max);
+            SetNum(num_temp_minring_val, par.TempBuzzerVal_Min);
+            chk_humimax_out.Checked = par.HumiBuzzerCtl_Max;
+            chk_humimin_out.Checked = par.HumiBuzzerCtl_Min;
+            chk_tempmax_out.Checked = par.TempBuzzerCtl_Max;
+            chk_tempmin_out.Checked = par.TempBuzzerCtl_Min;
+            // WriteParam stores this one control both as Param.DelayOutput and as
+            // Setting.Delay_Out; the device default is read back.
+            SetNum(num_delay_output, par.DelayOutput);
+            chk_runnet.Checked = set.Netsrv;
+            chk_checksms.Checked = set.Checksms;
+            chk_checkmodem.Checked = set.Checkmodem;
+            chk_password.Checked = set.Passwordcheck;
+            SetNum(num_delay, set.ScanDelay);
+            btn_color.BackColor = set.AlarmColor;
+
+            SetNum(num_CommDelay, set.CommDelay);
+
+            SetNum(num_temp_adjust, par.Temp_Adjust);
+            SetNum(num_humi_adjust, par.Humi_Adjust);
+            SetNum(num_h_abs_max, par.Humi_Error_Max);
+            SetNum(num_h_abs_min, par.Humi_Error_Min);
+            SetNum(num_t_abs_max, par.Temp_Error_Max);
+            SetNum(num_t_abs_min, par.Temp_Error_Min);
+            SetNum(num_tempmax_alarm, par.TempAlarmMax);
+            SetNum(num_tempmin_alarm, par.TempAlarmMin);
+            SetNum(num_humimax_alarm, par.HumiAlarmMax);
+            SetNum(num_humimin_alarm, par.HumiAlarmMin);
+            SetNum(txtf, set.HighFrequency);
+            radioButton1.Checked = set.Fixed;
+            radioButton2.Checked = !set.Fixed;
+            comboBox1.SelectedIndex = set.OneDay ? 0 : 1;
+            DateTime date = set.CollectionDate;
+            if (date < dateTimePicker1.MinDate) date = dateTimePicker1.MinDate;
+            if (date > dateTimePicker1.MaxDate) date = dateTimePicker1.MaxDate;
+            dateTimePicker1.Value = date;
+            SetNum(numsH, set.sHour);
+            SetNum(numsM, set.sMinute);
+            SetNum(numeH, set.eHour);
+            SetNum(numeM, set.eMinute);
+        }
+
+        #region 读参数辅助
+        private static void ReadComm(Module.CommBase c, ComboBox port, ComboBox baud, ComboBox dataBit, ComboBox parity, ComboBox stopBit, ComboBox handshake)
+        {
+            if (c == null) return;
+            SelectText(port, c.PortName);
+            SelectText(baud, c.Baudrate.ToString());
+            SelectText(dataBit, c.DataBit.ToString());
+            SelectText(parity, c.Parity.ToString());
+            SelectText(stopBit, c.StopBit.ToString());
+            SelectText(handshake, c.Handshake.ToString());
+        }
+
+        /// <summary>
+        /// Selects the item whose text equals text exactly (case matters for device paths); a
+        /// value not in the list is added, so every stored value can be shown and saved again.
+        /// </summary>
+        private static void SelectText(ComboBox combo, string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                combo.SelectedIndex = -1;
+                if (combo.DropDownStyle != ComboBoxStyle.DropDownList) combo.Text = "";
+                return;
+            }
+            int index = -1;
+            for (int i = 0; i < combo.Items.Count; i++)
+            {
+                if (string.Equals(combo.Items[i].ToString(), text, StringComparison.Ordinal))
+                {
+                    index = i;
+                    break;
+                }
+            }
+            if (index < 0) index = combo.Items.Add(text);
+            combo.SelectedIndex = index;
+        }
+
+        /// <summary>An index outside the list (other than -1) keeps the current selection.</summary>
+        private static void SelectIndex(ComboBox combo, int index)
+        {
+            if (index >= -1 && index < combo.Items.Count) combo.SelectedIndex = index;
+        }
+
+        /// <summary>Values outside Minimum..Maximum are clamped only so that Value does not throw.</summary>
+        private static void SetNum(NumericUpDown num, long value)
+        {
+            if (value < num.Minimum) num.Value = num.Minimum;
+            else if (value > num.Maximum) num.Value = num.Maximum;
+            else num.Value = value;
+        }
+
+        private static void SetNum(NumericUpDown num, float value)
+        {
+            if (float.IsNaN(value) || value < (float)num.Minimum) num.Value = num.Minimum;
+            else if (value > (float)num.Maximum) num.Value = num.Maximum;
+            else num.Value = (decimal)value;
+        }
+
+        /// <summary>
+        /// Fills the three port combos with the serial ports of this computer plus the stored
+        /// port names, keeping each combo's text; the two list boxes show the ports found.
+        /// </summary>
+        private void FillPortLists()
+        {
+            List<string> found = new List<string>();
+            try
+            {
+                foreach (string name in SerialPort.GetPortNames())
+                {
+                    if (!string.IsNullOrEmpty(name) && !found.Contains(name)) found.Add(name);
+                }
+            }
+            catch (Exception)
+            {
+                // No port list (e.g. no permission): the stored names are still offered.
+            }
+            found.Sort(StringComparer.Ordinal);
+
+            List<string> names = new List<string>(found);
+            Module.CommunicationInfo comm = Program.SysParam == null ? null : Program.SysParam.CommunicationInfo;
+            if (comm != null)
+            {
+                foreach (Module.CommBase c in new Module.CommBase[] { comm.RS485_Comm, comm.Modem_Comm, comm.SmsComm })
+                {
+                    if (c != null && !string.IsNullOrEmpty(c.PortName) && !names.Contains(c.PortName)) names.Add(c.PortName);
+                }
+            }
+            // The constructor selects index 0 of the port combos, so the list is never empty.
+            if (names.Count == 0) names.Add("COM1");
+
+            foreach (ComboBox combo in new ComboBox[] { cmbport, cmb_Modem_port, cmb_SmsPort })
+            {
+                string text = combo.Text;
+                combo.BeginUpdate();
+                combo.Items.Clear();
+                combo.Items.AddRange(names.ToArray());
+                combo.EndUpdate();
+                SelectText(combo, text);
+            }
+            foreach (ListBox list in new ListBox[] { listBox1, listBox2 })
+            {
+                list.Items.Clear();
+                list.Items.AddRange(found.ToArray());
+            }
+        }
+
+        /// <summary>Shows the colours of the page in the columnar1 preview.</summary>
+        private void UpdatePreview()
+        {
+            Module.GDI_Info info = new Module.GDI_Info();
+            info.Back_color = btn_back_color.BackColor;
+            info.Frame_color = btn_frame_color.BackColor;
+            info.H_max_alarm_color = btn_h_max_color.BackColor;
+            info.H_min_alarm_color = btn_h_min_color.BackColor;
+            info.T_max_alarm_color = btn_t_max_color.BackColor;
+            info.T_min_alarm_color = btn_t_min_color.BackColor;
+            info.H_normal_color = btn_h_color.BackColor;
+            info.T_normal_color = btn_t_normal.BackColor;
+            info.FontColor = btn_font_color.BackColor;
+            info.Panel_color = btn_panel_color.BackColor;
+            info.Flashing = chk_firsh.Checked;
+            columnar1.ColorInfo = info;
+        }
+        #endregion
+
+        #region 事件处理
+        private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            Panel page = e.Node == null ? null : e.Node.Tag as Panel;
+            if (page == null) return;
+            foreach (Panel p in Pages)
+            {
+                p.Visible = p == page;
+            }
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                WriteParam();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            this.DialogResult = DialogResult.OK;
+            this.Close();
+        }
+
+        private void btn_cancel_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
+        }
+
+        private void btnPath_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+                dlg.Title = "选择报警声音";
+                dlg.Filter = "声音文件 (*.wav)|*.wav|所有文件 (*.*)|*.*";
+                if (File.Exists(txtPath.Text)) dlg.FileName = txtPath.Text;
+                if (dlg.ShowDialog(this) == DialogResult.OK) txtPath.Text = dlg.FileName;
+            }
+        }
+
+        private void btn_SelectDB_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+                dlg.Title = "选择数据库文件";
+                dlg.Filter = "Access 数据库 (*.mdb)|*.mdb|所有文件 (*.*)|*.*";
+                if (File.Exists(txt_DBPath.Text)) dlg.FileName = txt_DBPath.Text;
+                if (dlg.ShowDialog(this) == DialogResult.OK) txt_DBPath.Text = dlg.FileName;
+            }
+        }
+
+        /// <summary>btn_color and the ten GDI colour buttons: the chosen colour becomes the BackColor.</summary>
+        private void ColorButton_Click(object sender, EventArgs e)
+        {
+            Button button = (Button)sender;
+            using (ColorDialog dlg = new ColorDialog())
+            {
+                dlg.Color = button.BackColor;
+                dlg.FullOpen = true;
+                if (dlg.ShowDialog(this) != DialogResult.OK) return;
+                button.BackColor = dlg.Color;
+            }
+            UpdatePreview();
+        }
+
+        private void btn_PortRef_Click(object sender, EventArgs e)
+        {
+            FillPortLists();
+        }
+
+        /// <summary>
+        /// The only place the system password is set: asked twice, then saved at once.
+        /// </summary>
+        private void btn_setpw_Click(object sender, EventArgs e)
+        {
+            string first = AskPassword("请输入新密码:");
+            if (first == null) return;
+            if (first.Length == 0)
+            {
+                MessageBox.Show("密码不能为空！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            string second = AskPassword("请再次输入新密码:");
+            if (second == null) return;
+            if (!string.Equals(first, second, StringComparison.Ordinal))
+            {
+                MessageBox.Show("两次输入的密码不一致！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            try
+            {
+                Program.SysParam.Setting.SysPassword = first;
+                FrmMain.SaveSysParam(Program.SysParam);
+                MessageBox.Show("系统密码已设置。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("保存密码失败：" + ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        /// <summary>A small password box built in code; null when cancelled.</summary>
+        private string AskPassword(string prompt)
+        {
+            using (Form f = new Form())
+            {
+                Label label = new Label();
+                label.AutoSize = true;
+                label.Location = new Point(12, 12);
+                label.Text = prompt;
+                TextBox box = new TextBox();
+                box.Location = new Point(12, 34);
+                box.Width = 236;
+                box.PasswordChar = '*';
+                Button ok = new Button();
+                ok.Text = "确定";
+                ok.DialogResult = DialogResult.OK;
+                ok.Location = new Point(92, 66);
+                Button cancel = new Button();
+                cancel.Text = "取消";
+                cancel.DialogResult = DialogResult.Cancel;
+                cancel.Location = new Point(173, 66);
+                f.Controls.AddRange(new Control[] { label, box, ok, cancel });
+                f.AcceptButton = ok;
+                f.CancelButton = cancel;
+                f.Text = "设置系统密码";
+                f.ClientSize = new Size(260, 100);
+                f.FormBorderStyle = FormBorderStyle.FixedDialog;
+                f.MaximizeBox = false;
+                f.MinimizeBox = false;
+                f.ShowInTaskbar = false;
+                f.StartPosition = FormStartPosition.CenterParent;
+                return f.ShowDialog(this) == DialogResult.OK ? box.Text : null;
+            }
+        }
+
+        /// <summary>
+        /// Sends a test message through sms.dll with the port and baud rate on the page, to the
+        /// first number in the alarm telephone box.
+        /// </summary>
+        private void btn_SmsTest_Click(object sender, EventArgs e)
+        {
+            Match m = Regex.Match(cmb_SmsPort.Text, @"(\d+)\s*$");
+            uint com;
+            if (!m.Success || !uint.TryParse(m.Groups[1].Value, out com))
+            {
+                MessageBox.Show("短信猫端口名称必须以端口号结尾，例如 COM3。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            uint baud;
+            if (!uint.TryParse(cmb_SmsBaud.Text, out baud))
+            {
+                MessageBox.Show("波特率无效。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            string tel = "";
+            foreach (string part in txt_alarmTel.Text.Split(new char[] { ',', ';', '，', '；', ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                tel = part.Trim();
+                break;
+            }
+            if (tel.Length == 0)
+            {
+                MessageBox.Show("请先在报警页填写报警电话。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            string text = maskedTextBox1.Text.Trim();
+            if (text.Length == 0) text = "短信猫测试";
+
+            Cursor = Cursors.WaitCursor;
+            try
+            {
+                string mobileType, copyRight;
+                if (Sms_Connection("", com, baud, out mobileType, out copyRight) != 1)
+                {
+                    MessageBox.Show("短信猫连接失败。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+                uint sent;
+                try
+                {
+                    sent = Sms_Send(tel, text);
+                }
+                finally
+                {
+                    Sms_Disconnection();
+                }
+                if (sent == 1)
+                    MessageBox.Show("测试短信已发送到 " + tel + "。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                else
+                    MessageBox.Show("测试短信发送失败。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (DllNotFoundException)
+            {
+                MessageBox.Show("找不到短信组件 sms.dll，无法测试短信猫。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                MessageBox.Show("短信组件 sms.dll 版本不符，无法测试短信猫。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("短信猫测试失败：" + ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// Sends "测试邮件" from and to the address on the page through frmList.SendMail, which
+        /// uses the SMTP server, port and account saved in Program.SysParam, not the page's.
+        /// </summary>
+        private void btn_testemail_Click(object sender, EventArgs e)
+        {
+            string address = txtmailaddress.Text.Trim();
+            if (address.Length == 0)
+            {
+                MessageBox.Show("请先填写发件人地址。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            Cursor = Cursors.WaitCursor;
+            try
+            {
+                using (System.Net.Mail.MailMessage mail = new System.Net.Mail.MailMessage(address, address, "测试邮件", "测试邮件"))
+                {
+                    mail.SubjectEncoding = System.Text.Encoding.UTF8;
+                    mail.BodyEncoding = System.Text.Encoding.UTF8;
+                    if (frmList.SendMail(mail) == SendMailResult.Success)
+                        MessageBox.Show("测试邮件已发送到 " + address + "。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    else
+                        MessageBox.Show("测试邮件发送失败。\n发送使用已保存的SMTP服务器、端口和账号；修改这些设置后请先按确定保存。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("测试邮件发送失败：" + ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
+        }
+
+        /// <summary>Opens the modem with the settings on the page; InitModem shows its own messages.</summary>
+        private void btn_TestModem_Click(object sender, EventArgs e)
+        {
+            if (FrmMain.MainList == null)
+            {
+                MessageBox.Show("主窗口尚未就绪，无法测试调制解调器。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            try
+            {
+                Module.CommBase comm = new Module.CommBase();
+                comm.PortName = cmb_Modem_port.Text;
+                comm.Baudrate = Convert.ToInt32(cmb_Modem_baudrate.Text);
+                comm.DataBit = Convert.ToInt32(cmb_Modem_databit.Text);
+                comm.Parity = (Parity)Enum.Parse(typeof(Parity), cmb_Modem_parity.Text);
+                comm.StopBit = (StopBits)Enum.Parse(typeof(StopBits), cmb_Modem_stopbit.Text);
+                comm.Handshake = (Handshake)Enum.Parse(typeof(Handshake), cmb_Modem_protocol.Text);
+                comm.Protocol = Program.SysParam.CommunicationInfo.Modem_Comm.Protocol;
+                Cursor = Cursors.WaitCursor;
+                FrmMain.MainList.InitModem(comm);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("调制解调器测试失败：" + ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
+        }
+        #endregion
     }
 }
