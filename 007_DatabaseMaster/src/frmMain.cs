@@ -565,8 +565,6 @@ namespace DatabaseMaster
                     string strSql = string.Empty;
                     try
                     {
-                        // Only the alarm, history and sensor tables are cleared here; the SMS and
-                        // dialing checkboxes have no effect on a SQL database.
                         if (chk_Alarm.Checked)//报警记录表
                         {
                             strSql = "truncate table tab_alarm";
@@ -585,6 +583,8 @@ namespace DatabaseMaster
                             sqlCmd.CommandText = strSql;
                             sqlCmd.ExecuteNonQuery();
                         }
+                        if (chk_sms.Checked) { sqlCmd.CommandText = "truncate table tab_sms"; sqlCmd.ExecuteNonQuery(); }//短信记录
+                        if (chk_ring.Checked) { sqlCmd.CommandText = "truncate table tab_ring"; sqlCmd.ExecuteNonQuery(); }//电话拨号记录
                     
                         sqlConnect.Close();
                         sqlCmd.Dispose();

@@ -16,6 +16,7 @@ namespace Module
         public Transducer()
         {
             Param = new Param();
+            FullPath = string.Empty;
             AlarmFrequency = 5;
         }
 

@@ -89,7 +89,14 @@ namespace ZenmeFen
                 Program.line = s.DataBaseType ? (IDAL.ILine)new AccessDAL.Line(s.ConnectionString) : new SQLDAL.Line(s.ConnectionString);
                 Program.phonecode = new BLL.PhoneCode(s.ConnectionString, s.DataBaseType);
             }
-            // 控制板使用短信端口的设置
+            ApplyBoard();
+        }
+
+        /// <summary>
+        /// 控制板使用短信端口的设置
+        /// </summary>
+        static void ApplyBoard()
+        {
             CommBase board = Program.SysParam.CommunicationInfo.SmsComm;
             Program.Broad.PortName = board.PortName;
             Program.Broad.Baudrate = board.Baudrate;
@@ -199,7 +206,9 @@ namespace ZenmeFen
             {
                 using (frmParamDlg dlg = new frmParamDlg())
                 {
-                    if (dlg.ShowDialog() == DialogResult.OK) MainList.UpdateComm(Program.SysParam.CommunicationInfo.RS485_Comm);
+                    if (dlg.ShowDialog() != DialogResult.OK) return;
+                    MainList.UpdateComm(Program.SysParam.CommunicationInfo.RS485_Comm);
+                    ApplyBoard();
                 }
             }));
             sys.DropDownItems.Add(Item("退出", delegate { Close(); }));

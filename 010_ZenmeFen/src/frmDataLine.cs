@@ -50,7 +50,7 @@ namespace ZenmeFen
             // The numeric bounds are joined into the text as they stand. Only rows with
             // temperature and humidity inside both ranges are returned.
             sb.Append(" ([temp] >= " + tMin + " and  [temp] <=" + tMax + ")");
-            sb.Append(" and (humi >=" + hMin + " and humi<=" + hMax + ")");
+            sb.Append(" and (humi >=" + hMin + " and humi<=" + hMax);
             if (!Program.SysParam.Setting.DataBaseType)
             {
                 // When DataBaseType is false the bounds go through cast(... as datetime) and

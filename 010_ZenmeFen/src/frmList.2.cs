@@ -643,8 +643,8 @@ namespace ZenmeFen
             }
             catch
             {
-               // Any exception here, including a receive timeout, is reported as true.
-               return true;
+               // Any exception here, including a receive timeout, is reported as false.
+               return false;
             }
         }
         /// <summary>

@@ -831,9 +831,9 @@ namespace ZenmeFen
         }
 
         /// <summary>
-        /// Drives both relays once a second. They are on while any readable transducer has a
-        /// pending alarm or GetSystemPower is true, and off otherwise. The relay errors are
-        /// swallowed so that the loop keeps running.
+        /// Drives both relays and the alarm sound once a second. They are on while any readable
+        /// transducer is in alarm (a reading out of range) or GetSystemPower is true, and off
+        /// otherwise. The relay errors are swallowed so that the loop keeps running.
         /// </summary>
         private void ScanAlarmStatus(object obj)
         {
@@ -845,19 +845,14 @@ namespace ZenmeFen
                     {
                         if (Program.SysParam.Transducer[i].Read)
                         {
-                            if (Program.SysParam.Transducer[i].HAlarm != null)
-                            {
-                                flag = true;
-                                break;
-                            }
-                            if (Program.SysParam.Transducer[i].TAlarm != null)
+                            if (Program.SysParam.Transducer[i].Alarm)
                             {
                                 flag = true;
                                 break;
                             }
                         }
                     }
-                    Program.SysParam.SoundAlarm = AlarmPending();
+                    Program.SysParam.SoundAlarm = flag;
                     if (flag || Program.Broad.GetSystemPower)
                     {
                         try

@@ -807,11 +807,10 @@ namespace ZenmeFen
                     info.Temp = Temp;
                     info.TempRange = trans.Param.TempAlarmMin.ToString() + " ～ " + trans.Param.TempAlarmMax.ToString();
                     info.HumiRange = trans.Param.HumiAlarmMin.ToString() + " ～ " + trans.Param.HumiAlarmMax.ToString();
-                    // The year byte goes into the text unpadded, so the device must store the full
-                    // year in that byte for the parsed date to be meant; an invalid date throws
-                    // and that record is skipped.
+                    // The year byte is the year less 2000 (as the clock sync sends it); an invalid
+                    // date throws and that record is skipped.
                     info.ReadTime = Convert.ToDateTime(
-                             y + "-" + m.ToString("00") + "-" +
+                             (2000 + y) + "-" + m.ToString("00") + "-" +
                             d.ToString("00") + " " +
                             h.ToString("00") + ":" +
                             mi.ToString("00") + ":" +

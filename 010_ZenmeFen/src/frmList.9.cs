@@ -26,18 +26,6 @@ namespace ZenmeFen
         }
 
         /// <summary>
-        /// 有设备处于报警状态
-        /// </summary>
-        private static bool AlarmPending()
-        {
-            foreach (Transducer t in Program.SysParam.Transducer)
-            {
-                if (t.Read && t.Alarm) return true;
-            }
-            return false;
-        }
-
-        /// <summary>
         /// 本次报警扫描要通知的报警：刚记下报警时间的那一个
         /// </summary>
         private static AlarmDHT CurrentAlarm(Transducer t)

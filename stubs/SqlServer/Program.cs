@@ -287,12 +287,10 @@ namespace SqlServerStub
             int len;
             switch (t)
             {
-                case 0x26: case 0x68: case 0x6D: case 0x6F: case 0x6E: // INTN BITN FLTN DATETIMN MONEYN
+                case 0x26: case 0x68: case 0x6D: case 0x6F: // INTN BITN FLTN DATETIMN
                     p++; len = m[p++];
-                    return len == 0 ? (object)DBNull.Value : Fixed(t, m, p, len, ref p);
-                case 0x30: case 0x32: case 0x34: case 0x38: case 0x7F: case 0x3B: case 0x3E: case 0x3D: case 0x3A: case 0x3C: case 0x7A:
-                    len = t == 0x30 || t == 0x32 ? 1 : t == 0x34 ? 2 : t == 0x38 || t == 0x3B || t == 0x3A || t == 0x7A ? 4 : 8;
-                    return Fixed(t, m, p, len, ref p);
+                    p += len;
+                    return len == 0 ? DBNull.Value : Fixed(t, m, p - len, len);
                 case 0x6A: case 0x6C: // DECIMALN NUMERICN
                 {
                     p++; p++; int scale = m[p++]; len = m[p++];
@@ -312,31 +310,18 @@ namespace SqlServerStub
                     return b == null ? (object)DBNull.Value : t == 0xE7 || t == 0xEF ? Encoding.Unicode.GetString(b)
                          : t == 0xA5 || t == 0xAD ? (object)b : Ansi.GetString(b);
                 }
-                case 0x23: case 0x63: // TEXT NTEXT
-                {
-                    p += 4 + 5; len = BitConverter.ToInt32(m, p); p += 4;
-                    if (len < 0) return DBNull.Value;
-                    string s = t == 0x63 ? Encoding.Unicode.GetString(m, p, len) : Ansi.GetString(m, p, len);
-                    p += len; return s;
-                }
             }
             throw new Exception("Parameter type 0x" + t.ToString("X2") + " is not supported by the stand-in.");
         }
 
-        static object Fixed(int t, byte[] m, int at, int len, ref int p)
+        static object Fixed(int t, byte[] m, int at, int len)
         {
-            p = at + len;
-            if (t == 0x6D || t == 0x3B || t == 0x3E) return len == 4 ? BitConverter.ToSingle(m, at) : BitConverter.ToDouble(m, at);
-            if (t == 0x6F || t == 0x3D || t == 0x3A)
-            {
-                DateTime d = len == 4 ? new DateTime(1900, 1, 1).AddDays(U16(m, at)).AddMinutes(U16(m, at + 2))
+            if (t == 0x6D) return len == 4 ? BitConverter.ToSingle(m, at) : BitConverter.ToDouble(m, at);
+            if (t == 0x68) return m[at] != 0;
+            if (t == 0x6F)
+                return len == 4 ? new DateTime(1900, 1, 1).AddDays(U16(m, at)).AddMinutes(U16(m, at + 2))
                     : new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(m, at)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(m, at + 4) * 10 / 3.0));
-                return d;
-            }
-            if (t == 0x6E || t == 0x3C || t == 0x7A)
-                return len == 4 ? BitConverter.ToInt32(m, at) / 10000.0 : ((long)BitConverter.ToInt32(m, at) << 32 | BitConverter.ToUInt32(m, at + 4)) / 10000.0;
-            if (t == 0x68 || t == 0x32) return m[at] != 0;
-            return len == 1 ? m[at] : len == 2 ? BitConverter.ToInt16(m, at) : len == 4 ? BitConverter.ToInt32(m, at) : BitConverter.ToInt64(m, at);
+            return len == 1 ? m[at] : len == 2 ? BitConverter.ToInt16(m, at) : len == 4 ? BitConverter.ToInt32(m, at) : (object)BitConverter.ToInt64(m, at);
         }
 
         static byte[] Plp(byte[] m, ref int p)
