@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using Module;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("ZenmeFen.Tests")]
+
 namespace ZenmeFen
 {
     /// <summary>
