@@ -135,7 +135,7 @@ namespace ZenmeFen
 
         private void ShowView(DockContent view)
         {
-            view.Show(dockPanel, DockState.Document);
+            view.Show(dockPanel, DockState.DockBottom);
         }
 
         /// <summary>

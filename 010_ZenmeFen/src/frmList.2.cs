@@ -21,6 +21,7 @@ namespace ZenmeFen
             {
                 return;
             }
+            UpdateSQL(Program.SysParam.Transducer[indx]);
             if (DisplayMode == "List")
             {
                 for (int i = 0; i < listView1.Items.Count; i++)
@@ -119,6 +120,7 @@ namespace ZenmeFen
             try
             {
                 if (Program.SysParam.Transducer == null) return;
+                UpdateSQL(Program.SysParam.Transducer[indx]);
                 if (DisplayMode == "List")
                 {
                     try

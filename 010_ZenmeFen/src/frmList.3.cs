@@ -699,7 +699,7 @@ namespace ZenmeFen
         {
             // The stored list is replaced as a whole by the devices found in this scan, so stored
             // devices that did not answer are dropped. AdditionalDev is the path that keeps them.
-            Program.SysParam.Transducer = tmp_Transducer;
+            Program.SysParam.Transducer = tmp_Transducer.ToList();
             FrmMain.SaveSysParam(Program.SysParam);
             LoadDev();
         }
@@ -1023,7 +1023,7 @@ namespace ZenmeFen
                     // out.
                     if (retv == 15)
                     {
-                        trans.Param.DevID = (rcv[7] << 24) | (rcv[8] << 16) | (rcv[9] << 8) | rcv[10];
+                        trans.Param.DevID = (rcv[9] << 24) | (rcv[10] << 16) | (rcv[11] << 8) | rcv[12];
                         type = (ushort)((rcv[5] << 8) | rcv[6]);
                         type_s = String.Empty;
                         switch (type & 0xC000)
