@@ -868,6 +868,14 @@ namespace ZenmeFen
         /// </summary>
         private void btn_setpw_Click(object sender, EventArgs e)
         {
+            // A stored password must be given before it can be changed.
+            if (!string.IsNullOrEmpty(Program.SysParam.Setting.SysPassword))
+            {
+                using (frmPassword pass = new frmPassword())
+                {
+                    if (pass.ShowDialog() != DialogResult.OK) return;
+                }
+            }
             string first = AskPassword("请输入新密码:");
             if (first == null) return;
             if (first.Length == 0)
