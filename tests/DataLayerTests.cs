@@ -53,7 +53,7 @@ namespace ZenmeFen.Tests
         }
 
         [Fact]
-        public void DHT_records_an_out_of_range_reading_once_and_clears_when_back()
+        public void DHT_records_a_reading_going_further_out_of_range_on_either_side_once()
         {
             DHT dht = new DHT { ID = "0:7", Address = 7, tAlarmMin = 10, tAlarmMax = 30, hAlarmMin = 20, hAlarmMax = 80 };
             dht.TValue = 25;
@@ -72,6 +72,13 @@ namespace ZenmeFen.Tests
             Assert.NotNull(dht.TAlarm);
             dht.TValue = 20;
             Assert.False(dht.Alarm);
+            dht.TValue = 5;
+            Assert.NotNull(dht.TAlarm);
+            Assert.True(dht.Alarm);
+            dht.TValue = 7;
+            Assert.Null(dht.TAlarm);
+            dht.TValue = 3;
+            Assert.NotNull(dht.TAlarm);
             dht.HValue = 85;
             Assert.Equal("湿度", dht.HAlarm.Type);
             dht.HValue = 85;

@@ -223,10 +223,11 @@ namespace Module
 				// reading counts as out of range.
 				if (value < _tAlarmmin || value > _tAlarmmax)
 				{
-					// A new record is made only when the magnitude tops the last stored value.
+					// A new record is made only when the reading goes further out than the last
+					// stored value: higher above the upper limit, lower below the lower one.
 					// With limits 10─30 and a last in-range reading of 28, readings 35, 33, 36
-					// give a record, none, a record.
-					if (System.Math.Abs(value) > System.Math.Abs(_tlastValue))
+					// give a record, none, a record; readings 5, 7, 3 likewise.
+					if (value > _tAlarmmax ? value > _tlastValue : value < _tlastValue)
 					{
 						_tlastValue = value;
 						_talarm = true;
@@ -315,9 +316,9 @@ namespace Module
 				_hvalue = value;
 				if (value < _hAlarmmin || value > _hAlarmmax)
 				{
-					// This compares signed values, not magnitudes. With limits 40─70 and a last
-					// value of 65, readings 80, 75, 85 give a record, none, a record.
-					if (value <= _hlastValue)
+					// The same rule as temperature. With limits 40─70 and a last value of 65,
+					// readings 80, 75, 85 give a record, none, a record.
+					if (value > _hAlarmmax ? value <= _hlastValue : value >= _hlastValue)
 					{
 						_hAlarm =null;
 					}
@@ -449,8 +450,8 @@ namespace Module
 
 
 		/// <summary>
-		/// Both start at 0, so the first nonzero out-of-range temperature or first positive
-		/// out-of-range humidity makes a record.
+		/// Both start at 0, so the first out-of-range reading makes a record when it lies above 0
+		/// over the upper limit or below 0 under the lower one.
 		/// </summary>
 		private float _tlastValue;
 		private float _hlastValue;
