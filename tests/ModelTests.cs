@@ -28,7 +28,7 @@ namespace ZenmeFen.Tests
         }
 
         [Fact]
-        public void Out_of_range_temperature_gives_one_record_and_DisableTemp_masks_it()
+        public void Out_of_range_temperature_stays_pending_with_one_record_until_back_in_range()
         {
             Transducer t = new Transducer { Name = "Cold room", FullPath = "Store/A" };
             t.Param.Address = 5;
@@ -43,12 +43,23 @@ namespace ZenmeFen.Tests
             Assert.Equal("0:5 Cold room Store/A 0─30 35", a.Number + " " + a.Name + " " + a.FullPath + " " + a.Bound + " " + a.AlarmValue);
             Assert.True(t.Alarm && t.Temp_Sound_Out);
             t.TempValue = 35;
-            Assert.Null(t.TAlarm);
+            Assert.Same(a, t.TAlarm);
+            Assert.Equal(1, t.AlarmCount);
             Assert.True(t.Alarm);
+            t.TempValue = 36;
+            Assert.NotSame(a, t.TAlarm);
+            Assert.Equal(2, t.AlarmCount);
+            t.TempValue = 25;
+            Assert.Null(t.TAlarm);
             t.DisableTemp = true;
             t.TempValue = 40;
             Assert.Null(t.TAlarm);
             Assert.False(t.Alarm || t.Temp_Sound_Out);
+            t.DisableTemp = false;
+            t.TempValue = 40;
+            t.InitSetValue();
+            t.TempValue = 40;
+            Assert.NotNull(t.TAlarm);
         }
 
         [Fact]

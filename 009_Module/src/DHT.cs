@@ -265,6 +265,19 @@ namespace Module
 		}
 
 		/// <summary>
+		/// 重新开始报警判断：上次值回到报警范围的中点，下一次超限读数产生新记录
+		/// </summary>
+		public void ResetAlarm()
+		{
+			_tlastValue = (_tAlarmmin + _tAlarmmax) / 2;
+			_hlastValue = (_hAlarmmin + _hAlarmmax) / 2;
+			_talarm = false;
+			_halarm = false;
+			_tAlarm = null;
+			_hAlarm = null;
+		}
+
+		/// <summary>
 		/// 温度报警
 		/// </summary>
 		public AlarmDHT TAlarm

@@ -11,7 +11,10 @@ namespace Module
     public class Transducer : DHT
     {
         private int _errors;
-        private bool _hasValue;
+        private bool _hasTemp;
+        private bool _hasHumi;
+        private AlarmDHT _tPending;
+        private AlarmDHT _hPending;
 
         public Transducer()
         {
@@ -89,14 +92,12 @@ namespace Module
             set
             {
                 Prepare();
-                tAlarmMax = !DisableTemp && Param.TempBuzzerCtl_Max ? Param.TempBuzzerVal_Max : float.MaxValue;
-                tAlarmMin = !DisableTemp && Param.TempBuzzerCtl_Min ? Param.TempBuzzerVal_Min : float.MinValue;
                 TValue = value;
                 Temp_Sound_Out = value > tAlarmMax || value < tAlarmMin;
                 Temp_Alarm = value > tAlarmMax;
-                Complete(TAlarm);
-                if (_hasValue) { TempMaxValue = Math.Max(TempMaxValue, value); TempMinValue = Math.Min(TempMinValue, value); }
-                else { TempMaxValue = TempMinValue = value; }
+                _tPending = Pending(base.TAlarm, _tPending, Temp_Sound_Out, value);
+                if (_hasTemp) { TempMaxValue = Math.Max(TempMaxValue, value); TempMinValue = Math.Min(TempMinValue, value); }
+                else { TempMaxValue = TempMinValue = value; _hasTemp = true; }
             }
         }
 
@@ -109,14 +110,12 @@ namespace Module
             set
             {
                 Prepare();
-                hAlarmMax = !DisableHumi && Param.HumiBuzzerCtl_Max ? Param.HumiBuzzerVal_Max : float.MaxValue;
-                hAlarmMin = !DisableHumi && Param.HumiBuzzerCtl_Min ? Param.HumiBuzzerVal_Min : float.MinValue;
                 HValue = value;
                 Humi_Sound_Out = value > hAlarmMax || value < hAlarmMin;
                 Humi_Alarm = value > hAlarmMax;
-                Complete(HAlarm);
-                if (_hasValue) { HumiMaxValue = Math.Max(HumiMaxValue, value); HumiMinValue = Math.Min(HumiMinValue, value); }
-                else { HumiMaxValue = HumiMinValue = value; _hasValue = true; }
+                _hPending = Pending(base.HAlarm, _hPending, Humi_Sound_Out, value);
+                if (_hasHumi) { HumiMaxValue = Math.Max(HumiMaxValue, value); HumiMinValue = Math.Min(HumiMinValue, value); }
+                else { HumiMaxValue = HumiMinValue = value; _hasHumi = true; }
             }
         }
 
@@ -129,19 +128,52 @@ namespace Module
             return new byte[] { (byte)(ip >> 24), (byte)(ip >> 16), (byte)(ip >> 8), (byte)ip };
         }
 
+        /// <summary>
+        /// 读数前：同步键值、地址与报警限（屏蔽或未启用的一侧不报警）
+        /// </summary>
         private void Prepare()
         {
             _errors = 0;
             ID = GetKey;
             Address = (Int16)Param.Address;
+            tAlarmMax = !DisableTemp && Param.TempBuzzerCtl_Max ? Param.TempBuzzerVal_Max : float.MaxValue;
+            tAlarmMin = !DisableTemp && Param.TempBuzzerCtl_Min ? Param.TempBuzzerVal_Min : float.MinValue;
+            hAlarmMax = !DisableHumi && Param.HumiBuzzerCtl_Max ? Param.HumiBuzzerVal_Max : float.MaxValue;
+            hAlarmMin = !DisableHumi && Param.HumiBuzzerCtl_Min ? Param.HumiBuzzerVal_Min : float.MinValue;
         }
 
-        private void Complete(AlarmDHT alarm)
+        /// <summary>
+        /// 温度报警：报警持续期间一直存在，报警扫描按报警频率重复通知
+        /// </summary>
+        public new AlarmDHT TAlarm
         {
-            if (alarm == null) return;
-            alarm.Name = Name;
-            alarm.FullPath = FullPath;
-            AlarmCount++;
+            get { return _tPending; }
+        }
+
+        /// <summary>
+        /// 湿度报警：同温度报警
+        /// </summary>
+        public new AlarmDHT HAlarm
+        {
+            get { return _hPending; }
+        }
+
+        /// <summary>
+        /// 未处理的报警：DHT 新产生的报警记录；超限持续时沿用上一条记录并更新为当前读数；恢复正常时清除
+        /// </summary>
+        private AlarmDHT Pending(AlarmDHT record, AlarmDHT pending, bool outOfRange, float value)
+        {
+            if (record != null)
+            {
+                record.Name = Name;
+                record.FullPath = FullPath;
+                AlarmCount++;
+                return record;
+            }
+            if (!outOfRange || pending == null) return null;
+            pending.AlarmValue = value;
+            pending.AlarmTime = DateTime.Now.ToString();
+            return pending;
         }
 
         /// <summary>
@@ -171,11 +203,14 @@ namespace Module
         }
 
         /// <summary>
-        /// 重置报警事件与最大最小值
+        /// 重置报警事件与最大最小值：下一次超限读数重新报警
         /// </summary>
         public void InitSetValue()
         {
-            _hasValue = false;
+            _hasTemp = _hasHumi = false;
+            _tPending = _hPending = null;
+            Prepare();
+            ResetAlarm();
             AlarmState = false;
             TempLastAlarmTime = DateTime.MinValue;
             HumidLastAlarmTime = DateTime.MinValue;

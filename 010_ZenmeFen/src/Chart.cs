@@ -103,6 +103,19 @@ namespace ZenmeFen
         }
 
         /// <summary>
+        /// 清除所有曲线的点
+        /// </summary>
+        public void Clear()
+        {
+            foreach (Curve c in curves.Values)
+            {
+                c.Values.Clear();
+                c.Line.ClearLines();
+            }
+            Invalidate();
+        }
+
+        /// <summary>
         /// 曲线 index 增加一个新值
         /// </summary>
         public void AddValue(int index, float value)

@@ -124,18 +124,21 @@ namespace ZenmeFen
             MainList.OnBulidAlarmInfo += BuildAlarmInfo;
             MainList.OnBulidSms += BuildSms;
             MainList.OnInsertRing += InsertRing;
-            MainList.Show(dockPanel, DockState.Document);
+            ShowView(alarmData);
+            ShowView(MainList);
             MainList.SetDisplayMode("List");
-            alarmData.Show(dockPanel, DockState.DockBottom);
             if (Program.SysParam.Setting.Checkmodem)
             {
                 MainList.InitModem(Program.SysParam.CommunicationInfo.Modem_Comm);
             }
         }
 
+        /// <summary>
+        /// 显示并激活一个窗口（设备列表、报警数据、历史数据、历史曲线）
+        /// </summary>
         private void ShowView(DockContent view)
         {
-            view.Show(dockPanel, DockState.DockBottom);
+            view.Show(dockPanel, DockState.Document);
         }
 
         /// <summary>
@@ -215,10 +218,10 @@ namespace ZenmeFen
             }));
             sys.DropDownItems.Add(Item("退出", delegate { Close(); }));
             ToolStripMenuItem view = new ToolStripMenuItem("视图");
-            view.DropDownItems.Add(Item("列表显示", delegate { MainList.SetDisplayMode("List"); }));
-            view.DropDownItems.Add(Item("图形显示", delegate { MainList.SetDisplayMode("Draw"); }));
-            view.DropDownItems.Add(Item("实时曲线", delegate { MainList.SetRunTimeLine(); }));
-            view.DropDownItems.Add(Item("设备属性", delegate { MainList.SetProgperty(); }));
+            view.DropDownItems.Add(Item("列表显示", delegate { ShowView(MainList); MainList.SetDisplayMode("List"); }));
+            view.DropDownItems.Add(Item("图形显示", delegate { ShowView(MainList); MainList.SetDisplayMode("Draw"); }));
+            view.DropDownItems.Add(Item("实时曲线", delegate { ShowView(MainList); MainList.SetRunTimeLine(); }));
+            view.DropDownItems.Add(Item("设备属性", delegate { ShowView(MainList); MainList.SetProgperty(); }));
             view.DropDownItems.Add(new ToolStripSeparator());
             view.DropDownItems.Add(Item("报警数据", delegate { ShowView(alarmData); }));
             view.DropDownItems.Add(Item("历史数据", delegate { ShowView(data); }));

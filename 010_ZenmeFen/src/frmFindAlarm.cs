@@ -17,6 +17,8 @@ namespace ZenmeFen
         public frmFindAlarm()
         {
             InitializeComponent();
+            // The time filter starts on the default window, the last 7 days.
+            dateTimePicker1.Value = dateTimePicker2.Value.AddDays(-7);
 
             // Each item's Tag carries the device key, which GetSqlString uses to filter by the
             // checked devices.

@@ -23,8 +23,9 @@ namespace ZenmeFen
         {
             bool flag = false;
             bool flag2 = false;
-            // This flag is cleared only in the catch. The readers test it to decide whether to
-            // queue this scan again.
+            // The readers test this flag to decide whether to queue this scan again; a scan they
+            // queued while this one was waiting to start ends here. It clears when the scan ends.
+            if (this.b_Alarm_Scan_state) return;
             this.b_Alarm_Scan_state = true;
             try
             {
@@ -242,6 +243,7 @@ namespace ZenmeFen
                     }
                     Thread.Sleep(1000);
                 }
+                this.b_Alarm_Scan_state = false;
             }
             catch (Exception exception)
             {
@@ -832,8 +834,8 @@ namespace ZenmeFen
 
         /// <summary>
         /// Drives both relays and the alarm sound once a second. They are on while any readable
-        /// transducer is in alarm (a reading out of range) or GetSystemPower is true, and off
-        /// otherwise. The relay errors are swallowed so that the loop keeps running.
+        /// transducer has a pending alarm or GetSystemPower is true, and off otherwise. The relay
+        /// errors are swallowed so that the loop keeps running.
         /// </summary>
         private void ScanAlarmStatus(object obj)
         {
@@ -845,7 +847,12 @@ namespace ZenmeFen
                     {
                         if (Program.SysParam.Transducer[i].Read)
                         {
-                            if (Program.SysParam.Transducer[i].Alarm)
+                            if (Program.SysParam.Transducer[i].HAlarm != null)
+                            {
+                                flag = true;
+                                break;
+                            }
+                            if (Program.SysParam.Transducer[i].TAlarm != null)
                             {
                                 flag = true;
                                 break;

@@ -18,9 +18,19 @@ namespace ZenmeFen
         {
             if (EditState == "NewDev" || listView1.SelectedItems.Count <= 0) return;
             Transducer trans = (Transducer)listView1.SelectedItems[0].Tag;
+            SelectCurrent(trans);
+            ShowProperites(trans);
+        }
+
+        /// <summary>
+        /// 当前设备：实时曲线从该设备的读数重新开始
+        /// </summary>
+        private void SelectCurrent(Transducer trans)
+        {
+            if (CurrentKey != trans.GetKey) chart1.Clear();
             CurrentKey = trans.GetKey;
             CurrentLine = Program.SysParam.Transducer.IndexOf(trans);
-            ShowProperites(trans);
+            chart1.Title = trans.Name;
         }
 
         private static void SetValue(NumericUpDown num, decimal value)
@@ -119,7 +129,7 @@ namespace ZenmeFen
         private void rdi_type_433_Click(object sender, EventArgs e)
         {
             num_groupNo.Enabled = lab_group.Enabled = rdi_type_433.Checked;
-            num_port.Enabled = label15.Enabled = rdi_typeEth.Checked || cmbType.SelectedIndex > 0;
+            num_port.Enabled = label15.Enabled = rdi_typeEth.Checked || EditState == "NewDev";
         }
 
         private void frmList_Resize(object sender, EventArgs e)
@@ -263,11 +273,7 @@ namespace ZenmeFen
         {
             Transducer trans = SelectedTransducer;
             if (trans == null) return;
-            CurrentKey = trans.GetKey;
-            CurrentLine = Program.SysParam.Transducer.IndexOf(trans);
-            chart1.CreateCurve(0, "温度 Temp", chart1.GetCurveColor(0));
-            chart1.CreateCurve(1, "湿度 Humidity", chart1.GetCurveColor(1));
-            chart1.Title = trans.Name;
+            SelectCurrent(trans);
             splitContainer1.Panel2Collapsed = false;
         }
 
