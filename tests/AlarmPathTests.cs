@@ -30,6 +30,7 @@ namespace ZenmeFen.Tests
             Program.SysParam = new Config();
             Setting s = Program.SysParam.Setting;
             s.EmailAddress = "monitor@example.com"; s.SmtpAddress = "127.0.0.1"; s.SmtpPort = (uint)closed;
+            s.AlarmTel = "13700000000";
             Program.SysParam.CommunicationInfo.Modem_Comm.PortName = "/nonexistent/modem";
             trans.Param.Address = 5;
             trans.Param.TempBuzzerCtl_Max = trans.Param.HumiBuzzerCtl_Max = true;
@@ -73,26 +74,28 @@ namespace ZenmeFen.Tests
         [Fact]
         public void An_out_of_range_reading_is_recorded_texted_and_mailed_once_per_alarm_frequency()
         {
+            trans.RingAlarm = true;
             trans.TempValue = 35;
-            Scan(3);
+            Scan(4);
             AlarmDHT alarm = Assert.Single(asked);
             Assert.Equal(35f, alarm.AlarmValue);
             Assert.Equal("温度", alarm.Type);
             Assert.Same(alarm, Assert.Single(recorded));
             string text = frmList.AlarmText(alarm);
-            Assert.Equal(new[] { "Email a@example.com 温湿度报警：Cold room", "SMS 13800000000 " + text, "SMS 13900000000 " + text }, sent.OrderBy(s => s));
+            Assert.Equal(new[] { "Email a@example.com 温湿度报警：Cold room", "Ring 13700000000 报警电话", "SMS 13800000000 " + text, "SMS 13900000000 " + text },
+                sent.OrderBy(s => s, StringComparer.Ordinal));
 
             trans.TempValue = 40;
             Scan(0);
             Assert.Single(asked);
             Assert.Single(recorded);
-            Assert.Equal(3, sent.Count);
+            Assert.Equal(4, sent.Count);
 
             trans.TempLastAlarmTime = DateTime.Now.AddMinutes(-6);
-            Scan(6);
+            Scan(8);
             Assert.Equal(40f, asked.Last().AlarmValue);
             Assert.Equal(2, recorded.Count);
-            Assert.Equal(6, sent.Count);
+            Assert.Equal(8, sent.Count);
         }
 
         [Fact]

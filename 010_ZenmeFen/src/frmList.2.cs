@@ -168,13 +168,13 @@ namespace ZenmeFen
                                 {
                                     listView1.Items[i].ImageIndex = 0;
                                     listView1.Items[i].SubItems[10].Text = "报警";
-                                    // The alarm colour is applied, but the else branch never
-                                    // resets BackColor, so a row keeps that colour after its alarm
-                                    // clears.
+                                    // The alarm colour is applied here and reset below when the
+                                    // alarm clears.
                                     listView1.Items[i].BackColor = Program.SysParam.Setting.AlarmColor;
                                 }
                                 else
                                 {
+                                    listView1.Items[i].BackColor = listView1.BackColor;
                                     if (CurrentLine == indx)
                                     {
                                         listView1.Items[i].ImageIndex = 3;

@@ -722,7 +722,7 @@ namespace ZenmeFen
                 // the loop length only when the range stays inside one /24.
                 prg.Count = IPAddress.IP_4(Program.SysParam.Setting.IpAddr_e - Program.SysParam.Setting.IpAddr_s) + 1u;
                 prg.Show();
-                for (long i = Program.SysParam.Setting.IpAddr_s; i <= Program.SysParam.Setting.IpAddr_e + 1; i++)
+                for (long i = Program.SysParam.Setting.IpAddr_s; i <= Program.SysParam.Setting.IpAddr_e; i++)
                 {
                     // DoEvents lets the progress form repaint and take a stop request, which is
                     // checked at the end of each pass.
@@ -839,7 +839,7 @@ namespace ZenmeFen
                 prg.SetText = "正在搜索5485型变送器";
                 prg.Count = (uint)Program.SysParam.Setting.Rs485Addr_end - (uint)Program.SysParam.Setting.Rs485Addr_start + 1;
                 prg.Show();
-                for (int i = Program.SysParam.Setting.Rs485Addr_start; i <= Program.SysParam.Setting.Rs485Addr_end + 1; i++)
+                for (int i = Program.SysParam.Setting.Rs485Addr_start; i <= Program.SysParam.Setting.Rs485Addr_end; i++)
                 {
                     Application.DoEvents();
                     data = m_protocol.GetDevType((byte)i);
