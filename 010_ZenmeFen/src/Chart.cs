@@ -91,11 +91,6 @@ namespace ZenmeFen
             Invalidate();
         }
 
-        public bool IsCurveVisible(int index)
-        {
-            return curves[index].Visible;
-        }
-
         public void ShowCurve(int index, bool show)
         {
             curves[index].Visible = show;
