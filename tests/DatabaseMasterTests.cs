@@ -40,8 +40,9 @@ namespace ZenmeFen.Tests
         static void Call(object form, string method, params object[] args) { FormType.GetMethod(method, Private).Invoke(form, args); }
         static void Click(object form, string handler) { Call(form, handler, null, EventArgs.Empty); }
 
-        /// <summary>Runs the action, answering every message box with Yes (or OK); gives back their captions.</summary>
-        static List<string> Answering(Action action)
+        /// <summary>Runs the action, answering every message box with Yes (or OK) and a file dialog with the file;
+        /// gives back their captions.</summary>
+        static List<string> Answering(Action action, string file = null)
         {
             var captions = new List<string>();
             var timer = (IDisposable)Activator.CreateInstance(App.Assembly.GetType("System.Windows.Forms.Timer"));
@@ -51,7 +52,12 @@ namespace ZenmeFen.Tests
                 foreach (object box in ((IEnumerable)App.GetProperty("OpenForms").GetValue(null)).Cast<object>().Where(b => (bool)Prop(b, "Modal")).ToList())
                 {
                     captions.Add((string)Prop(box, "Text"));
-                    Prop(box, "DialogResult", "Yes");
+                    List<object> controls = ((IEnumerable)Prop(box, "Controls")).Cast<object>().ToList();
+                    object name = controls.LastOrDefault(c => c.GetType().Name == "ComboBox");
+                    if (name == null) { Prop(box, "DialogResult", "Yes"); continue; }
+                    Prop(name, "Text", file);
+                    object open = controls.First(c => c.GetType().Name == "Button" && (string)Prop(c, "Text") == "Open");
+                    open.GetType().GetMethod("PerformClick").Invoke(open, null);
                 }
             }));
             Prop(timer, "Enabled", true);
@@ -127,12 +133,12 @@ namespace ZenmeFen.Tests
         }
 
         [Fact]
-        public void Backup_copies_the_database_file_and_restore_copies_it_back()
+        public void Backup_copies_the_chosen_database_file_and_restore_copies_it_back()
         {
             string db = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mdb");
             File.WriteAllText(db, "first");
             object f = Activator.CreateInstance(FormType);
-            Field(f, "dbFile", db);
+            Assert.Equal(new[] { "Open" }, Answering(() => Click(f, "btnSelectFile_Click"), db));
             Assert.Equal(new[] { "成功" }, Answering(() => Click(f, "btnBak_Click")));
             File.WriteAllText(db, "second");
             Assert.Equal(new[] { "成功" }, Answering(() => Click(f, "btnRecover_Click")));

@@ -129,9 +129,8 @@ namespace DatabaseMaster
             txt_SQL_Name.Text = dbInfo.SqlName;
             cmb_Logo_type.Text = dbInfo.Logotype;
             connectstring = dbInfo.ConnectString;
-            // dbFile is set only here, at startup. Picking another file updates txt_FilePath but
-            // not dbFile, so backup, restore and compact keep using the path loaded from the
-            // config. Initialization uses txt_FilePath instead.
+            // dbFile is set here, at startup, and again when another file is picked. Backup,
+            // restore and compact use it; initialization uses txt_FilePath.
             dbFile = dbInfo.AccessPath;
             // A null AccessPath throws here, and the constructor's catch then recreates the config
             // file.
@@ -226,7 +225,7 @@ namespace DatabaseMaster
                     MessageBox.Show("备份文件不存在，数据恢复失败！", "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
-                // This overwrites dbFile, the path loaded at startup.
+                // This overwrites dbFile, the file loaded at startup or picked since.
                 System.IO.File.Copy(destPath, dbFile, true);
                 MessageBox.Show("数据库恢复成功!", "成功", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
@@ -338,6 +337,7 @@ namespace DatabaseMaster
             if (open.ShowDialog() == DialogResult.OK)
             {
                 txt_FilePath.Text = open.FileName;
+                dbFile = open.FileName;
             }
         }
 
