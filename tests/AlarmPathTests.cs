@@ -85,6 +85,7 @@ namespace ZenmeFen.Tests
             Assert.Equal(new[] { "Email a@example.com 温湿度报警：Cold room", "Ring 13700000000 报警电话", "SMS 13800000000 " + text, "SMS 13900000000 " + text },
                 sent.OrderBy(s => s, StringComparer.Ordinal));
 
+            form.SetDisplayMode("List"); // 视图 → 列表显示 again
             trans.TempValue = 40;
             Scan(0);
             Assert.Single(asked);

@@ -169,7 +169,8 @@ namespace ZenmeFen.Tests
         [Fact]
         public void Contacts_from_t_gsm_are_listed_and_the_ticked_ones_come_back()
         {
-            foreach (string[] c in new[] { new[] { "13800000000", "duty", "Tel" }, new[] { "13900000000", "boss", "Tel" }, new[] { "a@example.com", "ops", "Email" } })
+            foreach (string[] c in new[] { new[] { "13800000000", "duty", "Tel" }, new[] { "13900000000", "boss", "Tel" }, new[] { "3900000000", "night", "Tel" },
+                new[] { "a@example.com", "ops", "Email" } })
                 Assert.True(Program.phonecode.AddItem(new PhoneCodeInfo { Number = c[0], Memo = c[1], Type = c[2] }));
             Program.SysParam.Transducer[0].PhoneCode = "13900000000|";
             Program.SysParam.Transducer[0].EmailAddress = "a@example.com,";
@@ -177,13 +178,32 @@ namespace ZenmeFen.Tests
             Call("loadPhoneList");
             Call("loadEmailList");
             ListView phones = F<ListView>("lst_list"), mails = F<ListView>("lst_mail");
-            Assert.Equal(new[] { "13800000000 duty", "13900000000 boss" },
+            Assert.Equal(new[] { "13800000000 duty", "13900000000 boss", "3900000000 night" },
                 phones.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
             Assert.Equal(new[] { "a@example.com" }, mails.Items.Cast<ListViewItem>().Select(i => i.Text));
             Assert.Equal("13900000000|", Call("getAlarmPhone"));
             Assert.Equal("a@example.com,", Call("getAlarmEmail"));
             phones.Items[0].Checked = true;
             Assert.Equal("13800000000|13900000000|", Call("getAlarmPhone"));
+        }
+
+        [Fact]
+        public void The_recorder_saves_the_sensors_in_use_and_none_in_timeout()
+        {
+            var history = new BLL.DataItem(cs, false);
+            Func<string, int> rows = key => history.GetDataItems("DevID='" + key + "'").Count;
+            int timedOut = rows("0:1"), answering = rows("0:2");
+            foreach (Transducer t in Program.SysParam.Transducer) t.Param.DevType = "5485"; // as read from the device
+            Program.SysParam.Transducer[0].Error = true; // 超时
+            Program.SysParam.Transducer[1].TempValue = 21.5f;
+            Program.SysParam.Setting.HighFrequency = 1;
+            Program.SysExit = true;
+            new System.Threading.Thread(() => Call("Recorder", (object)null)) { IsBackground = true }.Start();
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (DateTime.Now < end && rows("0:2") == answering) System.Threading.Thread.Sleep(200);
+            Program.SysExit = false;
+            Assert.Equal(answering + 1, rows("0:2"));
+            Assert.Equal(timedOut, rows("0:1"));
         }
 
         [Fact]

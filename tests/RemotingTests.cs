@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
@@ -58,6 +60,18 @@ namespace ZenmeFen.Tests
                 Assert.Equal(new[] { "0:1 21.5" }, data.Select(d => d.DevID + " " + d.Temp));
                 var today = agent.GetAlarm("[_number]='0:1' or ", 100, -40, "温度", now.Date, now.AddMinutes(1));
                 Assert.Equal(new[] { "0:1 温度" }, today.Select(a => a.Number + " " + a.Type));
+
+                // a scan saved with 全部更新 replaces the list; the server hands out the new one
+                Transducer found = new Transducer { Name = "Probe 2" };
+                found.Param.Address = 2;
+                Program.SysParam = new Config();
+                using (new ParamFileGuard())
+                using (var form = new frmList())
+                {
+                    typeof(frmList).GetField("tmp_Transducer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new List<Transducer> { found });
+                    typeof(frmList).GetMethod("SaveToDatabase", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                }
+                Assert.Equal(new[] { "0:2" }, agent.GetDevInfo().Select(d => d.GetKey));
             }
             finally
             {

@@ -203,7 +203,7 @@ namespace Module
         }
 
         /// <summary>
-        /// 重置报警事件与最大最小值：下一次超限读数重新报警
+        /// 重置报警事件与最大最小值：下一次超限读数重新报警，报警重复时间保留
         /// </summary>
         public void InitSetValue()
         {
@@ -212,8 +212,6 @@ namespace Module
             Prepare();
             ResetAlarm();
             AlarmState = false;
-            TempLastAlarmTime = DateTime.MinValue;
-            HumidLastAlarmTime = DateTime.MinValue;
         }
 
         /// <summary>

@@ -700,6 +700,7 @@ namespace ZenmeFen
             // The stored list is replaced as a whole by the devices found in this scan, so stored
             // devices that did not answer are dropped. AdditionalDev is the path that keeps them.
             Program.SysParam.Transducer = tmp_Transducer.ToList();
+            Agent.AgentObj.GetDev = Program.SysParam.Transducer;
             FrmMain.SaveSysParam(Program.SysParam);
             LoadDev();
         }

@@ -953,14 +953,14 @@ namespace ZenmeFen
                 try
                 {
                     int i;
-                    // If Fixed is false, every readable transducer is saved on each interval. If
+                    // If Fixed is false, every readable transducer not in timeout is saved on each interval. If
                     // Fixed is true, saves are limited to the daily time window, and also to
                     // CollectionDate when OneDay is false.
                     if (!Program.SysParam.Setting.Fixed)
                     {
                         for (i = 0; i < Program.SysParam.Transducer.Count; i++)
                         {
-                            if (Program.SysParam.Transducer[i].Read)
+                            if (Program.SysParam.Transducer[i].Read && !Program.SysParam.Transducer[i].Error)
                             {
                                 SaveHistoryData(Program.SysParam.Transducer[i]);
                             }
@@ -983,7 +983,7 @@ namespace ZenmeFen
                             {
                                 for (i = 0; i < Program.SysParam.Transducer.Count; i++)
                                 {
-                                    if (Program.SysParam.Transducer[i].Read)
+                                    if (Program.SysParam.Transducer[i].Read && !Program.SysParam.Transducer[i].Error)
                                     {
                                         SaveHistoryData(Program.SysParam.Transducer[i]);
                                     }
@@ -996,7 +996,7 @@ namespace ZenmeFen
                             {
                                 for (i = 0; i < Program.SysParam.Transducer.Count; i++)
                                 {
-                                    if (Program.SysParam.Transducer[i].Read)
+                                    if (Program.SysParam.Transducer[i].Read && !Program.SysParam.Transducer[i].Error)
                                     {
                                         SaveHistoryData(Program.SysParam.Transducer[i]);
                                     }

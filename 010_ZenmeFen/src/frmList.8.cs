@@ -222,13 +222,14 @@ namespace ZenmeFen
         }
 
         /// <summary>
-        /// 勾选包含在 codes 中的号码
+        /// 勾选 codes 中列出的号码（电话以 | 分隔，邮件以 , 分隔）
         /// </summary>
         private static void SelectCodes(ListView list, string codes)
         {
+            string[] entries = (codes ?? string.Empty).Split(new char[] { '|', ',' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (ListViewItem item in list.Items)
             {
-                item.Checked = !string.IsNullOrEmpty(codes) && codes.Contains(item.Text);
+                item.Checked = Array.IndexOf(entries, item.Text) >= 0;
             }
         }
 
