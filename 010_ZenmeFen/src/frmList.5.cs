@@ -697,8 +697,8 @@ namespace ZenmeFen
                 e.Graphics.DrawString("设备名称: " + listView1.Items[PrintItem].Text,
                     fongHeight, Brushes.Black, leftMargin + 2, topMargin + count * 50 + 5);
 
-                // Subitem indexes 2 to 10 assume the list column order: location, temperature,
-                // humidity, then temperature min/max/average and humidity min/max/average.
+                // Subitem indexes 2 to 8 follow the list column order: location, temperature,
+                // humidity, then temperature min/max and humidity min/max.
                 e.Graphics.DrawString("设备位置: " + listView1.Items[ PrintItem ].SubItems [ 2 ].Text,
                     fongHeight, Brushes.Black, x / 2 + 2, topMargin + count * 50 + 5);
 
@@ -707,8 +707,6 @@ namespace ZenmeFen
                 sb.Append("最小:" + listView1.Items[PrintItem].SubItems[5].Text);
                 sb.Append("  ");
                 sb.Append("最大:" + listView1.Items[PrintItem].SubItems[6].Text);
-                sb.Append("  "); 
-                sb.Append("平均:" + listView1.Items[PrintItem].SubItems[7].Text);
                 e.Graphics.DrawLine(new Pen(Color.Black),
                    x/2, topMargin + count * 50, x/2, count*50+50);
                 e.Graphics.DrawString(sb.ToString(),
@@ -716,11 +714,9 @@ namespace ZenmeFen
                sb = new StringBuilder();
                sb.Append("湿度:" + listView1.Items [ PrintItem ].SubItems [ 4 ].Text);
                sb.Append("  ");
-               sb.Append("最小:" + listView1.Items [ PrintItem ].SubItems [ 8 ].Text);
+               sb.Append("最小:" + listView1.Items [ PrintItem ].SubItems [ 7 ].Text);
                sb.Append("  ");
-               sb.Append("最大:" + listView1.Items [ PrintItem ].SubItems [ 9 ].Text);
-               sb.Append("  ");
-               sb.Append("平均:" + listView1.Items [ PrintItem ].SubItems [ 10 ].Text);
+               sb.Append("最大:" + listView1.Items [ PrintItem ].SubItems [ 8 ].Text);
                e.Graphics.DrawString(sb.ToString(),
                    fongHeight, Brushes.Black, x / 2 + 2, topMargin + count * 50 + 25);
 
