@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Module;
 using Xunit;
 
@@ -29,21 +32,31 @@ namespace ZenmeFen.Tests
         }
 
         [Fact]
-        public void History_item_is_stored_and_found_by_the_curve_query()
+        public void History_items_are_stored_found_by_the_curve_query_and_listed_in_time_order()
         {
             Program.SysParam = new Config();
             BLL.DataItem data = new BLL.DataItem(conn, false);
             DateTime at = new DateTime(2026, 3, 4, 5, 6, 0);
             Func<DateTime, DataItemInfo> item = t => new DataItemInfo { DevID = "0:21", DevType = 0, DevAddress = "21", DevModel = "5485",
                 DevName = "Cold room", DevLocation = "Store", Temp = 21.5f, Humi = 55f, TempRange = "5─30", HumiRange = "20─80", ReadTime = t };
-            data.Add(item(at));
+            // more than 16 rows: Mono's ListView shuffles shorter lists in no case
+            for (int i = 19; i >= 0; i--) data.Add(item(at.AddMinutes(-i)));
             data.Add(item(at.AddDays(-2)));
             string where;
             using (frmDataLine line = new frmDataLine())
                 where = line.GetSqlString("0:21", 150F, -50F, 110F, 0F, at.AddHours(-1), at.AddHours(1));
-            DataItemInfo back = Assert.Single(data.GetDataItems(where));
+            IList<DataItemInfo> found = data.GetDataItems(where);
+            Assert.Equal(20, found.Count);
+            DataItemInfo back = found[19];
             Assert.Equal("Cold room Store 21.5 55 5─30", back.DevName + " " + back.DevLocation + " " + back.Temp + " " + back.Humi + " " + back.TempRange);
             Assert.Equal(at, back.ReadTime);
+            using (frmData form = new frmData())
+            {
+                form.Show();
+                typeof(frmData).GetMethod("InitPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { found });
+                ListView list = (ListView)typeof(frmData).GetField("listView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Equal(found.Select(d => d.ReadTime.ToString()), list.Items.Cast<ListViewItem>().Select(r => r.SubItems[8].Text));
+            }
         }
 
         [Fact]

@@ -20,7 +20,8 @@ namespace ZenmeFen
 
         public int Compare(object x, object y)
         {
-            if (Order == SortOrder.None) return 0;
+            // 未点列头时保持查找结果的顺序（Mono 的排序不稳定，返回 0 会打乱行）
+            if (Order == SortOrder.None) return ((ListViewItem)x).Index.CompareTo(((ListViewItem)y).Index);
             string a = ((ListViewItem)x).SubItems[SortColumn].Text;
             string b = ((ListViewItem)y).SubItems[SortColumn].Text;
             double da, db;
