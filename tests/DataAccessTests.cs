@@ -39,7 +39,7 @@ namespace ZenmeFen.Tests
             DateTime at = new DateTime(2026, 3, 4, 5, 6, 0);
             Func<DateTime, DataItemInfo> item = t => new DataItemInfo { DevID = "0:21", DevType = 0, DevAddress = "21", DevModel = "5485",
                 DevName = "Cold room", DevLocation = "Store", Temp = 21.5f, Humi = 55f, TempRange = "5─30", HumiRange = "20─80", ReadTime = t };
-            // more than 16 rows: Mono's ListView shuffles shorter lists in no case
+            // more than 16 rows: Mono's ListView sort leaves shorter lists in order
             for (int i = 19; i >= 0; i--) data.Add(item(at.AddMinutes(-i)));
             data.Add(item(at.AddDays(-2)));
             string where;
