@@ -122,5 +122,41 @@ namespace ZenmeFen.Tests
             ring.Delete(id);
             Assert.Null(ring.GetModule(id));
         }
+
+        [Fact]
+        public void Probes_and_lines_are_added_and_looked_up_again_on_the_shared_connection()
+        {
+            SQLDAL.DHT dht = new SQLDAL.DHT(conn);
+            Assert.True(dht.AddDHL(new DHT { Address = 41, Memo = "probe", FullPath = @"Store\A", tAlarmMax = 30, hAlarmMax = 80 }));
+            string id = Row("select id from tab_dht where address=41");
+            Assert.Equal(@"Store\A", dht.GetModule(id).FullPath);
+            Assert.Equal(41, dht.GetModule(id).Address);
+            SQLDAL.Line line = new SQLDAL.Line(conn);
+            Assert.True(line.AddLine(new LineInfo { ParentID = 0, Name = "Store" }));
+            string lid = Row("select id from tab_line where lname='Store'");
+            Assert.Equal("Store", line.GetModule(lid).Name);
+            Assert.Equal("Store", line.GetModule(lid).Name);
+        }
+
+        [Fact]
+        public void ConnectDB_follows_a_changed_connection_string()
+        {
+            Assert.True(DBHelper.SQLHelper.ConnectDB(conn));
+            Assert.Throws<Exception>(() => DBHelper.SQLHelper.ConnectDB(conn.Replace("Password=secret", "Password=wrong")));
+            Assert.True(DBHelper.SQLHelper.ConnectDB(conn));
+            Assert.Equal(0, Convert.ToInt32(DBHelper.SQLHelper.ExecuteScalar(DBHelper.SQLHelper.Connect, "select count(*) from tab_dht where address=0")));
+        }
+
+        [Fact]
+        public void Connection_string_helpers_give_their_connection_back_on_success_and_on_error()
+        {
+            // a pool of one connection: each call must give it back before the next one can open
+            string pooled = conn + ";Max Pool Size=1;Connect Timeout=2";
+            Assert.Equal(1, DBHelper.SQLHelper.ExecuteNonQuery(pooled, "insert into tab_line (parentid, lname) values (0, 'pool')"));
+            Assert.False(DBHelper.SQLHelper.ExecuteTransaction(pooled, new[] { "update no_such_table set x=1" }));
+            using (SqlDataReader r = DBHelper.SQLHelper.ExecuteReader(pooled, "select lname from tab_line where lname='pool'"))
+                Assert.True(r.Read());
+            Assert.Equal("pool", DBHelper.SQLHelper.ExecuteScalar(pooled, "select lname from tab_line where lname='pool'"));
+        }
     }
 }

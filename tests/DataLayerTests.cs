@@ -42,8 +42,10 @@ namespace ZenmeFen.Tests
             Agent.AgentObj agent = new Agent.AgentObj();
             DateTime s = new DateTime(2026, 1, 2, 3, 4, 5), e = new DateTime(2026, 1, 3, 0, 0, 0);
             Agent.AgentObj.DataBaseType = false;
-            string sql = agent.GetAlarmSqlString("[_number]='0:1' or ", 40, 10, "温度", s, e);
-            Assert.StartsWith("([_number]='0:1' )", sql);
+            string sql = agent.GetAlarmSqlString("[_number]='0:1' or [_number]='0:2' or ", 40, 10, "温度", s, e);
+            // the client's ids reach the query as parameters, not as text
+            Assert.StartsWith("([_number]=@id0 or [_number]=@id1 )", sql);
+            Assert.DoesNotContain("0:1", sql);
             Assert.Contains("between cast('2026-01-02 03:04:05' as datetime) and cast('2026-01-03 00:00:00' as datetime)", sql);
             Assert.EndsWith("and  [_type]='温度'", sql);
             Agent.AgentObj.DataBaseType = true;

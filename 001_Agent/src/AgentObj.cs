@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using Module;
 using BLL;
+using System.Data;
 using System.Data.OleDb;
+using System.Data.SqlClient;
 
 namespace Agent
 {
@@ -71,7 +74,7 @@ namespace Agent
             string sql;
             DataItem di = new DataItem(connectionString, dbtype);
             sql = GetSqlString(devid, tMax, tMin, hMax, hMin, sT, eT);
-            return di.GetDataItems(sql);
+            return di.GetDataItems(sql, Parameters(devid, "DevID"));
         }
 
         /// <summary>
@@ -89,7 +92,47 @@ namespace Agent
             string sql;
             Alarm al = new Alarm(connectionString, dbtype);
             sql = GetAlarmSqlString(devid, max, min, type, sT, eT);
-            return al.GetModule(sql);
+            return al.GetModule(sql, Parameters(devid, "[_number]"));
+        }
+
+        /// <summary>
+        /// 设备号列表 "[_number]='0:1' or [_number]='0:2' or " 中的设备号
+        /// </summary>
+        private static string[] Ids(string devid, string column)
+        {
+            if (string.IsNullOrEmpty(devid))
+                return new string[0];
+            Match m = Regex.Match(devid, @"^\s*(?:\[?" + Regex.Escape(column.Trim('[', ']')) + @"\]?\s*=\s*'((?:[^']|'')*)'\s*or\s*)*$", RegexOptions.IgnoreCase);
+            if (!m.Success)
+                throw new ArgumentException("设备号列表格式错误: " + devid);
+            string[] ids = new string[m.Groups[1].Captures.Count];
+            for (int i = 0; i < ids.Length; i++)
+                ids[i] = m.Groups[1].Captures[i].Value.Replace("''", "'");
+            return ids;
+        }
+
+        /// <summary>
+        /// 设备号列表改为参数占位 "[_number]=@id0 or [_number]=@id1 or "
+        /// </summary>
+        private static string Placeholders(string devid, string column)
+        {
+            StringBuilder sb = new StringBuilder();
+            string[] ids = Ids(devid, column);
+            for (int i = 0; i < ids.Length; i++)
+                sb.Append(column + "=@id" + i + " or ");
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// 设备号列表的参数 @id0, @id1 ...
+        /// </summary>
+        private static IDataParameter[] Parameters(string devid, string column)
+        {
+            string[] ids = Ids(devid, column);
+            IDataParameter[] parms = new IDataParameter[ids.Length];
+            for (int i = 0; i < ids.Length; i++)
+                parms[i] = dbtype ? (IDataParameter)new OleDbParameter("@id" + i, ids[i]) : new SqlParameter("@id" + i, ids[i]);
+            return parms;
         }
 
         /// <summary>
@@ -107,7 +150,7 @@ namespace Agent
             string d_id, sTime, eTime;
             string sql = string.Empty;
             StringBuilder sb = new StringBuilder();
-            d_id = devid;
+            d_id = Placeholders(devid, "[_number]");
             if (!string.IsNullOrEmpty(d_id))
             {
                 d_id = "(" + d_id;
@@ -164,7 +207,7 @@ namespace Agent
             string d_id, sTime, eTime;
             string sql = string.Empty;
             StringBuilder sb = new StringBuilder();
-            d_id = Devid;
+            d_id = Placeholders(Devid, "DevID");
             if (!string.IsNullOrEmpty(d_id))
             {
                 d_id = "(" + d_id;
@@ -227,16 +270,18 @@ namespace Agent
             try
             {
                 connection.Open();
-                OleDbDataReader result = cmd.ExecuteReader();
+                OleDbDataReader result = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 return result;
             }
             catch (OleDbException e)
             {
+                connection.Close();
                 throw new Exception(e.Message);
             }
             catch (System.Exception)
             {
-                return null;
+                connection.Close();
+                throw;
             }
         }
     }

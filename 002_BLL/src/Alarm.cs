@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Data;
 using Module;
 
 namespace BLL
@@ -57,9 +58,9 @@ namespace BLL
         /// <summary>
         /// The condition is handed to storage unchanged.
         /// </summary>
-        public IList<AlarmDHT> GetModule(string where)
+        public IList<AlarmDHT> GetModule(string where, params IDataParameter[] parms)
         {
-            return dal.GetModule(where);
+            return dal.GetModule(where, parms);
         }
     }
 }

@@ -36,9 +36,9 @@ namespace BLL
         {
             return dal.Delete();
         }
-        public IList<DataItemInfo> GetDataItems(string strWhere)
+        public IList<DataItemInfo> GetDataItems(string strWhere, params IDataParameter[] parms)
         {
-            return dal.GetDataItems(strWhere);
+            return dal.GetDataItems(strWhere, parms);
         }
 
         public DataSet GetList(string strWhere)

@@ -14,6 +14,10 @@ namespace DBHelper
         /// </summary>
         public static OleDbConnection _Connect = null;
         /// <summary>
+        /// 当前连接所用的连接字符串
+        /// </summary>
+        private static string _ConnectString = null;
+        /// <summary>
         /// 连接
         /// </summary>
         public static OleDbConnection Connect
@@ -44,11 +48,16 @@ namespace DBHelper
                 // prefix is added here. For example, "data.mdb" becomes
                 // "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=data.mdb".
                 string SConnectString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + connstring;
-                // The connection is built only on the first call. A later call with another path
-                // keeps the first file and only reopens it if it is not open.
-                if (_Connect == null)
+                // The connection is built on the first call and again, in place of the old one,
+                // for another path. The same path only reopens it if it is not open.
+                if (_Connect == null || SConnectString != _ConnectString)
                 {
+                    if (_Connect != null)
+                    {
+                        _Connect.Close();
+                    }
                     _Connect = new OleDbConnection(SConnectString);
+                    _ConnectString = SConnectString;
                 }
                 if (_Connect.State != ConnectionState.Open)
                 {
@@ -121,6 +130,10 @@ namespace DBHelper
                     return false;
                 }
             }
+            finally
+            {
+                myTraCon.Close();
+            }
         }
         /// <summary>
         /// 事务 数据库事务
@@ -189,7 +202,7 @@ namespace DBHelper
             OleDbCommand cmd = new OleDbCommand();
             OleDbDataReader sdr;
             // The connection is not disposed here because the returned reader reads through it.
-            // Closing it is left outside this method.
+            // Closing the reader closes it.
             OleDbConnection myCon = new OleDbConnection(connectstring);
             if (myCon.State != ConnectionState.Open)
             {
@@ -206,7 +219,15 @@ namespace DBHelper
             }
             cmd.CommandText = strsql;
             cmd.Connection = myCon;
-            sdr = cmd.ExecuteReader();
+            try
+            {
+                sdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                myCon.Close();
+                throw;
+            }
             // This detaches the parameters so the same OleDbParameter objects can be added to
             // another command. A parameter still held by one collection cannot be added to a
             // second one.
@@ -275,6 +296,7 @@ namespace DBHelper
                 cmd.CommandText = strsql;
                 cmd.Connection = myCon;
                 int result = cmd.ExecuteNonQuery();
+                cmd.Parameters.Clear();
                 return result;
             }
         }
@@ -290,7 +312,7 @@ namespace DBHelper
         {
             OleDbDataAdapter sda = new OleDbDataAdapter();
             OleDbCommand cmd = new OleDbCommand();
-            DataTable dt = new DataTable();
+            DataTable dt = new DataTable(tabName);
             if (param != null)
             {
                 foreach (OleDbParameter p in param)
@@ -318,7 +340,7 @@ namespace DBHelper
         {
             OleDbDataAdapter sda = new OleDbDataAdapter();
             OleDbCommand cmd = new OleDbCommand();
-            DataTable dt = new DataTable();
+            DataTable dt = new DataTable(tabName);
             using (OleDbConnection myCon = new OleDbConnection(connectstring))
             {
                 if (myCon.State != ConnectionState.Open)

@@ -35,10 +35,11 @@ namespace DBHelper
         /// <summary>
         /// 执行查询语句，返回OleDbDataReader（关闭reader时关闭连接）
         /// </summary>
-        public static OleDbDataReader ExecuteReader(string strSQL)
+        public static OleDbDataReader ExecuteReader(string strSQL, params OleDbParameter[] cmdParms)
         {
             OleDbConnection connection = new OleDbConnection(ConnectString);
             OleDbCommand cmd = new OleDbCommand(strSQL, connection);
+            cmd.Parameters.AddRange(cmdParms);
             try
             {
                 connection.Open();

@@ -15,6 +15,10 @@ namespace DBHelper
         /// </summary>
         public static SqlConnection _Connect = null;
         /// <summary>
+        /// 当前连接所用的连接字符串
+        /// </summary>
+        private static string _ConnectString = null;
+        /// <summary>
         /// 连接
         /// </summary>
         public static SqlConnection Connect
@@ -44,11 +48,16 @@ namespace DBHelper
                 // Unlike the Access version, the argument is already a complete SQL Server
                 // connection string and is used unchanged.
                 string SConnectString =connstring;
-                // The connection is built only on the first call. A later call with a different
-                // string keeps the first connection and only reopens it if it is not open.
-                if (_Connect == null)
+                // The connection is built on the first call and again, in place of the old one,
+                // when the string differs. The same string only reopens it if it is not open.
+                if (_Connect == null || SConnectString != _ConnectString)
                 {
+                    if (_Connect != null)
+                    {
+                        _Connect.Close();
+                    }
                     _Connect = new SqlConnection(SConnectString);
+                    _ConnectString = SConnectString;
                 }
                 if (_Connect.State != ConnectionState.Open)
                 {
@@ -120,6 +129,10 @@ namespace DBHelper
                     return false;
                 }
             }
+            finally
+            {
+                myTraCon.Close();
+            }
         }
         /// <summary>
         /// 事务 数据库事务
@@ -189,7 +202,7 @@ namespace DBHelper
             SqlCommand cmd = new SqlCommand();
             SqlDataReader sdr;
             // The connection is not disposed here because the returned reader reads through it.
-            // Closing it is left outside this method.
+            // Closing the reader closes it.
             SqlConnection myCon = new SqlConnection(connectstring);
             if (myCon.State != ConnectionState.Open)
             {
@@ -206,7 +219,15 @@ namespace DBHelper
             }
             cmd.CommandText = strsql;
             cmd.Connection = myCon;
-            sdr = cmd.ExecuteReader();
+            try
+            {
+                sdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                myCon.Close();
+                throw;
+            }
             // This detaches the parameters so the same SqlParameter objects can be added to
             // another command. A parameter still held by one collection cannot be added to a
             // second one.
@@ -257,22 +278,25 @@ namespace DBHelper
             SqlCommand cmd = new SqlCommand();
             // This overload opens its own connection from connectstring and does not use the
             // shared one.
-            SqlConnection myCon = new SqlConnection(connectstring);
-            if (myCon.State != ConnectionState.Open)
+            using (SqlConnection myCon = new SqlConnection(connectstring))
             {
-                myCon.Open();
-            }
-            if (param != null)
-            {
-                foreach (SqlParameter p in param)
+                if (myCon.State != ConnectionState.Open)
                 {
-                    cmd.Parameters.Add(p);
+                    myCon.Open();
                 }
+                if (param != null)
+                {
+                    foreach (SqlParameter p in param)
+                    {
+                        cmd.Parameters.Add(p);
+                    }
+                }
+                cmd.CommandText = strsql;
+                cmd.Connection = myCon;
+                int result = cmd.ExecuteNonQuery();
+                cmd.Parameters.Clear();
+                return result;
             }
-            cmd.CommandText = strsql;
-            cmd.Connection = myCon;
-            int result = cmd.ExecuteNonQuery();
-            return result;
         }
         /// <summary>
         /// 执行查询 并返回DataTable
@@ -286,7 +310,7 @@ namespace DBHelper
         {
             SqlDataAdapter sda = new SqlDataAdapter();
             SqlCommand cmd = new SqlCommand();
-            DataTable dt = new DataTable();
+            DataTable dt = new DataTable(tabName);
             if (param != null)
             {
                 foreach (SqlParameter p in param)
@@ -314,7 +338,7 @@ namespace DBHelper
         {
             SqlDataAdapter sda = new SqlDataAdapter();
             SqlCommand cmd = new SqlCommand();
-            DataTable dt = new DataTable();
+            DataTable dt = new DataTable(tabName);
             using (SqlConnection myCon = new SqlConnection(connectstring))
             {
                 if (myCon.State != ConnectionState.Open)
@@ -443,10 +467,11 @@ namespace DBHelper
         /// <summary>
         /// 执行查询语句，返回SqlDataReader（关闭reader时关闭连接）
         /// </summary>
-        public static SqlDataReader ExecuteReader(string strSQL)
+        public static SqlDataReader ExecuteReader(string strSQL, params SqlParameter[] cmdParms)
         {
             SqlConnection connection = new SqlConnection(connectionString);
             SqlCommand cmd = new SqlCommand(strSQL, connection);
+            cmd.Parameters.AddRange(cmdParms);
             try
             {
                 connection.Open();

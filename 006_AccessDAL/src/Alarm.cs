@@ -102,7 +102,7 @@ namespace AccessDAL
             }
         }
 
-        public IList<AlarmDHT> GetModule(string where)
+        public IList<AlarmDHT> GetModule(string where, params System.Data.IDataParameter[] parms)
         {
             string sql;
             if (string.IsNullOrEmpty(where))
@@ -116,7 +116,7 @@ namespace AccessDAL
             IList<AlarmDHT> list=new List<AlarmDHT>();
             try
             {
-                using (OleDbDataReader reader = DbHelperOleDb.ExecuteReader(sql))
+                using (OleDbDataReader reader = DbHelperOleDb.ExecuteReader(sql, Array.ConvertAll(parms, p => (OleDbParameter)p)))
                 {
                     if (reader != null)
                     {

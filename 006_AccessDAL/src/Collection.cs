@@ -88,42 +88,44 @@ namespace AccessDAL {
 		public Module.CollectionInfo GetSetting()
         {
 			string strSql = "select * from tab_collection";
-            System.Data.OleDb.OleDbDataReader reader = DBHelper.ACCESS.ExecuteReader(DBHelper.ACCESS.Connect, strSql);
-            try
+            using (System.Data.OleDb.OleDbDataReader reader = DBHelper.ACCESS.ExecuteReader(DBHelper.ACCESS.Connect, strSql))
             {
-                if(reader!=null)
+                try
                 {
-                    Module.CollectionInfo collectItem=new Module.CollectionInfo();
-                    // Only the first row is read; any further rows are ignored.
-                    if(reader.Read())
+                    if(reader!=null)
                     {
-                        // A DBNull in a converted column throws here, and the catch then discards
-                        // the partly filled object in favour of defaults. Hour, minute and
-                        // frequency values outside the Int16 range also throw.
-                        collectItem.CollectionDate = Convert.ToDateTime(reader["collectiondate"]);
-                        collectItem.eHour = Convert.ToInt16(reader["ehour"]);
-                        collectItem.eMinute = Convert.ToInt16(reader["eminute"]);
-                        collectItem.Fixed = Convert.ToBoolean(reader["fixed"]);
-                        collectItem.HighFrequency = Convert.ToInt16(reader["highfrequency"]);
-                        collectItem.OneDay = reader["oneday"].ToString();
-                        collectItem.sHour = Convert.ToInt16(reader["shour"]);
-                        collectItem.sMinute = Convert.ToInt16(reader["sminute"]);
-                        collectItem.SoundPath = reader["alarmsoundpath"].ToString();
-                        collectItem.AlarmTel = reader["AlarmTelNumber"].ToString();
-                        collectItem.EmailAddress = reader["sendemail"].ToString();
-                        collectItem.SmtpAddress = reader["smtp_address"].ToString();
-                        collectItem.SmtpPort = Convert.ToInt32(reader["smtp_port"]);
-                        collectItem.Password = reader["mailpassword"].ToString();
-                        collectItem.User = reader["_user"].ToString();
+                        Module.CollectionInfo collectItem=new Module.CollectionInfo();
+                        // Only the first row is read; any further rows are ignored.
+                        if(reader.Read())
+                        {
+                            // A DBNull in a converted column throws here, and the catch then discards
+                            // the partly filled object in favour of defaults. Hour, minute and
+                            // frequency values outside the Int16 range also throw.
+                            collectItem.CollectionDate = Convert.ToDateTime(reader["collectiondate"]);
+                            collectItem.eHour = Convert.ToInt16(reader["ehour"]);
+                            collectItem.eMinute = Convert.ToInt16(reader["eminute"]);
+                            collectItem.Fixed = Convert.ToBoolean(reader["fixed"]);
+                            collectItem.HighFrequency = Convert.ToInt16(reader["highfrequency"]);
+                            collectItem.OneDay = reader["oneday"].ToString();
+                            collectItem.sHour = Convert.ToInt16(reader["shour"]);
+                            collectItem.sMinute = Convert.ToInt16(reader["sminute"]);
+                            collectItem.SoundPath = reader["alarmsoundpath"].ToString();
+                            collectItem.AlarmTel = reader["AlarmTelNumber"].ToString();
+                            collectItem.EmailAddress = reader["sendemail"].ToString();
+                            collectItem.SmtpAddress = reader["smtp_address"].ToString();
+                            collectItem.SmtpPort = Convert.ToInt32(reader["smtp_port"]);
+                            collectItem.Password = reader["mailpassword"].ToString();
+                            collectItem.User = reader["_user"].ToString();
+                        }
+                        return collectItem;
                     }
-                    return collectItem;
+                    return new Module.CollectionInfo();
                 }
-                return new Module.CollectionInfo();
+                catch 
+                {
+                    return new Module.CollectionInfo();
+                }
             }
-            catch 
-            {
-                return new Module.CollectionInfo();
-			}
 		}
 	}
 }

@@ -52,28 +52,30 @@ namespace AccessDAL
         {
             // id is an int, so the concatenated text is only a number.
             string strSql = "select * from tab_com where [_sid]=" + id;
-           System.Data.OleDb.OleDbDataReader reader= DBHelper.ACCESS.ExecuteReader(DBHelper.ACCESS.Connect,strSql);
-           if (reader != null)
+           using (System.Data.OleDb.OleDbDataReader reader= DBHelper.ACCESS.ExecuteReader(DBHelper.ACCESS.Connect,strSql))
            {
-               Module.Config item = new Module.Config();
-               // When several rows share the _sid, the last one wins. When no row matches, the
-               // defaults of a new Config are kept.
-               while (reader.Read())
+               if (reader != null)
                {
-                   item.Baudrate = Convert.ToInt32(reader["baudrate"]);
-                   item.DataBit = Convert.ToInt32(reader["databit"]);
-                   // Enum.Parse is case-sensitive here and throws on empty or unknown text. The
-                   // stored value must be a member name or its number.
-                   item.Handshake = (System.IO.Ports.Handshake)Enum.Parse(typeof(System.IO.Ports.Handshake), reader["handshake"].ToString());
-                   item.Parity = (System.IO.Ports.Parity)Enum.Parse(typeof(System.IO.Ports.Parity), reader["parity"].ToString());
-                   item.PortName = reader["portname"].ToString();
-                   item.StopBit = (System.IO.Ports.StopBits)Enum.Parse(typeof(System.IO.Ports.StopBits), reader["stopbits"].ToString());
-                   item.Protocol = int.Parse(reader["protocol"].ToString());
-               }
-               return item;
+                   Module.Config item = new Module.Config();
+                   // When several rows share the _sid, the last one wins. When no row matches, the
+                   // defaults of a new Config are kept.
+                   while (reader.Read())
+                   {
+                       item.Baudrate = Convert.ToInt32(reader["baudrate"]);
+                       item.DataBit = Convert.ToInt32(reader["databit"]);
+                       // Enum.Parse is case-sensitive here and throws on empty or unknown text. The
+                       // stored value must be a member name or its number.
+                       item.Handshake = (System.IO.Ports.Handshake)Enum.Parse(typeof(System.IO.Ports.Handshake), reader["handshake"].ToString());
+                       item.Parity = (System.IO.Ports.Parity)Enum.Parse(typeof(System.IO.Ports.Parity), reader["parity"].ToString());
+                       item.PortName = reader["portname"].ToString();
+                       item.StopBit = (System.IO.Ports.StopBits)Enum.Parse(typeof(System.IO.Ports.StopBits), reader["stopbits"].ToString());
+                       item.Protocol = int.Parse(reader["protocol"].ToString());
+                   }
+                   return item;
 
+               }
+               return new Module.Config();
            }
-            return new Module.Config();
         }
     }
 }

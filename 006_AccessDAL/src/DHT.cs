@@ -28,18 +28,20 @@ namespace AccessDAL
             try
             {
                 string sql = "select address from tab_dht";
-                OleDbDataReader dr = ACCESS.ExecuteReader(ACCESS.Connect, sql);
-                if (dr != null)
+                using (OleDbDataReader dr = ACCESS.ExecuteReader(ACCESS.Connect, sql))
                 {
-                    IList<short> list = new List<short>();
-                    while (dr.Read())
+                    if (dr != null)
                     {
-                        list.Add(Convert.ToInt16(dr["address"]));
+                        IList<short> list = new List<short>();
+                        while (dr.Read())
+                        {
+                            list.Add(Convert.ToInt16(dr["address"]));
+                        }
+                        return list;
                     }
-                    return list;
+                    else
+                        return null;
                 }
-                else
-                    return null;
             }
             catch
             {
@@ -62,28 +64,30 @@ namespace AccessDAL
         {
             IList<Module.DHT> list = new List<Module.DHT>();
             string sql = "select top 255 *  from tab_DHt where address<=255 ORDER BY  id";
-            OleDbDataReader dr  =ACCESS.ExecuteReader(ACCESS.Connect,sql);
-            if (dr != null)
+            using (OleDbDataReader dr  =ACCESS.ExecuteReader(ACCESS.Connect,sql))
             {
-                while (dr.Read())
+                if (dr != null)
                 {
-                    Module.DHT dh = new Module.DHT();
-                    dh.Address = Convert.ToInt16(dr["address"]);
-                    dh.ID = dr["id"].ToString();
-                    dh.hAlarmMax =(float) Convert.ToInt16(dr["halarmmax"]);
-                    dh.hAlarmMin = (float)Convert.ToInt16(dr["halarmmin"]);
-                    dh.Memo = dr["memo"].ToString();
-                    dh.tAlarmMax = (float)Convert.ToInt16(dr["talarmmax"]);
-                    dh.tAlarmMin = (float)Convert.ToInt16(dr["talarmmin"]);
-                    dh.Name = dr["_name"].ToString();
-                    list.Add(dh);
+                    while (dr.Read())
+                    {
+                        Module.DHT dh = new Module.DHT();
+                        dh.Address = Convert.ToInt16(dr["address"]);
+                        dh.ID = dr["id"].ToString();
+                        dh.hAlarmMax =(float) Convert.ToInt16(dr["halarmmax"]);
+                        dh.hAlarmMin = (float)Convert.ToInt16(dr["halarmmin"]);
+                        dh.Memo = dr["memo"].ToString();
+                        dh.tAlarmMax = (float)Convert.ToInt16(dr["talarmmax"]);
+                        dh.tAlarmMin = (float)Convert.ToInt16(dr["talarmmin"]);
+                        dh.Name = dr["_name"].ToString();
+                        list.Add(dh);
                   
-                }
+                    }
 
-                return list;
+                    return list;
+                }
+                else
+                    return null;
             }
-            else
-                return null;
            
         }
 
@@ -124,7 +128,7 @@ namespace AccessDAL
                 parms[3].Value = item.tAlarmMax;
                 parms[4].Value = item.tAlarmMin;
                 parms[5].Value = item.Memo;
-                parms[6].Value = item.Name;
+                parms[6].Value = item.FullPath;
                 parms[7].Value = item.Name;
                 int result = ACCESS.ExecuteNonQuery(ACCESS.Connect, sql, parms);
                 if (result >= 1)
@@ -150,43 +154,45 @@ namespace AccessDAL
             {
                 sql = "select * from tab_dht where " + where+" ORDER BY  id";
             }
-            OleDbDataReader dr = ACCESS.ExecuteReader(ACCESS.Connect, sql);    
-            IList<Module.DHT> list = new List<Module.DHT>();
-            if (dr != null)
+            using (OleDbDataReader dr = ACCESS.ExecuteReader(ACCESS.Connect, sql))
             {
-                while (dr.Read())
+                IList<Module.DHT> list = new List<Module.DHT>();
+                if (dr != null)
                 {
-                    Module.DHT dh = new Module.DHT();
-                    dh.Address = Convert.ToInt16(dr["address"]);
-                    dh.ID = dr["id"].ToString();
-                    dh.hAlarmMax = (float)Convert.ToInt16(dr["halarmmax"]);
-                    dh.hAlarmMin = (float)Convert.ToInt16(dr["halarmmin"]);
-                    dh.Memo = dr["memo"].ToString();
-                    dh.tAlarmMax = (float)Convert.ToInt16(dr["talarmmax"]);
-                    dh.tAlarmMin = (float)Convert.ToInt16(dr["talarmmin"]);
-                    dh.PhoneCode = dr["telnumber"].ToString();
-                    dh.SendAlarm = bool.Parse(dr["sendmsg"].ToString());
-                    dh.Line = dr["sline"].ToString();
-                    dh.Read = bool.Parse(dr["_use"].ToString());
-                    dh.FullPath = dr["fullpath"].ToString();
-                    dh.RingAlarm = bool.Parse(dr["ringalarm"].ToString());
-                    dh.EmailAlarm = bool.Parse(dr["sendmail"].ToString());
-                    dh.EmailAddress = dr["mailaddress"].ToString();
-                    dh.Name = dr["_name"].ToString();
-                    if (dr["alarmf"].ToString().Length == 0)
+                    while (dr.Read())
                     {
-                        dh.AlarmFreq = 30;
+                        Module.DHT dh = new Module.DHT();
+                        dh.Address = Convert.ToInt16(dr["address"]);
+                        dh.ID = dr["id"].ToString();
+                        dh.hAlarmMax = (float)Convert.ToInt16(dr["halarmmax"]);
+                        dh.hAlarmMin = (float)Convert.ToInt16(dr["halarmmin"]);
+                        dh.Memo = dr["memo"].ToString();
+                        dh.tAlarmMax = (float)Convert.ToInt16(dr["talarmmax"]);
+                        dh.tAlarmMin = (float)Convert.ToInt16(dr["talarmmin"]);
+                        dh.PhoneCode = dr["telnumber"].ToString();
+                        dh.SendAlarm = bool.Parse(dr["sendmsg"].ToString());
+                        dh.Line = dr["sline"].ToString();
+                        dh.Read = bool.Parse(dr["_use"].ToString());
+                        dh.FullPath = dr["fullpath"].ToString();
+                        dh.RingAlarm = bool.Parse(dr["ringalarm"].ToString());
+                        dh.EmailAlarm = bool.Parse(dr["sendmail"].ToString());
+                        dh.EmailAddress = dr["mailaddress"].ToString();
+                        dh.Name = dr["_name"].ToString();
+                        if (dr["alarmf"].ToString().Length == 0)
+                        {
+                            dh.AlarmFreq = 30;
+                        }
+                        else
+                        {
+                            dh.AlarmFreq = int.Parse(dr["alarmf"].ToString());
+                        }
+                        list.Add(dh);
                     }
-                    else
-                    {
-                        dh.AlarmFreq = int.Parse(dr["alarmf"].ToString());
-                    }
-                    list.Add(dh);
+                    return list;
                 }
-                return list;
+                else
+                    return null;
             }
-            else
-                return null;
 
         }
         /// <summary>
@@ -203,41 +209,43 @@ namespace AccessDAL
                     new OleDbParameter("@id",OleDbType.Integer)
             };
             parms[0].Value = id;
-            OleDbDataReader dr = ACCESS.ExecuteReader(ACCESS.Connect, sql, parms);
-            if (dr != null)
+            using (OleDbDataReader dr = ACCESS.ExecuteReader(ACCESS.Connect, sql, parms))
             {
-                if (dr.Read())
+                if (dr != null)
                 {
-                    Module.DHT dh = new Module.DHT();
-                    dh.Address = Convert.ToInt16(dr["address"]);
-                    dh.ID = dr["id"].ToString();
-                    dh.hAlarmMax = (float)Convert.ToInt16(dr["halarmmax"]);
-                    dh.hAlarmMin = (float)Convert.ToInt16(dr["halarmmin"]);
-                    dh.Memo = dr["memo"].ToString();
-                    dh.tAlarmMax = (float)Convert.ToInt16(dr["talarmmax"]);
-                    dh.tAlarmMin = (float)Convert.ToInt16(dr["talarmmin"]);
-                    dh.PhoneCode = dr["telnumber"].ToString();
-                    dh.SendAlarm = bool.Parse(dr["sendmsg"].ToString());
-                    dh.Read = bool.Parse(dr["_use"].ToString());
-                    dh.Line = dr["sline"].ToString();
-                    dh.FullPath = dr["fullpath"].ToString();
-                    dh.RingAlarm = bool.Parse(dr["ringalarm"].ToString());
-                    dh.EmailAlarm = bool.Parse(dr["sendmail"].ToString());
-                    dh.EmailAddress = dr["mailaddress"].ToString();
-                    dh.Name = dr["_name"].ToString();
-                    if (dr["alarmf"].ToString().Length == 0)
+                    if (dr.Read())
                     {
-                        dh.AlarmFreq = 30;
+                        Module.DHT dh = new Module.DHT();
+                        dh.Address = Convert.ToInt16(dr["address"]);
+                        dh.ID = dr["id"].ToString();
+                        dh.hAlarmMax = (float)Convert.ToInt16(dr["halarmmax"]);
+                        dh.hAlarmMin = (float)Convert.ToInt16(dr["halarmmin"]);
+                        dh.Memo = dr["memo"].ToString();
+                        dh.tAlarmMax = (float)Convert.ToInt16(dr["talarmmax"]);
+                        dh.tAlarmMin = (float)Convert.ToInt16(dr["talarmmin"]);
+                        dh.PhoneCode = dr["telnumber"].ToString();
+                        dh.SendAlarm = bool.Parse(dr["sendmsg"].ToString());
+                        dh.Read = bool.Parse(dr["_use"].ToString());
+                        dh.Line = dr["sline"].ToString();
+                        dh.FullPath = dr["fullpath"].ToString();
+                        dh.RingAlarm = bool.Parse(dr["ringalarm"].ToString());
+                        dh.EmailAlarm = bool.Parse(dr["sendmail"].ToString());
+                        dh.EmailAddress = dr["mailaddress"].ToString();
+                        dh.Name = dr["_name"].ToString();
+                        if (dr["alarmf"].ToString().Length == 0)
+                        {
+                            dh.AlarmFreq = 30;
+                        }
+                        else
+                        {
+                            dh.AlarmFreq = int.Parse(dr["alarmf"].ToString());
+                        }
+                        return dh;
                     }
-                    else
-                    {
-                        dh.AlarmFreq = int.Parse(dr["alarmf"].ToString());
-                    }
-                    return dh;
-                }
                
+                }
+                return null;
             }
-            return null;
            
         }
 

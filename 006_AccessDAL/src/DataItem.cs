@@ -36,9 +36,9 @@ namespace AccessDAL
             {
                 DbHelperOleDb.ExecuteSql(sql, parameters);
             }
-            catch
+            catch (Exception ex)
             {
-                ;
+                throw new Exception(ex.Message);
             }
         }
 
@@ -76,9 +76,9 @@ namespace AccessDAL
             {
                 DbHelperOleDb.ExecuteSql(strSql.ToString(), parameters);
             }
-            catch
+            catch (Exception ex)
             {
-                ;
+                throw new Exception(ex.Message);
             }
         }
 
@@ -152,12 +152,12 @@ namespace AccessDAL
             }
         }
 
-        public IList<DataItemInfo> GetDataItems(string strWhere)
+        public IList<DataItemInfo> GetDataItems(string strWhere, params IDataParameter[] parms)
         {
             IList<DataItemInfo> dhts = new List<DataItemInfo>();
             try
             {
-                DataSet ds = GetList(strWhere);
+                DataSet ds = GetList(strWhere, parms);
                 DataTable xTable = ds.Tables[0];
                 int n = xTable.Rows.Count;
                 for (int i = 0; i < n; i++)
@@ -199,7 +199,7 @@ namespace AccessDAL
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public DataSet GetList(string strWhere)
+        public DataSet GetList(string strWhere, params IDataParameter[] parms)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select DevID,DevType,DevAddress,DevModel,DevName,DevLocation,Temp,Humi,TempRange,HumiRange,ReadTime ");
@@ -209,7 +209,7 @@ namespace AccessDAL
                 strSql.Append(" where " + strWhere);
             }
             strSql.Append(" order by ReadTime");
-            return DbHelperOleDb.Query(strSql.ToString());
+            return DbHelperOleDb.Query(strSql.ToString(), Array.ConvertAll(parms, p => (OleDbParameter)p));
         }
        
 

@@ -82,19 +82,21 @@ namespace AccessDAL
                 new System.Data.OleDb.OleDbParameter("@id",System.Data.OleDb.OleDbType.Integer)
             };
             paras[0].Value = id;
-			System.Data.OleDb.OleDbDataReader reader = DBHelper.ACCESS.ExecuteReader(DBHelper.ACCESS.Connect, strSql, paras);
-			if (reader != null)
+			using (System.Data.OleDb.OleDbDataReader reader = DBHelper.ACCESS.ExecuteReader(DBHelper.ACCESS.Connect, strSql, paras))
 			{
-				while (reader.Read())
+				if (reader != null)
 				{
-					Module.LineInfo item = new Module.LineInfo();
-					item.ParentID = int.Parse(reader["parentid"].ToString());
-					item.Name = reader["lname"].ToString();
-					item.ID = int.Parse(reader["id"].ToString());
-					return item;
+					while (reader.Read())
+					{
+						Module.LineInfo item = new Module.LineInfo();
+						item.ParentID = int.Parse(reader["parentid"].ToString());
+						item.Name = reader["lname"].ToString();
+						item.ID = int.Parse(reader["id"].ToString());
+						return item;
+					}
 				}
+				return null;
 			}
-            return null;
         }
         public IList<Module.LineInfo> GetModuleForParentID(string id)
         {
@@ -116,21 +118,23 @@ namespace AccessDAL
                 };
                 paras[0].Value = id;
             }
-            System.Data.OleDb.OleDbDataReader reader=DBHelper.ACCESS.ExecuteReader(DBHelper.ACCESS.Connect,strSql,paras);
-            IList<Module.LineInfo> result = new List<Module.LineInfo>();
-            if (reader != null)
+            using (System.Data.OleDb.OleDbDataReader reader=DBHelper.ACCESS.ExecuteReader(DBHelper.ACCESS.Connect,strSql,paras))
             {
-                while (reader.Read())
+                IList<Module.LineInfo> result = new List<Module.LineInfo>();
+                if (reader != null)
                 {
-                    Module.LineInfo item = new Module.LineInfo();
-                    item.ParentID = int.Parse(reader["parentid"].ToString());
-                    item.Name = reader["lname"].ToString();
-                    item.ID = int.Parse(reader["id"].ToString());
-                    result.Add(item);
+                    while (reader.Read())
+                    {
+                        Module.LineInfo item = new Module.LineInfo();
+                        item.ParentID = int.Parse(reader["parentid"].ToString());
+                        item.Name = reader["lname"].ToString();
+                        item.ID = int.Parse(reader["id"].ToString());
+                        result.Add(item);
+                    }
+                    return result;
                 }
-                return result;
+                return null;
             }
-            return null;
         }
 
         /// <summary>
@@ -154,23 +158,25 @@ namespace AccessDAL
                 new System.Data.OleDb.OleDbParameter("@id",System.Data.OleDb.OleDbType.Integer)
             };
             paras[0].Value = id;
-            System.Data.OleDb.OleDbDataReader reader= DBHelper.ACCESS.ExecuteReader(DBHelper.ACCESS.Connect,strSql,paras);
-            if (reader != null)
+            using (System.Data.OleDb.OleDbDataReader reader= DBHelper.ACCESS.ExecuteReader(DBHelper.ACCESS.Connect,strSql,paras))
             {
-                while (reader.Read())
+                if (reader != null)
                 {
-                    string tempid = reader["parentid"].ToString();
-                    // Each level is prepended with a trailing backslash, so a parent's name lands
-                    // in front of its child's.
-                    name = reader["lname"].ToString() + @"\" + name;
-                    int temp = 0;
-                    // Recursion stops when parentid is 0, empty or not numeric, or when the id
-                    // matches no row. A parentid cycle never stops and ends in a stack overflow.
-                    if (int.TryParse(tempid, out temp))
+                    while (reader.Read())
                     {
-                        // The inner return value is ignored; only the ref name carries the result,
-                        // and the outermost call trims once.
-                        GetFullPath(tempid, ref name);
+                        string tempid = reader["parentid"].ToString();
+                        // Each level is prepended with a trailing backslash, so a parent's name lands
+                        // in front of its child's.
+                        name = reader["lname"].ToString() + @"\" + name;
+                        int temp = 0;
+                        // Recursion stops when parentid is 0, empty or not numeric, or when the id
+                        // matches no row. A parentid cycle never stops and ends in a stack overflow.
+                        if (int.TryParse(tempid, out temp))
+                        {
+                            // The inner return value is ignored; only the ref name carries the result,
+                            // and the outermost call trims once.
+                            GetFullPath(tempid, ref name);
+                        }
                     }
                 }
             }

@@ -140,7 +140,7 @@ namespace SQLDAL
         /// </summary>
         /// <param name="where">查询条件</param>
         /// <returns></returns>
-        public IList<AlarmDHT> GetModule(string where)
+        public IList<AlarmDHT> GetModule(string where, params IDataParameter[] parms)
         {
             string sql;
             if (string.IsNullOrEmpty(where))
@@ -155,7 +155,7 @@ namespace SQLDAL
             IList<AlarmDHT> Alarms = new List<AlarmDHT>();
             try
             {
-                using (SqlDataReader reader = DBHelper.SQLHelper.ExecuteReader(sql))
+                using (SqlDataReader reader = DBHelper.SQLHelper.ExecuteReader(sql, Array.ConvertAll(parms, p => (SqlParameter)p)))
                 {
                     if (reader != null)
                     {

@@ -85,6 +85,8 @@ namespace SQLDAL
             }
             catch
             {
+                // Only reading the row throws, so the reader is there to close.
+                dtreader.Close();
                 return new CollectionInfo();
             }
         }

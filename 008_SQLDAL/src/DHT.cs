@@ -129,6 +129,7 @@ values(@address,@halarmmax,@halarmmin,@talarmmax,@talarmmin,@memo,@fullpath)";
                     parm[3].Value = item.tAlarmMax;
                     parm[4].Value = item.tAlarmMin;
                     parm[5].Value = item.Memo;
+                    parm[6].Value = item.FullPath;
 
                     int i = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, strSql, parm);
 
@@ -242,7 +243,7 @@ values(@address,@halarmmax,@halarmmin,@talarmmax,@talarmmin,@memo,@fullpath)";
                             dht.AlarmFreq = int.Parse(dtreader["alarmf"].ToString());
                         }
 
-
+                        dtreader.Close();
                         return dht;
                     }
                     dtreader.Close();

@@ -164,12 +164,12 @@ namespace SQLDAL
 		/// </summary>
         /// <param name="strWhere"></param>
 		/// <returns></returns>
-        public IList<Module.DataItemInfo> GetDataItems(string strWhere)
+        public IList<Module.DataItemInfo> GetDataItems(string strWhere, params IDataParameter[] parms)
 		{
             IList<Module.DataItemInfo> lstDataItem = new List<Module.DataItemInfo>();
             try
             {
-                DataSet ds = GetList(strWhere);
+                DataSet ds = GetList(strWhere, parms);
 
                 DataTable dt = ds.Tables[0];
                 int rowCount = dt.Rows.Count;
@@ -213,7 +213,7 @@ namespace SQLDAL
 		/// <summary>
 		/// 获得数据列表
 		/// </summary>
-		public DataSet GetList(string strWhere)
+		public DataSet GetList(string strWhere, params IDataParameter[] parms)
 		{
 			StringBuilder strSql=new StringBuilder();
             strSql.Append("select DevID,DevType,DevAddress,DevModel,DevName,DevLocation,Temp,Humi,TempRange,HumiRange,ReadTime ");
@@ -223,7 +223,7 @@ namespace SQLDAL
 				strSql.Append(" where "+strWhere);
 			}
             strSql.Append(" order by ReadTime");
-			return SQLHelper.Query(strSql.ToString());
+			return SQLHelper.Query(strSql.ToString(), Array.ConvertAll(parms, p => (SqlParameter)p));
 		}
 
 		#endregion  BasicMethod

@@ -75,7 +75,7 @@ namespace SQLDAL
             //sql语句
             string strsql = "SELECT TOP " + Pagesize +
                 " * FROM tab_data WHERE id in (select   top " +
-               (Convert.ToInt32(count) - page * Pagesize) + " id  from tab_data) ORDER BY id DESC";
+               (Convert.ToInt32(count) - page * Pagesize) + " id  from tab_data ORDER BY id) ORDER BY id DESC";
             //存放读出的数据
             IList<ItemInfo> list = new List<ItemInfo>();
             //执行查询语句

@@ -92,6 +92,7 @@ namespace SQLDAL
                         line.ParentID = int.Parse(dtreader["parentid"].ToString());
                         line.Name = dtreader["lname"].ToString();
                         line.ID = int.Parse(dtreader["id"].ToString());
+                        dtreader.Close();
                         return line;
                     }
                     dtreader.Close();

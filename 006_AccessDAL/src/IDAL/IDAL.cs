@@ -11,7 +11,7 @@ namespace IDAL
         bool AddAlarm(AlarmDHT item);
         bool Delete();
         IList<AlarmDHT> GetAlarm(string id);
-        IList<AlarmDHT> GetModule(string where);
+        IList<AlarmDHT> GetModule(string where, params IDataParameter[] parms);
     }
 
     /// <summary>设备当前数据</summary>
@@ -27,8 +27,8 @@ namespace IDAL
     {
         void Add(DataItemInfo model);
         bool Delete();
-        IList<DataItemInfo> GetDataItems(string strWhere);
-        DataSet GetList(string strWhere);
+        IList<DataItemInfo> GetDataItems(string strWhere, params IDataParameter[] parms);
+        DataSet GetList(string strWhere, params IDataParameter[] parms);
         DataItemInfo GetModel();
         void UpdateContex(string key, string name, string address);
     }
