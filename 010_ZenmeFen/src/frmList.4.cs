@@ -713,13 +713,17 @@ namespace ZenmeFen
                                                 }
                                                 else
                                                 {
-                                                    // A CRC failure counts as a failed read. Only the
-                                                    // flag is set here. The timeout display is shown by
-                                                    // the else branch on a later pass.
+                                                    // A CRC failure counts as a failed read. When it
+                                                    // puts the transducer in error, the timeout is shown
+                                                    // here, once; TimeOut records that it is shown.
                                                     Program.SysParam.Transducer[i].ErrCount();
                                                     if (Program.SysParam.Transducer[i].Error)
                                                     {
-                                                        Program.SysParam.Transducer[i].TimeOut = true;
+                                                        if (!Program.SysParam.Transducer[i].TimeOut)
+                                                        {
+                                                            Program.SysParam.Transducer[i].TimeOut = true;
+                                                            this.BeginInvoke(new UpdateInfo(this.DisplayTimeOut), new object[] { i });
+                                                        }
                                                     }
                                                 }
                                             }
