@@ -398,7 +398,7 @@ namespace ZenmeFen
                                                 Program.SysParam.Transducer[i].ErrCount();
                                                 if (Program.SysParam.Transducer[i].Error)
                                                 {
-                                                    if (Program.SysParam.Transducer[i].TimeOut)
+                                                    if (!Program.SysParam.Transducer[i].TimeOut)
                                                     {
                                                         Program.SysParam.Transducer[i].TimeOut = true;
                                                         this.BeginInvoke(new UpdateInfo(this.DisplayTimeOut), new object[] { i });
@@ -417,7 +417,7 @@ namespace ZenmeFen
                             }
                             else
                             {
-                                if (Program.SysParam.Transducer[i].Error && Program.SysParam.Transducer[i].TimeOut)
+                                if (Program.SysParam.Transducer[i].Error && !Program.SysParam.Transducer[i].TimeOut)
                                 {
                                     Program.SysParam.Transducer[i].TimeOut = true;
                                     this.BeginInvoke(new UpdateInfo(this.DisplayTimeOut), new object[] { i });
@@ -557,7 +557,7 @@ namespace ZenmeFen
                         {
                             if (Program.SysParam.Transducer[i].Error)
                             {
-                                if (Program.SysParam.Transducer[i].TimeOut)
+                                if (!Program.SysParam.Transducer[i].TimeOut)
                                 {
                                     this.BeginInvoke(new UpdateInfo(this.DisplayTimeOut), new object[] { i });
                                     Program.SysParam.Transducer[i].TimeOut = true;
