@@ -207,6 +207,16 @@ namespace ZenmeFen.Tests
         }
 
         [Fact]
+        public void A_sensor_not_being_read_keeps_its_timeout_status_when_its_row_is_refreshed()
+        {
+            Program.SysParam.Transducer[0].Read = false;
+            Call("UpdateDispay", 0);
+            Call("UpdateDispay", 1);
+            Assert.Equal(new object[] { "超时", 2, "正常", 1 }, new object[] { List.Items[0].SubItems[10].Text, List.Items[0].ImageIndex,
+                List.Items[1].SubItems[10].Text, List.Items[1].ImageIndex });
+        }
+
+        [Fact]
         public void View_menu_items_raise_their_events_with_the_selected_sensor()
         {
             var raised = new List<string>();

@@ -143,8 +143,8 @@ namespace ZenmeFen
                                 listView1.Items[i].SubItems[7].Text = Program.SysParam.Transducer[indx].HumiMinValue.ToString("00.0") + "%Rh";
                                 listView1.Items[i].SubItems[8].Text = Program.SysParam.Transducer[indx].HumiMaxValue.ToString("00.0") + "%Rh";
                                 listView1.Items[i].SubItems[9].Text = Program.SysParam.Transducer[indx].AlarmCount.ToString();
-                                // The status set here is overwritten by the Alarm branch below, so
-                                // the final text is always "报警" or "正常".
+                                // The status set here ("正常" or "超时") stands unless the Alarm
+                                // branch below replaces it with "报警".
                                 if (Program.SysParam.Transducer[indx].Read)
                                 {
                                     // The sensor selected as CurrentLine gets image 3 so that it
@@ -175,15 +175,18 @@ namespace ZenmeFen
                                 else
                                 {
                                     listView1.Items[i].BackColor = listView1.BackColor;
-                                    if (CurrentLine == indx)
+                                    if (Program.SysParam.Transducer[indx].Read)
                                     {
-                                        listView1.Items[i].ImageIndex = 3;
+                                        if (CurrentLine == indx)
+                                        {
+                                            listView1.Items[i].ImageIndex = 3;
+                                        }
+                                        else
+                                        {
+                                            listView1.Items[i].ImageIndex = 1;
+                                        }
+                                        listView1.Items[i].SubItems[10].Text = "正常";
                                     }
-                                    else
-                                    {
-                                        listView1.Items[i].ImageIndex = 1;
-                                    }
-                                    listView1.Items[i].SubItems[10].Text = "正常";
                                 }
                                 CurvePoint point = new CurvePoint();
                                 // Each refresh replaces ChartPoint with one new sample stamped
