@@ -253,11 +253,14 @@ namespace ZenmeFen
                     if (CRCStuff.checkCRC(ref rcv, rcv.Length))
                     {
                         buff = m_protocol.Read5433Register(trans.Param.WFGroupAddress, trans.Param.Address, 20, 8);
-                        retv = writePort(buff, ref rcv1, 23, DelayTime_433);
+                        int retv1 = writePort(buff, ref rcv1, 23, DelayTime_433);
                         buff = m_protocol.Read5433Register(trans.Param.WFGroupAddress, trans.Param.Address, 28, 3);
                         retv = writePort(buff, ref rcv2, 13, DelayTime_433);
 
-                        if (paramconver(rcv, rcv1, rcv2, ref trans))
+                        // The control and function blocks pass the same length and CRC checks
+                        // before paramconver parses them.
+                        if ((retv1 == 23) && CRCStuff.checkCRC(ref rcv1, rcv1.Length) && (retv == 13) && CRCStuff.checkCRC(ref rcv2, rcv2.Length)
+                            && paramconver(rcv, rcv1, rcv2, ref trans))
                         {
                             if (Program.SysParam.SetTransducer(trans))
                             {
