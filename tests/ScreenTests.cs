@@ -142,6 +142,20 @@ namespace ZenmeFen.Tests
             }
         }
 
+        [Fact]
+        public void Alarm_list_of_200_entries_at_100_a_page_has_two_pages_and_the_last_shows_the_second_hundred()
+        {
+            using (frmAlarmData form = new frmAlarmData())
+            {
+                IList<AlarmDHT> found = Enumerable.Range(0, 200).Select(i => new AlarmDHT { Name = "Probe " + i }).ToList();
+                form.GetType().GetField("CurrentItem", Private).SetValue(form, found); // as a search leaves it
+                Call(form, "InitPage", found);
+                Call(form, "btn_botton_Click", null, EventArgs.Empty);
+                ListView list = Field<ListView>(form, "listView1");
+                Assert.Equal("2 / 2, 100 rows from Probe 100", Field<ToolStripLabel>(form, "lab_page").Text + ", " + list.Items.Count + " rows from " + list.Items[0].Text);
+            }
+        }
+
         static string[] Row(string path, int row)
         {
             using (FileStream fs = File.OpenRead(path))

@@ -641,8 +641,9 @@ namespace ZenmeFen
                 }
                 if (item.Count > this.PageCount)
                 {
-                    // For example, 250 entries at 100 per page give 250/100+1 = 3 pages.
-                    this.Pages = (item.Count / this.PageCount) + 1;
+                    // A partial last page counts as a page, so 250 entries at 100 per page give 3
+                    // pages and 200 give 2.
+                    this.Pages = (item.Count / this.PageCount) + (((item.Count % this.PageCount) > 0) ? 1 : 0);
                 }
                 else
                 {
