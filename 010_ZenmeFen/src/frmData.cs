@@ -127,8 +127,9 @@ namespace ZenmeFen
             }
             else
             {
-                // For example, 250 items at 100 per page gives 250 / 100 + 1 = 3 pages.
-                Pages = item.Count / PageCount + 1;
+                // A partial last page counts as a page, so 250 items at 100 per page give 3
+                // pages and 200 give 2.
+                Pages = item.Count / PageCount + ((item.Count % PageCount > 0) ? 1 : 0);
             }
             CurPage = 1;
             listView1.Items.Clear();
