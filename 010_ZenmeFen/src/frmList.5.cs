@@ -212,7 +212,7 @@ namespace ZenmeFen
                 else
                 {
                     // Any index other than 0, 1 or 2 lands here and is checked against AddrType 3
-                    // devices; the switch below sets no address for it.
+                    // devices; the switch below stores it for index 3.
                     try
                     {
                         if (string.IsNullOrEmpty(txt_Address.Text))
@@ -283,7 +283,7 @@ namespace ZenmeFen
                 #region 创建仪表
                 Transducer trans = new Transducer();
                 trans.AutoScan = false;
-                // Set from the combo index first; the switch below sets it again for 0..2 and
+                // Set from the combo index first; the switch below sets it again for 0..3 and
                 // CheckTransducerETH may change 2 into 1.
                 trans.AddrType = cmbType.SelectedIndex;
                 trans.AlarmFrequency = (int)num_freq.Value;
@@ -323,6 +323,10 @@ namespace ZenmeFen
                     case 2:
                         trans.Param.IPAddress = System.Net.IPAddress.Parse(txt_Address.Text).Address;
                         trans.AddrType = 2;
+                        break;
+                    case 3:
+                        trans.Param.Address = UInt16.Parse(txt_Address.Text);
+                        trans.AddrType = 3;
                         break;
                 }
                 trans.Param.Humi_Adjust = Convert.ToSingle(num_humiAdjust.Value);
