@@ -48,8 +48,8 @@ namespace ZenmeFen
         }
 
         /// <summary>
-        /// Created on first use by OpenComm and reused; only the port name, baud rate, data bits
-        /// and handshake are applied, Stopbits and Parity are stored but never set on the port.
+        /// Created on first use by OpenComm and reused; the port name, baud rate, data bits,
+        /// handshake, parity and stop bits are applied on each open.
         /// </summary>
         SerialPort _port;
 
@@ -193,6 +193,8 @@ namespace ZenmeFen
                 _port.BaudRate = _baudrate;
                 _port.DataBits = _databit;
                 _port.Handshake = _handshake;
+                _port.Parity = _parity;
+                _port.StopBits = _stopbits;
                 _port.Open();
                 return true;
 
