@@ -54,6 +54,9 @@ namespace ZenmeFen
                     Application.EnableVisualStyles();
                     Application.SetCompatibleTextRenderingDefault(false);
                     Application.Run(new FrmMain());
+                    // Keeps the mutex reachable until the program ends, so a collection during
+                    // Application.Run cannot release it and let a second copy start.
+                    GC.KeepAlive(appMutex);
                 }
                 else
                 {
