@@ -30,10 +30,9 @@ namespace ZenmeFen
 
         public static System.Net.IPAddress LongToAddress(long ip)
         {
-            // The IPAddress constructor throws for values outside 0..0xFFFFFFFF, so only the low
-            // 32 bits are kept.
-            ip = ip & 0xFFFFFFFF;
-            System.Net.IPAddress addr = new System.Net.IPAddress(ip);
+            // The address is built from the octets, the first as the most significant as
+            // ByteToInt packs them; the long constructor would read them in network order.
+            System.Net.IPAddress addr = new System.Net.IPAddress(new byte[] { IP_1(ip), IP_2(ip), IP_3(ip), IP_4(ip) });
             return addr;
         }
 
