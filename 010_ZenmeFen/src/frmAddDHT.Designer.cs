@@ -223,12 +223,12 @@ namespace ZenmeFen
                 Int16 Tmax = Convert.ToInt16(txt_Tmax.Text);
                 Int16 Tmin = Convert.ToInt16(txt_Tmin.Text);
                 Int16 address = Convert.ToInt16(cmb_address.Text);
-                if (Hmax > 100 || Hmax < 0)
+                if (Hmax > 100 || Hmin < 0)
                 {        
                     MessageBox.Show("湿度数值范围错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                if (Tmin > 150 || Tmin < -50)
+                if (Tmax > 150 || Tmin < -50)
                 {
                     MessageBox.Show("温度数值范围错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                    return;
@@ -309,12 +309,12 @@ namespace ZenmeFen
                 Int16 Tmax = Convert.ToInt16(txt_Tmax.Text);
                 Int16 Tmin = Convert.ToInt16(txt_Tmin.Text);
                 Int16 address = Convert.ToInt16(cmb_address.Text);
-                if (Hmax > 100 || Hmax < 0)
+                if (Hmax > 100 || Hmin < 0)
                 {
                     MessageBox.Show("湿度数值范围错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                if (Tmin > 150 || Tmin < -50)
+                if (Tmax > 150 || Tmin < -50)
                 {
                     MessageBox.Show("温度数值范围错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
