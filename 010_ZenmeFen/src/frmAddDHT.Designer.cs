@@ -163,7 +163,7 @@ namespace ZenmeFen
             }
             for (int i = lst_list.Items.Count, j = 0; j < i; j++)
             {
-                if (phone.Contains(lst_list.Items[j].Text))
+                if (Array.IndexOf(phone.Split('|'), lst_list.Items[j].Text) >= 0)
                 {
                     lst_list.Items[j].Checked = true;
                 }
@@ -177,7 +177,7 @@ namespace ZenmeFen
             }
             for (int i = lst_mail.Items.Count, j = 0; j < i; j++)
             {
-                if (mail.Contains(lst_mail.Items[j].Text))
+                if (Array.IndexOf(mail.Split(','), lst_mail.Items[j].Text) >= 0)
                 {
                     lst_mail.Items[j].Checked = true;
                 }
