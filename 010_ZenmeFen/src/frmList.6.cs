@@ -15,13 +15,15 @@ namespace ZenmeFen
             byte[] ReceiveBuffer = new byte[256];
             byte[] sendBuffer = new byte[23];
             byte[] crc = new byte[2];
-            // Year is sent as an offset from 2000, so 2024 goes out as 24 (0x00, 0x18).
-            ushort nian=(ushort)(DateTime.Now.Year-2000);
-            ushort yue= (ushort)(DateTime.Now.Month);
-            ushort ri = (ushort)(DateTime.Now.Day);
-            ushort shi = (ushort)(DateTime.Now.Hour);
-            ushort fen = (ushort)(DateTime.Now.Minute);
-            ushort miao = (ushort)(DateTime.Now.Second);
+            // Year is sent as an offset from 2000, so 2024 goes out as 24 (0x00, 0x18). The clock
+            // is read once so every field comes from the same moment.
+            DateTime now = DateTime.Now;
+            ushort nian=(ushort)(now.Year-2000);
+            ushort yue= (ushort)(now.Month);
+            ushort ri = (ushort)(now.Day);
+            ushort shi = (ushort)(now.Hour);
+            ushort fen = (ushort)(now.Minute);
+            ushort miao = (ushort)(now.Second);
             
             // Nothing is sent unless a row is selected and its Tag holds a transducer.
             if (listView1.SelectedItems == null) return;
