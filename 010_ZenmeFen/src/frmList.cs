@@ -511,7 +511,10 @@ namespace ZenmeFen
             }
             catch (UnauthorizedAccessException)
             {
-                OnPortStatus(false, null);
+                if (OnPortStatus != null)
+                {
+                    OnPortStatus(false, null);
+                }
             }
         }
         #endregion
