@@ -843,6 +843,10 @@ namespace ZenmeFen
         /// </summary>
         private void ScanAlarmStatus(object obj)
         {
+            // AddThreadWork queues this only while the flag is false; one queued again before
+            // this one set it ends here. It clears when the loop ends.
+            if (this.b_Alarm_Status_state) return;
+            this.b_Alarm_Status_state = true;
             while (Program.SysExit)
             {
                 try {
@@ -890,6 +894,7 @@ namespace ZenmeFen
                 catch {}
                 Thread.Sleep(1000);
             } 
+            this.b_Alarm_Status_state = false;
         }
 
         private void thread_updatedisplay(object obj)
