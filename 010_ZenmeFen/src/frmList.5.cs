@@ -752,6 +752,7 @@ namespace ZenmeFen
             UInt16 hu = 0;//湿度原始值
             UInt16 slu;
             Byte l;
+            UInt16 saved = 0;
 
             // Byte 3 is the record count in this page; records are 10 bytes each starting at byte
             // 4.
@@ -816,15 +817,15 @@ namespace ZenmeFen
                             mi.ToString("00") + ":" +
                             s.ToString("00"));
                     item.Add(info);
+                    saved++;
                 }
                 catch
                 {
                     continue;
                 }
             }
-            // Returns the record count from the header, not the count actually saved, since
-            // skipped records are still counted.
-            return l;
+            // Returns the count actually saved; skipped records are not counted.
+            return saved;
         }
 
         /// <summary>
