@@ -887,8 +887,8 @@ namespace ZenmeFen
                         process.Show(pagecount);
                         #endregion
                         // Page numbers start at 1 and go into bytes 4 and 5 of a read at register
-                        // 0x1000.
-                        for (UInt16 i = 1; i <= pagecount; i++)
+                        // 0x1000. A failed last page keeps the loop going for its retries.
+                        for (UInt16 i = 1; (i <= pagecount) || (IsError && (repetition < 3)); i++)
                         {
                             // A failed page is retried by stepping i back; after three retries in
                             // a row the page is skipped and the count is reset.
