@@ -918,16 +918,13 @@ namespace ZenmeFen
                             Buff1[7] = crc[1];
                             //写设备,判断设备是否正常
                             r = writePort(Buff1, ref Buff, 256, DelayTime_485);
-                            // A reply of the right length clears the retry state even when its CRC
-                            // fails; that page is then skipped with no retry.
-                            if (r == 256)
+                            // Only a reply of the right length and a good CRC clears the retry state;
+                            // any other reply is retried like a timeout.
+                            if ((r == 256) && CRCStuff.checkCRC(ref Buff, 256))
                             {
                                 repetition = 0;
                                 IsError = false;
-                                if (CRCStuff.checkCRC(ref Buff, 256))
-                                {
-                                    downcount += SaveDownloadData(Buff, trans);
-                                }
+                                downcount += SaveDownloadData(Buff, trans);
                             }
                             else
                             {
