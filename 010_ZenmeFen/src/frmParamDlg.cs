@@ -341,9 +341,9 @@ namespace ZenmeFen
             {
                 if (comboBox1.SelectedIndex == 1)
                 {
-                    // A specific collection date (index 1) must not lie in the past. Index 0 means
-                    // every day, so no date check is made for it.
-                    if (dateTimePicker1.Value < DateTime.Now)
+                    // A specific collection date (index 1) must not lie in the past; today is
+                    // allowed. Index 0 means every day, so no date check is made for it.
+                    if (dateTimePicker1.Value.Date < DateTime.Today)
                     {
                         throw new Exception("选择的日期已经过期");
                     }
