@@ -471,12 +471,14 @@ namespace ZenmeFen
                 // Export writes all of Currentitems, not only the page on screen.
                 if (this.Currentitems == null)
                     return;
-                SaveFileDialog saveFileDialog = new SaveFileDialog();
-                saveFileDialog.Filter = "Excel文件|*.xls";
-                if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                using (SaveFileDialog saveFileDialog = new SaveFileDialog())
                 {
-                    ExportData.ExportData export = new ExportData.ExportData();
-                    export.ExportHistoryData(Currentitems, saveFileDialog.FileName);
+                    saveFileDialog.Filter = "Excel文件|*.xls";
+                    if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    {
+                        ExportData.ExportData export = new ExportData.ExportData();
+                        export.ExportHistoryData(Currentitems, saveFileDialog.FileName);
+                    }
                 }
             }
             catch(Exception ex)
