@@ -416,6 +416,8 @@ namespace ZenmeFen
             // On error only the grey panel and name are drawn, no bars or values.
             if (!_Item.Error)
             {
+                m_font.Dispose();
+                drawBrush.Dispose();
                 m_font = new Font("Arial", h / 4.5f);
                 drawBrush = new LinearGradientBrush(this.ClientRectangle, Color.White, m_color_info.Back_color, LinearGradientMode.Vertical);
                 e.Graphics.FillRectangle(drawBrush, this.ClientRectangle);
@@ -431,13 +433,22 @@ namespace ZenmeFen
             }
             else
             {
+                m_font.Dispose();
+                drawBrush.Dispose();
                 m_font = new Font("Arial Black", (float)(h / 4));
                 drawBrush = new LinearGradientBrush(this.ClientRectangle, Color.White, Color.Silver, LinearGradientMode.Vertical);
                 e.Graphics.FillRectangle(drawBrush, this.ClientRectangle);
-                e.Graphics.FillRectangle(new SolidBrush(Color.SlateGray), 10, 10, this.Width - 20, this.Height - 40);
+                e.Graphics.FillRectangle(Brushes.SlateGray, 10, 10, this.Width - 20, this.Height - 40);
                 e.Graphics.DrawString(m_name, f, font_sb, (this.Width - m_name.Length * f.Size) / 2, this.Height - 20);
             }
             e.Graphics.DrawRectangle(pen, new Rectangle(0, 0, this.Width - 1, this.Height - 1));
+            m_font.Dispose();
+            drawBrush.Dispose();
+            brush_T.Dispose();
+            brush_H.Dispose();
+            brush_P.Dispose();
+            p.Dispose();
+            f.Dispose();
         }
 
     }
