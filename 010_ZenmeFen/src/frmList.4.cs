@@ -546,6 +546,8 @@ namespace ZenmeFen
                                 }
                                 else
                                 {
+                                    // A reply with a bad CRC is a failed read too.
+                                    Program.SysParam.Transducer[i].ErrCount();
                                 }
                             }
                             else

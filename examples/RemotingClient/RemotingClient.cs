@@ -37,7 +37,7 @@ namespace RemotingClient
 
             Transducer first = devices[0];
             DateTime now = DateTime.Now;
-            // the id list is "<condition> or " per device: the server cuts the last " or" and closes the bracket
+            // the id list is "DevID='<key>' or " per device: the server takes the keys from it as query parameters
             IList<DataItemInfo> data = agent.GetData("DevID='" + first.GetKey + "' or ", 200, -200, 100, 0, now.AddHours(-1), now);
             Console.WriteLine("data of {0} over the last hour: {1} reading(s)", first.Name, data.Count);
             foreach (DataItemInfo d in data)
