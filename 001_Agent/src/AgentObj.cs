@@ -71,10 +71,8 @@ namespace Agent
         /// <returns></returns>
         public IList<DataItemInfo> GetData(string devid, float tMax, float tMin, float hMax, float hMin, DateTime sT, DateTime eT)
         {
-            string sql;
             DataItem di = new DataItem(connectionString, dbtype);
-            sql = GetSqlString(devid, tMax, tMin, hMax, hMin, sT, eT);
-            return di.GetDataItems(sql, Parameters(devid, "DevID"));
+            return di.GetDataItems(GetSqlString(devid, tMax, tMin, hMax, hMin, sT, eT), Parameters(devid, "DevID"));
         }
 
         /// <summary>
@@ -89,10 +87,8 @@ namespace Agent
         /// <returns></returns>
         public IList<AlarmDHT> GetAlarm(string devid, float max, float min, string type, DateTime sT, DateTime eT)
         {
-            string sql;
             Alarm al = new Alarm(connectionString, dbtype);
-            sql = GetAlarmSqlString(devid, max, min, type, sT, eT);
-            return al.GetModule(sql, Parameters(devid, "[_number]"));
+            return al.GetModule(GetAlarmSqlString(devid, max, min, type, sT, eT), Parameters(devid, "[_number]"));
         }
 
         /// <summary>
@@ -147,8 +143,7 @@ namespace Agent
         /// <returns></returns>
         public string GetAlarmSqlString(string devid, float max, float min, string type, DateTime sT, DateTime eT)
         {
-            string d_id, sTime, eTime;
-            string sql = string.Empty;
+            string d_id;
             StringBuilder sb = new StringBuilder();
             d_id = Placeholders(devid, "[_number]");
             if (!string.IsNullOrEmpty(d_id))
@@ -204,8 +199,7 @@ namespace Agent
         /// <returns></returns>
         private string GetSqlString(string Devid, float tMax, float tMin, float hMax, float hMin, DateTime sT, DateTime eT)
         {
-            string d_id, sTime, eTime;
-            string sql = string.Empty;
+            string d_id;
             StringBuilder sb = new StringBuilder();
             d_id = Placeholders(Devid, "DevID");
             if (!string.IsNullOrEmpty(d_id))
@@ -247,8 +241,7 @@ namespace Agent
                     try
                     {
                         connection.Open();
-                        int rows = cmd.ExecuteNonQuery();
-                        return rows;
+                        return cmd.ExecuteNonQuery();
                     }
                     catch (OleDbException ex)
                     {
@@ -270,8 +263,7 @@ namespace Agent
             try
             {
                 connection.Open();
-                OleDbDataReader result = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-                return result;
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch (OleDbException e)
             {
