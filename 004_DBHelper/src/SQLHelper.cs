@@ -439,9 +439,9 @@ namespace DBHelper
             cmd.CommandText = strsql;
             cmd.Connection = conn;
             // conn must already be open, or ExecuteScalar throws InvalidOperationException.
-            object temp = cmd.ExecuteScalar();
+            object result = cmd.ExecuteScalar();
             cmd.Parameters.Clear();
-            return temp;
+            return result;
         }
 
         #region 按连接字符串执行（每次使用独立连接）
