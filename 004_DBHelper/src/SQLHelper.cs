@@ -383,8 +383,7 @@ namespace DBHelper
                 cmd.Connection = conn;
                 // conn must already be open. ExecuteNonQuery does not open it and throws
                 // InvalidOperationException on a closed connection.
-                int result = cmd.ExecuteNonQuery();
-                return result;
+                return cmd.ExecuteNonQuery();
             }
         }
         /// <summary>
