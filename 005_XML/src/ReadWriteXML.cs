@@ -37,28 +37,28 @@ namespace XML
             {
                 // A null encoding writes UTF-8, and the file is rebuilt from scratch, so only the
                 // elements written below remain.
-                XmlTextWriter TxtXmlUser = new XmlTextWriter(_path, null);
+                XmlTextWriter writer = new XmlTextWriter(_path, null);
                 //写标准的开始符 
-                TxtXmlUser.WriteStartDocument();
+                writer.WriteStartDocument();
                 //添加开始元素 
-                TxtXmlUser.WriteStartElement("Option");
+                writer.WriteStartElement("Option");
 
                 // These element names must match the ones ReadDataBaseInfo looks for, case
                 // included.
-                TxtXmlUser.WriteElementString("DataBaseType", item.DatabaseType);
-                TxtXmlUser.WriteElementString("FilePath", item.AccessPath);
-                TxtXmlUser.WriteElementString("SQLName", item.SqlName);
-                TxtXmlUser.WriteElementString("DatabaseName", item.DatabaseName);
-                TxtXmlUser.WriteElementString("UserName", item.UserName);
-                TxtXmlUser.WriteElementString("PassWord", item.Password);
-                TxtXmlUser.WriteElementString("LogoMode", item.Logotype);
-                TxtXmlUser.WriteElementString("ConnectString", item.ConnectString);
+                writer.WriteElementString("DataBaseType", item.DatabaseType);
+                writer.WriteElementString("FilePath", item.AccessPath);
+                writer.WriteElementString("SQLName", item.SqlName);
+                writer.WriteElementString("DatabaseName", item.DatabaseName);
+                writer.WriteElementString("UserName", item.UserName);
+                writer.WriteElementString("PassWord", item.Password);
+                writer.WriteElementString("LogoMode", item.Logotype);
+                writer.WriteElementString("ConnectString", item.ConnectString);
 
                 //写入xml的关闭标记,这里不是元素的关闭标记 
-                TxtXmlUser.WriteEndElement();
+                writer.WriteEndElement();
                 //写入文件结束标记 
-                TxtXmlUser.WriteEndDocument();
-                TxtXmlUser.Close();
+                writer.WriteEndDocument();
+                writer.Close();
                 return true;
             }
             catch
@@ -80,62 +80,62 @@ namespace XML
             {
                 throw new Exception("指定XML文件不存在");
             }
-            XmlTextReader TxtXmlUser = new XmlTextReader(_path);
+            XmlTextReader reader = new XmlTextReader(_path);
             // Setting no resolver stops the reader from fetching external DTDs or entities named
             // in the file.
-            TxtXmlUser.XmlResolver = null;
+            reader.XmlResolver = null;
             // Any element absent from the file leaves that field at its default. The empty file
             // from CreateConfigFile yields an object with nothing set.
-            Module.DatabaseInfo temp = new Module.DatabaseInfo();
+            Module.DatabaseInfo info = new Module.DatabaseInfo();
             try
             {
-                while (TxtXmlUser.Read())
+                while (reader.Read())
                 {
-                    switch (TxtXmlUser.NodeType)
+                    switch (reader.NodeType)
                     {
                         case XmlNodeType.Element:
                             // ReadString leaves the reader on the matching end tag, so the later
                             // checks see the same name and do not match.
-                            if (TxtXmlUser.Name == "DataBaseType")
+                            if (reader.Name == "DataBaseType")
                             {
-                                temp.DatabaseType = TxtXmlUser.ReadString();
+                                info.DatabaseType = reader.ReadString();
                             }
-                            if (TxtXmlUser.Name == "FilePath")
+                            if (reader.Name == "FilePath")
                             {
-                                temp.AccessPath = TxtXmlUser.ReadString();
+                                info.AccessPath = reader.ReadString();
                             }
-                            if (TxtXmlUser.Name == "SQLName")
+                            if (reader.Name == "SQLName")
                             {
-                                temp.SqlName = TxtXmlUser.ReadString();
+                                info.SqlName = reader.ReadString();
                             }
-                            if (TxtXmlUser.Name == "DatabaseName")
+                            if (reader.Name == "DatabaseName")
                             {
-                                temp.DatabaseName = TxtXmlUser.ReadString();
+                                info.DatabaseName = reader.ReadString();
                             }
-                            if (TxtXmlUser.Name == "UserName")
+                            if (reader.Name == "UserName")
                             {
-                                temp.UserName = TxtXmlUser.ReadString();
+                                info.UserName = reader.ReadString();
                             }
-                            if (TxtXmlUser.Name == "PassWord")
+                            if (reader.Name == "PassWord")
                             {
-                                temp.Password = TxtXmlUser.ReadString();
+                                info.Password = reader.ReadString();
                             }
-                            if (TxtXmlUser.Name == "LogoMode")
+                            if (reader.Name == "LogoMode")
                             {
-                                temp.Logotype = TxtXmlUser.ReadString();
+                                info.Logotype = reader.ReadString();
                             }
-                            if (TxtXmlUser.Name == "ConnectString")
+                            if (reader.Name == "ConnectString")
                             {
-                                temp.ConnectString = TxtXmlUser.ReadString();
+                                info.ConnectString = reader.ReadString();
                             }
                             break;
                     }
                 }
-                TxtXmlUser.Close(); return temp;
+                reader.Close(); return info;
             }
             catch
             {
-                TxtXmlUser.Close();
+                reader.Close();
                 return null;
             }
         }
