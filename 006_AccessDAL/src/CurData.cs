@@ -21,8 +21,7 @@ namespace AccessDAL
     /// </summary>
     public void UpdateDev(Module.CurDataInfo model)
     {
-      string sql = string.Empty;
-      sql = "select * from tab_CurData where C_ID=@C_ID";
+      string sql = "select * from tab_CurData where C_ID=@C_ID";
       OleDbParameter[] idParameters = { new OleDbParameter("@C_ID", OleDbType.VarChar, 50) };
       // A null ID is sent as DBNull, so the lookup matches no row and the call falls through to
       // Add.

@@ -56,9 +56,7 @@ namespace AccessDAL
         public DataTable GetDHT_Table()
         {
             string sql = "select top 255 *  from tab_DHt where address<=255 ORDER BY  id";
-            DataTable table = new DataTable();
-            table = ACCESS.ExecuteTable(ACCESS.Connect,sql,"");           
-            return table;
+            return ACCESS.ExecuteTable(ACCESS.Connect,sql,"");
         }
         public IList<Module.DHT> GetDHT()
         {
