@@ -74,7 +74,7 @@ namespace AccessDAL {
             paras[13].Value = item.Password;
             paras[14].Value = item.User;
             // Returns true when at least one row was updated; an empty table gives 0 and false.
-            int result = DBHelper.ACCESS.ExecuteNonQuery(DBHelper.ACCESS.Connect, strSql.ToString(),paras);
+            int result = DBHelper.ACCESS.ExecuteNonQuery(DBHelper.ACCESS.Connect, strSql,paras);
             if (result >=1)
             {
                 return true;

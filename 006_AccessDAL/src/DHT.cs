@@ -71,11 +71,11 @@ namespace AccessDAL
                         Module.DHT dh = new Module.DHT();
                         dh.Address = Convert.ToInt16(dr["address"]);
                         dh.ID = dr["id"].ToString();
-                        dh.hAlarmMax =(float) Convert.ToInt16(dr["halarmmax"]);
-                        dh.hAlarmMin = (float)Convert.ToInt16(dr["halarmmin"]);
+                        dh.hAlarmMax = Convert.ToInt16(dr["halarmmax"]);
+                        dh.hAlarmMin = Convert.ToInt16(dr["halarmmin"]);
                         dh.Memo = dr["memo"].ToString();
-                        dh.tAlarmMax = (float)Convert.ToInt16(dr["talarmmax"]);
-                        dh.tAlarmMin = (float)Convert.ToInt16(dr["talarmmin"]);
+                        dh.tAlarmMax = Convert.ToInt16(dr["talarmmax"]);
+                        dh.tAlarmMin = Convert.ToInt16(dr["talarmmin"]);
                         dh.Name = dr["_name"].ToString();
                         list.Add(dh);
                   
@@ -162,11 +162,11 @@ namespace AccessDAL
                         Module.DHT dh = new Module.DHT();
                         dh.Address = Convert.ToInt16(dr["address"]);
                         dh.ID = dr["id"].ToString();
-                        dh.hAlarmMax = (float)Convert.ToInt16(dr["halarmmax"]);
-                        dh.hAlarmMin = (float)Convert.ToInt16(dr["halarmmin"]);
+                        dh.hAlarmMax = Convert.ToInt16(dr["halarmmax"]);
+                        dh.hAlarmMin = Convert.ToInt16(dr["halarmmin"]);
                         dh.Memo = dr["memo"].ToString();
-                        dh.tAlarmMax = (float)Convert.ToInt16(dr["talarmmax"]);
-                        dh.tAlarmMin = (float)Convert.ToInt16(dr["talarmmin"]);
+                        dh.tAlarmMax = Convert.ToInt16(dr["talarmmax"]);
+                        dh.tAlarmMin = Convert.ToInt16(dr["talarmmin"]);
                         dh.PhoneCode = dr["telnumber"].ToString();
                         dh.SendAlarm = bool.Parse(dr["sendmsg"].ToString());
                         dh.Line = dr["sline"].ToString();
@@ -216,11 +216,11 @@ namespace AccessDAL
                         Module.DHT dh = new Module.DHT();
                         dh.Address = Convert.ToInt16(dr["address"]);
                         dh.ID = dr["id"].ToString();
-                        dh.hAlarmMax = (float)Convert.ToInt16(dr["halarmmax"]);
-                        dh.hAlarmMin = (float)Convert.ToInt16(dr["halarmmin"]);
+                        dh.hAlarmMax = Convert.ToInt16(dr["halarmmax"]);
+                        dh.hAlarmMin = Convert.ToInt16(dr["halarmmin"]);
                         dh.Memo = dr["memo"].ToString();
-                        dh.tAlarmMax = (float)Convert.ToInt16(dr["talarmmax"]);
-                        dh.tAlarmMin = (float)Convert.ToInt16(dr["talarmmin"]);
+                        dh.tAlarmMax = Convert.ToInt16(dr["talarmmax"]);
+                        dh.tAlarmMin = Convert.ToInt16(dr["talarmmin"]);
                         dh.PhoneCode = dr["telnumber"].ToString();
                         dh.SendAlarm = bool.Parse(dr["sendmsg"].ToString());
                         dh.Read = bool.Parse(dr["_use"].ToString());
