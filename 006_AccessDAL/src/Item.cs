@@ -51,8 +51,8 @@ namespace AccessDAL
         /// </summary>
         public IList<ItemInfo> GetItem(int Pagesize, int page)
         {
-            string echSql = "select count(id) from tab_data";
-            object result = ACCESS.ExecuteScalar(ACCESS.Connect, echSql);
+            string countSql = "select count(id) from tab_data";
+            object result = ACCESS.ExecuteScalar(ACCESS.Connect, countSql);
             if (page * Pagesize > Convert.ToInt64(result))
                 return null;
             string sql = "SELECT TOP " + Pagesize + " * FROM tab_data WHERE id in (select   top " + (Convert.ToInt32(result) - page * Pagesize) + " id  from tab_data) ORDER BY id DESC";

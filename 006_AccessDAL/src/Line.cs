@@ -164,18 +164,18 @@ namespace AccessDAL
                 {
                     while (reader.Read())
                     {
-                        string tempid = reader["parentid"].ToString();
+                        string parentId = reader["parentid"].ToString();
                         // Each level is prepended with a trailing backslash, so a parent's name lands
                         // in front of its child's.
                         name = reader["lname"].ToString() + @"\" + name;
-                        int temp = 0;
+                        int parsedParentId = 0;
                         // Recursion stops when parentid is 0, empty or not numeric, or when the id
                         // matches no row. A parentid cycle never stops and ends in a stack overflow.
-                        if (int.TryParse(tempid, out temp))
+                        if (int.TryParse(parentId, out parsedParentId))
                         {
                             // The inner return value is ignored; only the ref name carries the result,
                             // and the outermost call trims once.
-                            GetFullPath(tempid, ref name);
+                            GetFullPath(parentId, ref name);
                         }
                     }
                 }
