@@ -103,8 +103,7 @@ namespace DatabaseMaster
         /// </summary>
         private void ReadSetting()
         {
-            DatabaseInfo dbInfo = new DatabaseInfo();
-            dbInfo = read_write_XML.ReadDataBaseInfo();//读取配置文件
+            DatabaseInfo dbInfo = read_write_XML.ReadDataBaseInfo();//读取配置文件
             
           
 
@@ -389,8 +388,7 @@ namespace DatabaseMaster
 
                         // The name is checked first, so a name that is already taken is refused
                         // before the file dialog opens.
-                        string sqlCmdText = "select name from sysdatabases where name=@name";
-                        SqlCommand sqlCmd = new SqlCommand(sqlCmdText, connect);//初始化sql语句
+                        SqlCommand sqlCmd = new SqlCommand("select name from sysdatabases where name=@name", connect);//初始化sql语句
                         sqlCmd.Parameters.AddWithValue("@name", txt_Data_Name.Text);
                         SqlDataReader dr = sqlCmd.ExecuteReader();
 
@@ -420,8 +418,7 @@ namespace DatabaseMaster
                             {
                                 return;
                             }
-                            string strSql = "sp_attach_db @dbname = @name, @filename1 = @filename";
-                            sqlCmd.CommandText = strSql;
+                            sqlCmd.CommandText = "sp_attach_db @dbname = @name, @filename1 = @filename";
                             sqlCmd.CommandType = CommandType.Text;
                             // The command still holds @name from the lookup above, so the attach
                             // reuses the name that was just checked; only @filename is added here.
@@ -475,8 +472,7 @@ namespace DatabaseMaster
                 // before it stay cleared and the later ones are skipped.
                 using (OleDbCommand oleCmd = new OleDbCommand())
                 {
-                    string connect = ("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + txt_FilePath.Text);
-                    OleDbConnection oleConn = new OleDbConnection(connect);
+                    OleDbConnection oleConn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + txt_FilePath.Text);
                     oleConn.Open();
                     oleCmd.Connection = oleConn;
                     string strSql = string.Empty;
