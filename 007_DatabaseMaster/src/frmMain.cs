@@ -218,14 +218,14 @@ namespace DatabaseMaster
             try
             {
                 // This is the same file that Backup writes.
-                string destPath = Application.StartupPath + "\\DB\\DB.BAK";
-                if (!File.Exists(destPath))
+                string backupFile = Application.StartupPath + "\\DB\\DB.BAK";
+                if (!File.Exists(backupFile))
                 {
                     MessageBox.Show("备份文件不存在，数据恢复失败！", "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
                 // This overwrites dbFile, the file loaded at startup or picked since.
-                System.IO.File.Copy(destPath, dbFile, true);
+                System.IO.File.Copy(backupFile, dbFile, true);
                 MessageBox.Show("数据库恢复成功!", "成功", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch (Exception MyError)
