@@ -46,8 +46,8 @@ namespace SQLDAL
             parm[7].Value = item.sMinute;
             parm[8].Value = item.SoundPath;
 
-            int i = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, strSql, parm);
-            if (i >= 1)
+            int rows = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, strSql, parm);
+            if (rows >= 1)
                 return true;
             else
                 return false;

@@ -131,9 +131,9 @@ values(@address,@halarmmax,@halarmmin,@talarmmax,@talarmmin,@memo,@fullpath)";
                     parm[5].Value = item.Memo;
                     parm[6].Value = item.FullPath;
 
-                    int i = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, strSql, parm);
+                    int rows = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, strSql, parm);
 
-                    if (i >= 1)
+                    if (rows >= 1)
                     {
                         return true;
                     }
@@ -294,8 +294,8 @@ values(@address,@halarmmax,@halarmmin,@talarmmax,@talarmmin,@memo,@fullpath)";
                     parm[11].Value = item.AlarmFreq;
                     parm[12].Value = item.ID;
 
-                    int i = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, sbSql.ToString(), parm);
-                    if (i >= 1)
+                    int rows = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, sbSql.ToString(), parm);
+                    if (rows >= 1)
                         return true;
                     else
                         return false;
@@ -341,8 +341,8 @@ values(@address,@halarmmax,@halarmmin,@talarmmax,@talarmmin,@memo,@fullpath)";
                     parm[9].Value = item.FullPath ?? "";
                     parm[10].Value = item.AlarmFreq;
 
-                    int i = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, sbSql.ToString(), parm);
-                    if (i >= 1)
+                    int rows = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, sbSql.ToString(), parm);
+                    if (rows >= 1)
                         return true;
                     else
                         return false;

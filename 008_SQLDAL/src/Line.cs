@@ -28,8 +28,8 @@ namespace SQLDAL
             parm[0].Value = item.ParentID;
             parm[1].Value = item.Name;
 
-            int i = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, strSql, parm);
-            if (i >= 1)
+            int rows = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, strSql, parm);
+            if (rows >= 1)
                 return true;
             else
                 return false;
@@ -50,8 +50,8 @@ namespace SQLDAL
             parm[0].Value = item.Name;
             parm[1].Value = item.ID;
 
-            int i = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, sbSql.ToString(), parm);
-            if (i >= 1)
+            int rows = SQLHelper.ExecuteNonQuery(SQLHelper.Connect, sbSql.ToString(), parm);
+            if (rows >= 1)
             {
                 return true;
             }
