@@ -21,8 +21,7 @@ namespace SQLDAL
         /// </summary>
         public void UpdateDev(Module.CurDataInfo model)
         {
-            string strSql = string.Empty;
-            strSql = "select * from tab_CurData where C_ID=@C_ID";
+            string strSql = "select * from tab_CurData where C_ID=@C_ID";
             SqlParameter[] parameters = {
 					new SqlParameter("@C_ID", SqlDbType.VarChar,50)};
             parameters[0].Value = model.ID;

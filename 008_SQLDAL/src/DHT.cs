@@ -53,9 +53,7 @@ namespace SQLDAL
 public DataTable GetDHT_Table()
 {
     string strSql = "select top 255 *  from tab_DHt where address<=255 ORDER BY  id";
-    DataTable dtDHT = new DataTable();
-    dtDHT = SQLHelper.ExecuteTable(SQLHelper.Connect, strSql, "");
-    return dtDHT;
+    return SQLHelper.ExecuteTable(SQLHelper.Connect, strSql, "");
 }
 
 public IList<Module.DHT> GetDHT()
@@ -63,9 +61,7 @@ public IList<Module.DHT> GetDHT()
     IList<Module.DHT> list = new List<Module.DHT>();
     string strSql = "select top 255 *  from tab_DHt where address<=255 ORDER BY  id";
     SqlDataReader dtreader = SQLHelper.ExecuteReader(SQLHelper.Connect, strSql);
-    SqlDataAdapter sda = new SqlDataAdapter();
 
-    DataTable dtDHT = new DataTable();
     if (dtreader != null)
     {
             while (dtreader.Read())
