@@ -69,7 +69,6 @@ namespace Module
 		/// </summary>
 		public string Password
 		{
-			// Kept as an ordinary string property.
 			get { return _password; }
 			set { _password = value; }
 		}

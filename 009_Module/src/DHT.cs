@@ -9,8 +9,7 @@ namespace Module
     public class DHT
 	{
         /// <summary>
-        /// Comments on the fields below are kept as they were; the constructor overrides the inline
-        /// initializers.
+        /// The constructor overrides the inline initializers.
         /// </summary>
         private String _id;					//DHT温湿度的ID
 		private string _number;				//DHT温湿度地址对应的编号
