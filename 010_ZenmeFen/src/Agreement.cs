@@ -17,15 +17,15 @@ public class Modbus : protocol  //完全遵守Modbus协议的设备
         cmd[3] = (byte)start;
         cmd[4] = (byte)(count >> 8);
         cmd[5] = (byte)(count & 0xff);
-        byte[] Read5433 = calculateCRC(ref cmd, 6);
+        byte[] crc = calculateCRC(ref cmd, 6);
         // If the CRC helper returns null or fewer than 2 bytes, two zero bytes are used. The frame
         // is then still 8 bytes long, but a device checking the CRC will reject it.
-        if (Read5433 == null || Read5433.Length < 2)
+        if (crc == null || crc.Length < 2)
         {
-            Read5433 = new byte[2];
+            crc = new byte[2];
         }
-        cmd[6] = Read5433[0];
-        cmd[7] = Read5433[1];
+        cmd[6] = crc[0];
+        cmd[7] = crc[1];
 
         return cmd;
     }
@@ -42,13 +42,13 @@ public class Modbus : protocol  //完全遵守Modbus协议的设备
         cmd[3] = 0x00;
         cmd[4] = 0x00;
         cmd[5] = 0x02;
-        byte[] Read5433 = calculateCRC(ref cmd, 6);
-        if (Read5433 == null || Read5433.Length < 2)
+        byte[] crc = calculateCRC(ref cmd, 6);
+        if (crc == null || crc.Length < 2)
         {
-            Read5433 = new byte[2];
+            crc = new byte[2];
         }
-        cmd[6] = Read5433[0];
-        cmd[7] = Read5433[1];
+        cmd[6] = crc[0];
+        cmd[7] = crc[1];
 
         return cmd;
     }
@@ -181,13 +181,13 @@ public class VeldetroProtocol : protocol
         cmd[3] = (byte)(start >> 8);
         cmd[4] = (byte)(start & 0xff);
         cmd[5] = (byte)count;
-        byte[] Read5433 = calculateCRC(ref cmd, 6);
-        if (Read5433 == null || Read5433.Length < 2)
+        byte[] crc = calculateCRC(ref cmd, 6);
+        if (crc == null || crc.Length < 2)
         {
-            Read5433 = new byte[2];
+            crc = new byte[2];
         }
-        cmd[6] = Read5433[0];
-        cmd[7] = Read5433[1];
+        cmd[6] = crc[0];
+        cmd[7] = crc[1];
 
         return cmd;
     }
@@ -201,13 +201,13 @@ public class VeldetroProtocol : protocol
         cmd[3] = 0x00;
         cmd[4] = 0x00;
         cmd[5] = 0x02;
-        byte[] Read5433 = calculateCRC(ref cmd, 6);
-        if (Read5433 == null || Read5433.Length < 2)
+        byte[] crc = calculateCRC(ref cmd, 6);
+        if (crc == null || crc.Length < 2)
         {
-            Read5433 = new byte[2];
+            crc = new byte[2];
         }
-        cmd[6] = Read5433[0];
-        cmd[7] = Read5433[1];
+        cmd[6] = crc[0];
+        cmd[7] = crc[1];
 
         return cmd;
     }
