@@ -295,12 +295,12 @@ namespace ZenmeFen
 
         private static Panel NewPage(string name, bool visible)
         {
-            Panel p = new Panel();
-            p.Name = name;
-            p.Location = new Point(196, 51);
-            p.Size = new Size(400, 302);
-            p.Visible = visible;
-            return p;
+            Panel page = new Panel();
+            page.Name = name;
+            page.Location = new Point(196, 51);
+            page.Size = new Size(400, 302);
+            page.Visible = visible;
+            return page;
         }
 
         private void AddNode(string text, Panel page)
@@ -309,22 +309,22 @@ namespace ZenmeFen
             node.Tag = page;
         }
 
-        /// <summary>Puts c into parent; width 0 means AutoSize.</summary>
-        private static T Place<T>(Control parent, T c, int x, int y, int width, string text) where T : Control
+        /// <summary>Puts control into parent; width 0 means AutoSize.</summary>
+        private static T Place<T>(Control parent, T control, int x, int y, int width, string text) where T : Control
         {
-            c.Location = new Point(x, y);
-            if (width > 0) c.Width = width;
-            else c.AutoSize = true;
-            if (text != null) c.Text = text;
-            parent.Controls.Add(c);
-            return c;
+            control.Location = new Point(x, y);
+            if (width > 0) control.Width = width;
+            else control.AutoSize = true;
+            if (text != null) control.Text = text;
+            parent.Controls.Add(control);
+            return control;
         }
 
-        private static T Place<T>(Control parent, T c, int x, int y, int width, int height, string text) where T : Control
+        private static T Place<T>(Control parent, T control, int x, int y, int width, int height, string text) where T : Control
         {
-            Place(parent, c, x, y, width, text);
-            if (height > 0) c.Height = height;
-            return c;
+            Place(parent, control, x, y, width, text);
+            if (height > 0) control.Height = height;
+            return control;
         }
 
         /// <summary>A label at x=12 and its control at x (130 by default) on the same row.</summary>
@@ -352,20 +352,20 @@ namespace ZenmeFen
 
         private static ComboBox NewCombo(bool editable, params object[] items)
         {
-            ComboBox c = new ComboBox();
-            c.DropDownStyle = editable ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-            c.Items.AddRange(items);
-            return c;
+            ComboBox combo = new ComboBox();
+            combo.DropDownStyle = editable ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+            combo.Items.AddRange(items);
+            return combo;
         }
 
         private static NumericUpDown NewNum(decimal min, decimal max, int decimals)
         {
-            NumericUpDown n = new NumericUpDown();
-            n.Maximum = max;
-            n.Minimum = min;
-            n.DecimalPlaces = decimals;
-            if (decimals > 0) n.Increment = 0.1m;
-            return n;
+            NumericUpDown num = new NumericUpDown();
+            num.Maximum = max;
+            num.Minimum = min;
+            num.DecimalPlaces = decimals;
+            if (decimals > 0) num.Increment = 0.1m;
+            return num;
         }
 
         #endregion

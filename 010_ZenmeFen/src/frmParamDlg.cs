@@ -351,11 +351,11 @@ namespace ZenmeFen
                 // The string is built as hour:minute, e.g. "8:5", and is parsed as that time
                 // today. Only the time of day is compared, so a window that runs past midnight,
                 // such as 22:00 to 06:00, is rejected.
-                DateTime s = Convert.ToDateTime(numsH.Value + ":" + numsM.Value);
-                DateTime e = Convert.ToDateTime(numeH.Value + ":" + numeM.Value);
+                DateTime start = Convert.ToDateTime(numsH.Value + ":" + numsM.Value);
+                DateTime end = Convert.ToDateTime(numeH.Value + ":" + numeM.Value);
                 // Equal start and end times are also rejected, because the window must have a
                 // length.
-                if (s >= e)
+                if (start >= end)
                 {
                     throw new Exception("选择的开始时间不能大于结整时间");
                 }
@@ -666,15 +666,15 @@ namespace ZenmeFen
         }
 
         #region 读参数辅助
-        private static void ReadComm(Module.CommBase c, ComboBox port, ComboBox baud, ComboBox dataBit, ComboBox parity, ComboBox stopBit, ComboBox handshake)
+        private static void ReadComm(Module.CommBase comm, ComboBox port, ComboBox baud, ComboBox dataBit, ComboBox parity, ComboBox stopBit, ComboBox handshake)
         {
-            if (c == null) return;
-            SelectText(port, c.PortName);
-            SelectText(baud, c.Baudrate.ToString());
-            SelectText(dataBit, c.DataBit.ToString());
-            SelectText(parity, c.Parity.ToString());
-            SelectText(stopBit, c.StopBit.ToString());
-            SelectText(handshake, c.Handshake.ToString());
+            if (comm == null) return;
+            SelectText(port, comm.PortName);
+            SelectText(baud, comm.Baudrate.ToString());
+            SelectText(dataBit, comm.DataBit.ToString());
+            SelectText(parity, comm.Parity.ToString());
+            SelectText(stopBit, comm.StopBit.ToString());
+            SelectText(handshake, comm.Handshake.ToString());
         }
 
         /// <summary>
@@ -905,7 +905,7 @@ namespace ZenmeFen
         /// <summary>A small password box built in code; null when cancelled.</summary>
         private string AskPassword(string prompt)
         {
-            using (Form f = new Form())
+            using (Form form = new Form())
             {
                 Label label = new Label();
                 label.AutoSize = true;
@@ -923,17 +923,17 @@ namespace ZenmeFen
                 cancel.Text = "取消";
                 cancel.DialogResult = DialogResult.Cancel;
                 cancel.Location = new Point(173, 66);
-                f.Controls.AddRange(new Control[] { label, box, ok, cancel });
-                f.AcceptButton = ok;
-                f.CancelButton = cancel;
-                f.Text = "设置系统密码";
-                f.ClientSize = new Size(260, 100);
-                f.FormBorderStyle = FormBorderStyle.FixedDialog;
-                f.MaximizeBox = false;
-                f.MinimizeBox = false;
-                f.ShowInTaskbar = false;
-                f.StartPosition = FormStartPosition.CenterParent;
-                return f.ShowDialog(this) == DialogResult.OK ? box.Text : null;
+                form.Controls.AddRange(new Control[] { label, box, ok, cancel });
+                form.AcceptButton = ok;
+                form.CancelButton = cancel;
+                form.Text = "设置系统密码";
+                form.ClientSize = new Size(260, 100);
+                form.FormBorderStyle = FormBorderStyle.FixedDialog;
+                form.MaximizeBox = false;
+                form.MinimizeBox = false;
+                form.ShowInTaskbar = false;
+                form.StartPosition = FormStartPosition.CenterParent;
+                return form.ShowDialog(this) == DialogResult.OK ? box.Text : null;
             }
         }
 
@@ -943,9 +943,9 @@ namespace ZenmeFen
         /// </summary>
         private void btn_SmsTest_Click(object sender, EventArgs e)
         {
-            Match m = Regex.Match(cmb_SmsPort.Text, @"(\d+)\s*$");
+            Match match = Regex.Match(cmb_SmsPort.Text, @"(\d+)\s*$");
             uint com;
-            if (!m.Success || !uint.TryParse(m.Groups[1].Value, out com))
+            if (!match.Success || !uint.TryParse(match.Groups[1].Value, out com))
             {
                 MessageBox.Show("短信猫端口名称必须以端口号结尾，例如 COM3。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
