@@ -71,25 +71,25 @@ namespace ZenmeFen
                 Program.databaseinfo = null;
             }
             Program.SysParam = LoadSysParam();
-            Setting s = Program.SysParam.Setting;
+            Setting setting = Program.SysParam.Setting;
             if (Program.databaseinfo != null)
             {
-                s.DataBaseType = Program.databaseinfo.DatabaseType == "1";
-                s.ConnectionString = s.DataBaseType ? Program.databaseinfo.AccessPath : Program.databaseinfo.ConnectString;
+                setting.DataBaseType = Program.databaseinfo.DatabaseType == "1";
+                setting.ConnectionString = setting.DataBaseType ? Program.databaseinfo.AccessPath : Program.databaseinfo.ConnectString;
             }
             try
             {
-                s.DataBaseSucceed = s.DataBaseType ? DBHelper.ACCESS.ConnectDB(s.ConnectionString) : DBHelper.SQLHelper.ConnectDB(s.ConnectionString);
+                setting.DataBaseSucceed = setting.DataBaseType ? DBHelper.ACCESS.ConnectDB(setting.ConnectionString) : DBHelper.SQLHelper.ConnectDB(setting.ConnectionString);
             }
             catch
             {
-                s.DataBaseSucceed = false;
+                setting.DataBaseSucceed = false;
             }
-            if (s.DataBaseSucceed)
+            if (setting.DataBaseSucceed)
             {
-                Program.dht = s.DataBaseType ? (IDAL.IDHT)new AccessDAL.DHT(s.ConnectionString) : new SQLDAL.DHT(s.ConnectionString);
-                Program.line = s.DataBaseType ? (IDAL.ILine)new AccessDAL.Line(s.ConnectionString) : new SQLDAL.Line(s.ConnectionString);
-                Program.phonecode = new BLL.PhoneCode(s.ConnectionString, s.DataBaseType);
+                Program.dht = setting.DataBaseType ? (IDAL.IDHT)new AccessDAL.DHT(setting.ConnectionString) : new SQLDAL.DHT(setting.ConnectionString);
+                Program.line = setting.DataBaseType ? (IDAL.ILine)new AccessDAL.Line(setting.ConnectionString) : new SQLDAL.Line(setting.ConnectionString);
+                Program.phonecode = new BLL.PhoneCode(setting.ConnectionString, setting.DataBaseType);
             }
             ApplyBoard();
         }
@@ -165,9 +165,9 @@ namespace ZenmeFen
         /// </summary>
         private void InsertRing(string mode, string target, string content, string state)
         {
-            Setting s = Program.SysParam.Setting;
+            Setting setting = Program.SysParam.Setting;
             lab_info.Text = mode + " " + target + " " + state;
-            if (!s.DataBaseSucceed) return;
+            if (!setting.DataBaseSucceed) return;
             if (mode == "SMS")
             {
                 SmsInfo sms = new SmsInfo();
@@ -178,7 +178,7 @@ namespace ZenmeFen
                 sms.Flag = state;
                 sms.SendPhone = target;
                 sms.Name = string.Empty;
-                new BLL.SMS(s.ConnectionString, s.DataBaseType).AddItem(sms);
+                new BLL.SMS(setting.ConnectionString, setting.DataBaseType).AddItem(sms);
             }
             else if (mode == "Ring")
             {
@@ -186,7 +186,7 @@ namespace ZenmeFen
                 ring.RingTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 ring.AskContex = state;
                 ring.Number = target;
-                new BLL.Ring(s.ConnectionString, s.DataBaseType).AddItem(ring);
+                new BLL.Ring(setting.ConnectionString, setting.DataBaseType).AddItem(ring);
             }
         }
 
