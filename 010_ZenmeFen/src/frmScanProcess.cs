@@ -55,10 +55,10 @@ namespace ZenmeFen
         {
             set
             {
-                int v = value;
-                if (v < progressBar1.Minimum) v = progressBar1.Minimum;
-                if (v > progressBar1.Maximum) v = progressBar1.Maximum;
-                progressBar1.Value = v;
+                int step = value;
+                if (step < progressBar1.Minimum) step = progressBar1.Minimum;
+                if (step > progressBar1.Maximum) step = progressBar1.Maximum;
+                progressBar1.Value = step;
             }
         }
 
