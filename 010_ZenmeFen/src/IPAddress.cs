@@ -32,8 +32,7 @@ namespace ZenmeFen
         {
             // The address is built from the octets, the first as the most significant as
             // ByteToInt packs them; the long constructor would read them in network order.
-            System.Net.IPAddress addr = new System.Net.IPAddress(new byte[] { IP_1(ip), IP_2(ip), IP_3(ip), IP_4(ip) });
-            return addr;
+            return new System.Net.IPAddress(new byte[] { IP_1(ip), IP_2(ip), IP_3(ip), IP_4(ip) });
         }
 
         /// <summary>

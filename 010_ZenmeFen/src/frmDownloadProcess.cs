@@ -38,8 +38,7 @@ namespace ZenmeFen
         {
             set
             {
-                int v = value > progressBar1.Maximum ? progressBar1.Maximum : value;
-                progressBar1.Value = v;
+                progressBar1.Value = value > progressBar1.Maximum ? progressBar1.Maximum : value;
                 lab_info.Text = "正在下载第 " + value.ToString() + " / " + _pages.ToString() + " 页";
             }
         }
