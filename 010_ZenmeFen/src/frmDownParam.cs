@@ -33,21 +33,21 @@ namespace ZenmeFen
                     item.Checked = true;
                     switch (trans.AddrType)
                     {
-                        case 1:
+                        case Program.ETH_TYPE:
                             item.SubItems.Add(IPAddress.LongToString(trans.Param.IPAddress));
                             item.SubItems.Add("5045型");
                             break;
-                        case 2:
+                        case Program.NEWPORT:
                             item.SubItems.Add(IPAddress.LongToString(trans.Param.IPAddress));
                             item.SubItems.Add("NEWPORT");
                             break;
-                        case 3:
+                        case Program.WIFI_TYPE:
                             item.SubItems.Add(trans.Param.WFGroupAddress.ToString() + "-" + trans.Param.Address.ToString());
                             item.SubItems.Add("5433型");
                             break;
                         default:
                             item.SubItems.Add(trans.Param.Address.ToString());
-                            item.SubItems.Add(trans.AddrType == 0 ? "5485型" : "未知");
+                            item.SubItems.Add(trans.AddrType == Program.RS485_TYPE ? "5485型" : "未知");
                             break;
                     }
                     item.SubItems.Add("");
@@ -86,14 +86,14 @@ namespace ZenmeFen
                         bool ok;
                         switch (trans.AddrType)
                         {
-                            case 0:
+                            case Program.RS485_TYPE:
                                 ok = frmList.CallDownload5485Param(trans);
                                 break;
-                            case 1:
-                            case 2:
+                            case Program.ETH_TYPE:
+                            case Program.NEWPORT:
                                 ok = frmList.CallDownload5045Param(trans);
                                 break;
-                            case 3:
+                            case Program.WIFI_TYPE:
                                 ok = frmList.CallDownload5433Param(trans);
                                 break;
                             default:
