@@ -18,10 +18,10 @@ namespace ExportData
         {
             List<string[]> rows = new List<string[]>();
             rows.Add(new string[] { "设备名称", "设备地址", "设备位置", "设备型号", "温度值", "湿度值", "温度范围", "湿度范围", "记录时间" });
-            foreach (DataItemInfo i in items)
+            foreach (DataItemInfo item in items)
             {
-                rows.Add(new string[] { i.DevName, i.DevAddress, i.DevLocation, i.DevModel, i.Temp.ToString(), i.Humi.ToString(),
-                    i.TempRange, i.HumiRange, i.ReadTime.ToString("yyyy-MM-dd HH:mm:ss") });
+                rows.Add(new string[] { item.DevName, item.DevAddress, item.DevLocation, item.DevModel, item.Temp.ToString(), item.Humi.ToString(),
+                    item.TempRange, item.HumiRange, item.ReadTime.ToString("yyyy-MM-dd HH:mm:ss") });
             }
             Save(rows, "历史数据", path);
         }
@@ -33,9 +33,9 @@ namespace ExportData
         {
             List<string[]> rows = new List<string[]>();
             rows.Add(new string[] { "设备名称", "设备地址", "设备位置", "报警时间", "报警类型", "报警值", "预警范围", "短信报警" });
-            foreach (AlarmDHT i in items)
+            foreach (AlarmDHT item in items)
             {
-                rows.Add(new string[] { i.Name, i.Param.Address.ToString(), i.FullPath, i.AlarmTime, i.Type, i.AlarmValue.ToString(), i.Bound, i.SMS });
+                rows.Add(new string[] { item.Name, item.Param.Address.ToString(), item.FullPath, item.AlarmTime, item.Type, item.AlarmValue.ToString(), item.Bound, item.SMS });
             }
             Save(rows, "报警数据", path);
         }

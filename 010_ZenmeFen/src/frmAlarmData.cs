@@ -91,32 +91,32 @@ namespace ZenmeFen
             Alarm alarm = new Alarm(Program.SysParam.Setting.ConnectionString, Program.SysParam.Setting.DataBaseType);
             if (item != null)
             {
-                ListViewItem item2 = new ListViewItem();
-                item2.Text = item.Name;
+                ListViewItem row = new ListViewItem();
+                row.Text = item.Name;
                 // Addresses above 255 are shown in dotted form through IPAddress.LongToString.
                 // Smaller addresses are shown as plain numbers.
                 if (item.Param.Address > 0xff)
                 {
-                    item2.SubItems.Add(IPAddress.LongToString(item.Param.Address));
+                    row.SubItems.Add(IPAddress.LongToString(item.Param.Address));
                 }
                 else
                 {
-                    item2.SubItems.Add(item.Param.Address.ToString());
+                    row.SubItems.Add(item.Param.Address.ToString());
                 }
                 // The subitem order must match the column order and the indexes read in
                 // printDocument1_PrintPage.
-                item2.SubItems.Add(item.FullPath);
-                item2.SubItems.Add(item.AlarmTime);
-                item2.SubItems.Add(item.Type);
-                item2.SubItems.Add(item.AlarmValue.ToString());
-                item2.SubItems.Add(item.Bound);
-                item2.SubItems.Add(item.SMS);
-                item2.ImageIndex = 0;
+                row.SubItems.Add(item.FullPath);
+                row.SubItems.Add(item.AlarmTime);
+                row.SubItems.Add(item.Type);
+                row.SubItems.Add(item.AlarmValue.ToString());
+                row.SubItems.Add(item.Bound);
+                row.SubItems.Add(item.SMS);
+                row.ImageIndex = 0;
                 // Only live alarms carry their ID in Tag. Rows built by paging leave Tag empty.
-                item2.Tag = item.ID;
+                row.Tag = item.ID;
                 // Inserting at index 0 keeps the newest alarm on top. The row is added before the
                 // database write, so it stays listed even if AddAlarm throws.
-                this.listView1.Items.Insert(0, item2);
+                this.listView1.Items.Insert(0, row);
                 alarm.AddAlarm(item);
                 if (base.IsHidden)
                 {
@@ -151,24 +151,24 @@ namespace ZenmeFen
                     this.listView1.Items.Clear();
                     for (int i = startindex; i < endindex; i++)
                     {
-                        ListViewItem item2 = new ListViewItem();
-                        item2.Text = item[i].Name;
+                        ListViewItem row = new ListViewItem();
+                        row.Text = item[i].Name;
                         if (item[i].Param.Address > 0xff)
                         {
-                            item2.SubItems.Add(IPAddress.LongToString(item[i].Param.Address));
+                            row.SubItems.Add(IPAddress.LongToString(item[i].Param.Address));
                         }
                         else
                         {
-                            item2.SubItems.Add(item[i].Param.Address.ToString());
+                            row.SubItems.Add(item[i].Param.Address.ToString());
                         }
-                        item2.SubItems.Add(item[i].FullPath);
-                        item2.SubItems.Add(item[i].AlarmTime);
-                        item2.SubItems.Add(item[i].Type);
-                        item2.SubItems.Add(item[i].AlarmValue.ToString());
-                        item2.SubItems.Add(item[i].Bound);
-                        item2.SubItems.Add(item[i].SMS);
-                        item2.ImageIndex = 0;
-                        this.listView1.Items.Add(item2);
+                        row.SubItems.Add(item[i].FullPath);
+                        row.SubItems.Add(item[i].AlarmTime);
+                        row.SubItems.Add(item[i].Type);
+                        row.SubItems.Add(item[i].AlarmValue.ToString());
+                        row.SubItems.Add(item[i].Bound);
+                        row.SubItems.Add(item[i].SMS);
+                        row.ImageIndex = 0;
+                        this.listView1.Items.Add(row);
                     }
                     this.lab_page.Text = this.CurPage.ToString() + " / " + this.Pages.ToString();
                 }
@@ -210,24 +210,24 @@ namespace ZenmeFen
         {
             if (Program.SysParam.Setting.DataBaseSucceed)
             {
-                using (frmFindAlarm alarm = new frmFindAlarm())
+                using (frmFindAlarm findForm = new frmFindAlarm())
                 {
-                    frmExport export = null;
-                    if (alarm.ShowDialog() == DialogResult.OK)
+                    frmExport progressForm = null;
+                    if (findForm.ShowDialog() == DialogResult.OK)
                     {
-                        IList<AlarmDHT> findItem = alarm.FindItem;
+                        IList<AlarmDHT> findItem = findForm.FindItem;
                         if (findItem != null)
                         {
                             this.listView1.Items.Clear();
                             this.CurrentItem = findItem;
-                            export = new frmExport();
-                            export.Max = findItem.Count;
-                            export.Show();
+                            progressForm = new frmExport();
+                            progressForm.Max = findItem.Count;
+                            progressForm.Show();
                             // Lets the progress window paint before InitPage blocks the UI thread
                             // while it fills the list.
                             Application.DoEvents();
                             this.InitPage(this.CurrentItem);
-                            export.Close();
+                            progressForm.Close();
                             this.lab_ItemPro.Text = "共找到 " + this.CurrentItem.Count + " 条记录";
                         }
                     }
@@ -656,24 +656,24 @@ namespace ZenmeFen
                 this.listView1.Items.Clear();
                 for (int i = 0; i < this.PageCount; i++)
                 {
-                    ListViewItem item2 = new ListViewItem();
-                    item2.Text = item[i].Name;
+                    ListViewItem row = new ListViewItem();
+                    row.Text = item[i].Name;
                     if (item[i].Param.Address > 0xff)
                     {
-                        item2.SubItems.Add(IPAddress.LongToString(item[i].Param.Address));
+                        row.SubItems.Add(IPAddress.LongToString(item[i].Param.Address));
                     }
                     else
                     {
-                        item2.SubItems.Add(item[i].Param.Address.ToString());
+                        row.SubItems.Add(item[i].Param.Address.ToString());
                     }
-                    item2.SubItems.Add(item[i].FullPath);
-                    item2.SubItems.Add(item[i].AlarmTime);
-                    item2.SubItems.Add(item[i].Type);
-                    item2.SubItems.Add(item[i].AlarmValue.ToString());
-                    item2.SubItems.Add(item[i].Bound);
-                    item2.SubItems.Add(item[i].SMS);
-                    item2.ImageIndex = 0;
-                    this.listView1.Items.Add(item2);
+                    row.SubItems.Add(item[i].FullPath);
+                    row.SubItems.Add(item[i].AlarmTime);
+                    row.SubItems.Add(item[i].Type);
+                    row.SubItems.Add(item[i].AlarmValue.ToString());
+                    row.SubItems.Add(item[i].Bound);
+                    row.SubItems.Add(item[i].SMS);
+                    row.ImageIndex = 0;
+                    this.listView1.Items.Add(row);
                 }
                 this.lab_page.Text = this.CurPage.ToString() + " / " + this.Pages.ToString();
             }
@@ -730,24 +730,24 @@ namespace ZenmeFen
                     this.listView1.Items.Clear();
                     for (int i = startindex; i < endindex; i++)
                     {
-                        ListViewItem item2 = new ListViewItem();
-                        item2.Text = item[i].Name;
+                        ListViewItem row = new ListViewItem();
+                        row.Text = item[i].Name;
                         if (item[i].Param.Address > 0xff)
                         {
-                            item2.SubItems.Add(IPAddress.LongToString(item[i].Param.Address));
+                            row.SubItems.Add(IPAddress.LongToString(item[i].Param.Address));
                         }
                         else
                         {
-                            item2.SubItems.Add(item[i].Param.Address.ToString());
+                            row.SubItems.Add(item[i].Param.Address.ToString());
                         }
-                        item2.SubItems.Add(item[i].FullPath);
-                        item2.SubItems.Add(item[i].AlarmTime);
-                        item2.SubItems.Add(item[i].Type);
-                        item2.SubItems.Add(item[i].AlarmValue.ToString());
-                        item2.SubItems.Add(item[i].Bound);
-                        item2.SubItems.Add(item[i].SMS);
-                        item2.ImageIndex = 0;
-                        this.listView1.Items.Add(item2);
+                        row.SubItems.Add(item[i].FullPath);
+                        row.SubItems.Add(item[i].AlarmTime);
+                        row.SubItems.Add(item[i].Type);
+                        row.SubItems.Add(item[i].AlarmValue.ToString());
+                        row.SubItems.Add(item[i].Bound);
+                        row.SubItems.Add(item[i].SMS);
+                        row.ImageIndex = 0;
+                        this.listView1.Items.Add(row);
                     }
                     this.lab_page.Text = this.CurPage.ToString() + " / " + this.Pages.ToString();
                 }

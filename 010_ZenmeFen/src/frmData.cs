@@ -190,21 +190,21 @@ namespace ZenmeFen
         /// <summary>
         /// 按数据库要求和格式转换时间格式
         /// </summary>
-        /// <param name="t">输入时间</param>
+        /// <param name="time">输入时间</param>
         /// <returns></returns>
-        private string ConvterTime(DateTime t)
+        private string ConvterTime(DateTime time)
         {
-            StringBuilder s = new StringBuilder();
+            StringBuilder text = new StringBuilder();
             // The output is fixed-width 24-hour text down to whole seconds, and fractional seconds
             // are dropped. For example, 2:05:09.750 PM becomes "... 14:05:09".
-            s.Append(t.Date.ToString("yyyy-MM-dd"));
-            s.Append(" ");
-            s.Append(t.Hour.ToString("00"));
-            s.Append(":");
-            s.Append(t.Minute.ToString("00"));
-            s.Append(":");
-            s.Append(t.Second.ToString("00"));
-            return s.ToString();
+            text.Append(time.Date.ToString("yyyy-MM-dd"));
+            text.Append(" ");
+            text.Append(time.Hour.ToString("00"));
+            text.Append(":");
+            text.Append(time.Minute.ToString("00"));
+            text.Append(":");
+            text.Append(time.Second.ToString("00"));
+            return text.ToString();
         }
 
         /// <summary>
@@ -228,11 +228,11 @@ namespace ZenmeFen
             }
             IList<DataItemInfo> item;
             // The range runs from midnight today up to now.
-            DateTime s = DateTime.Today;
-            DateTime e = DateTime.Now;
+            DateTime start = DateTime.Today;
+            DateTime end = DateTime.Now;
             // These bounds are wide, so in practice only the device and the time range filter the
             // rows.
-            item = did.GetDataItems(GetSqlString(id, 150.0f, -50.0f, 110.0f, 0.0f, s, e));
+            item = did.GetDataItems(GetSqlString(id, 150.0f, -50.0f, 110.0f, 0.0f, start, end));
             this.listView1.Items.Clear();
             if (item != null && item.Count > 0)
             {
@@ -361,10 +361,10 @@ namespace ZenmeFen
         private void btn_find_Click(object sender, EventArgs e)
         {
             DataItem did = new DataItem(Program.SysParam.Setting.ConnectionString, Program.SysParam.Setting.DataBaseType);
-            using (frmFind f = new frmFind())
+            using (frmFind findForm = new frmFind())
             {
-                frmExport ef=null;
-                if (f.ShowDialog() == DialogResult.OK)
+                frmExport progressForm=null;
+                if (findForm.ShowDialog() == DialogResult.OK)
                 {
                     //根据Sql查询结果集显示相应结果到listview中
 
@@ -373,7 +373,7 @@ namespace ZenmeFen
                     {
                         // FindItem holds the result that frmFind built. A null result only clears
                         // the list.
-                        IList<DataItemInfo> item = f.FindItem;
+                        IList<DataItemInfo> item = findForm.FindItem;
                         listView1.Items.Clear();
                         if (item == null)
                         {
@@ -381,14 +381,14 @@ namespace ZenmeFen
                         }
                         int i = item.Count;
                         Currentitems = item;
-                        ef = new frmExport();
-                        ef.Max = i;
-                        ef.Show();
+                        progressForm = new frmExport();
+                        progressForm.Max = i;
+                        progressForm.Show();
                         // DoEvents lets the progress form paint before InitPage fills the list on
                         // this same thread.
                         Application.DoEvents();
                         InitPage(item);
-                        ef.Close();
+                        progressForm.Close();
                         lab_ItemPro.Text = "共找到 " + Currentitems.Count + " 条记录";
                         ShowItemInfo(item);
                     }
@@ -396,8 +396,8 @@ namespace ZenmeFen
                     {
                         // Any failure while loading closes the progress form, and the exception is
                         // not shown to the user.
-                        if (ef != null)
-                            ef.Close();
+                        if (progressForm != null)
+                            progressForm.Close();
                     }
                 }
             }
@@ -413,9 +413,9 @@ namespace ZenmeFen
 
         private void pictureBox1_Paint(object sender, PaintEventArgs e)
         {
-            using (Font fo = new Font("宋体", 12f, FontStyle.Bold))
+            using (Font font = new Font("宋体", 12f, FontStyle.Bold))
             {
-                e.Graphics.DrawString("历史数据", fo, Brushes.White, 7f, 11f);
+                e.Graphics.DrawString("历史数据", font, Brushes.White, 7f, 11f);
             }
         }
 

@@ -69,22 +69,22 @@ namespace ZenmeFen
         /// <summary>
         /// 获取SQL语句时间转换
         /// </summary>
-        /// <param name="t"></param>
+        /// <param name="time"></param>
         /// <returns></returns>
-        private string ConvterTime(DateTime t)
+        private string ConvterTime(DateTime time)
         {
             // This produces "yyyy-MM-dd HH:mm:ss" with each part zero-padded. Hour 7, minute 5 and
             // second 9 become 07:05:09. Milliseconds are dropped, so a bound is cut to the whole
             // second.
-            StringBuilder s = new StringBuilder();
-            s.Append(t.Date.ToString("yyyy-MM-dd"));
-            s.Append(" ");
-            s.Append(t.Hour.ToString("00"));
-            s.Append(":");
-            s.Append(t.Minute.ToString("00"));
-            s.Append(":");
-            s.Append(t.Second.ToString("00"));
-            return s.ToString();
+            StringBuilder text = new StringBuilder();
+            text.Append(time.Date.ToString("yyyy-MM-dd"));
+            text.Append(" ");
+            text.Append(time.Hour.ToString("00"));
+            text.Append(":");
+            text.Append(time.Minute.ToString("00"));
+            text.Append(":");
+            text.Append(time.Second.ToString("00"));
+            return text.ToString();
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace ZenmeFen
         /// <param name="id">设备索引号</param>
         public void ShowDataLine(string id)
         {
-            DataItem dbM = new DataItem(Program.SysParam.Setting.ConnectionString, Program.SysParam.Setting.DataBaseType);
+            DataItem dataItem = new DataItem(Program.SysParam.Setting.ConnectionString, Program.SysParam.Setting.DataBaseType);
             // The ID is stored before the empty check, so the refresh button always queries the
             // last id passed in, even an empty one.
             this.ID = id;
@@ -106,7 +106,7 @@ namespace ZenmeFen
             DateTime e_t = DateTime.Now;              //结束时间
             // This loads the month up to now, keeping temperatures from -50 to 150 and humidity
             // from 0 to 110.
-            item = dbM.GetDataItems(GetSqlString(id, 150F, -50F, 110F, 0.0F, s_t, e_t));//从数据库中获取满足设定条件的记录
+            item = dataItem.GetDataItems(GetSqlString(id, 150F, -50F, 110F, 0.0F, s_t, e_t));//从数据库中获取满足设定条件的记录
             if (item == null || item.Count <= 0)//未找到符合条件的记录
             {
                 MessageBox.Show("未找到符合条件的数据", "查找", 
@@ -130,7 +130,7 @@ namespace ZenmeFen
             {
                 #region 获取绘图区对象
                 GraphPane myPane = zgc.GraphPane;
-                int n = item.Count;
+                int count = item.Count;
                 // This needs at least one item. Both callers return before Show when the list is
                 // null or empty.
                 this.TabText = item[0].DevName;//设备名称
@@ -152,7 +152,7 @@ namespace ZenmeFen
                 // exactly "温度值" to get temperature.
                 if (y_title == "温度值")//温度
                 {
-                    for (int i = 0; i < n; i++)
+                    for (int i = 0; i < count; i++)
                     {
                         // ZedGraph's date axis takes X values as XDate doubles, not DateTime.
                         double x = (double)new XDate(item[i].ReadTime);
@@ -165,7 +165,7 @@ namespace ZenmeFen
                 }
                 else//湿度
                 {
-                    for (int i = 0; i < n; i++)
+                    for (int i = 0; i < count; i++)
                     {
                         double x = (double)new XDate(item[i].ReadTime);
                         double y = item[i].Humi;
@@ -233,18 +233,18 @@ namespace ZenmeFen
                 return;
             }
 
-            IList<DataItemInfo> lmt;
+            IList<DataItemInfo> items;
             DateTime s_t = s_d.Value;
             DateTime e_t = e_d.Value;
 
-            lmt = Data.GetDataItems(GetSqlString(this.ID, 150f, -50f, 110f, 0f, s_t, e_t));
-            if (lmt == null || lmt.Count <= 0)//未找到符合条件的记录
+            items = Data.GetDataItems(GetSqlString(this.ID, 150f, -50f, 110f, 0f, s_t, e_t));
+            if (items == null || items.Count <= 0)//未找到符合条件的记录
             {
                 MessageBox.Show("未找到任何数据！", "错误",
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            Show(lmt, this.ID);//有数据，重新画图
+            Show(items, this.ID);//有数据，重新画图
 
         }
     }

@@ -54,15 +54,15 @@ namespace ZenmeFen
             groupBox3.Enabled = chk_humi.Checked;
         }
 
-        private string ConvterTime(DateTime t)
+        private string ConvterTime(DateTime time)
         {
-            return t.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            return time.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
-        private static string Num(decimal v)
+        private static string Num(decimal value)
         {
             // Invariant culture keeps the decimal point a '.', whatever the system locale.
-            return v.ToString(CultureInfo.InvariantCulture);
+            return value.ToString(CultureInfo.InvariantCulture);
         }
 
         private void btn_ok_Click(object sender, EventArgs e)
@@ -123,7 +123,7 @@ namespace ZenmeFen
         /// </summary>
         private string GetSqlString(DateTime sT, DateTime eT)
         {
-            StringBuilder s = new StringBuilder();
+            StringBuilder condition = new StringBuilder();
             string dev = string.Empty;
             for (int i = 0; i < listView1.Items.Count; i++)
             {
@@ -138,25 +138,25 @@ namespace ZenmeFen
             }
             if (dev.Length > 0)
             {
-                s.Append("(" + dev + ") and ");
+                condition.Append("(" + dev + ") and ");
             }
             if (chk_temp.Checked)
             {
-                s.Append("([temp] >= " + Num(txtTMin.Value) + " and [temp] <= " + Num(txtTMax.Value) + ") and ");
+                condition.Append("([temp] >= " + Num(txtTMin.Value) + " and [temp] <= " + Num(txtTMax.Value) + ") and ");
             }
             if (chk_humi.Checked)
             {
-                s.Append("(humi >= " + Num(txtHMin.Value) + " and humi <= " + Num(txtHMax.Value) + ") and ");
+                condition.Append("(humi >= " + Num(txtHMin.Value) + " and humi <= " + Num(txtHMax.Value) + ") and ");
             }
             if (Program.SysParam.Setting.DataBaseType)
             {
-                s.Append("(ReadTime>=#" + ConvterTime(sT) + "# and ReadTime<=#" + ConvterTime(eT) + "#)");
+                condition.Append("(ReadTime>=#" + ConvterTime(sT) + "# and ReadTime<=#" + ConvterTime(eT) + "#)");
             }
             else
             {
-                s.Append("ReadTime between cast('" + ConvterTime(sT) + "' as datetime) and cast('" + ConvterTime(eT) + "' as datetime)");
+                condition.Append("ReadTime between cast('" + ConvterTime(sT) + "' as datetime) and cast('" + ConvterTime(eT) + "' as datetime)");
             }
-            return s.ToString();
+            return condition.ToString();
         }
 
         private void btn_all_Click(object sender, EventArgs e)

@@ -46,36 +46,34 @@ namespace ZenmeFen
         {
             groupBox2.Enabled = checkBox2.Checked;
         }
-        private string ConvterTime(DateTime t)
+        private string ConvterTime(DateTime time)
         {
-            StringBuilder s = new StringBuilder();
-            s.Append(t.Date.ToString("yyyy-MM-dd"));
-            s.Append(" ");
-            s.Append(t.Hour.ToString("00"));
-            s.Append(":");
-            s.Append(t.Minute.ToString("00"));
-            s.Append(":");
-            s.Append(t.Second.ToString("00"));
-            return s.ToString();
+            StringBuilder text = new StringBuilder();
+            text.Append(time.Date.ToString("yyyy-MM-dd"));
+            text.Append(" ");
+            text.Append(time.Hour.ToString("00"));
+            text.Append(":");
+            text.Append(time.Minute.ToString("00"));
+            text.Append(":");
+            text.Append(time.Second.ToString("00"));
+            return text.ToString();
         }
         private void btn_ok_Click(object sender, EventArgs e)
         {
-            BLL.Alarm ds = new BLL.Alarm(Program.SysParam.Setting.ConnectionString, Program.SysParam.Setting.DataBaseType);
+            BLL.Alarm alarm = new BLL.Alarm(Program.SysParam.Setting.ConnectionString, Program.SysParam.Setting.DataBaseType);
 
             StringBuilder s = new StringBuilder();
-            // The default window is the last 7 days. In this method eT holds the earlier time and
-            // sT the later one, and they are passed to GetSqlString in that order, so its sT
-            // parameter receives the earlier time.
-            DateTime sT = DateTime.Now;
-            DateTime eT = sT.AddDays(-7);
+            // The default window is the last 7 days.
+            DateTime eT = DateTime.Now;
+            DateTime sT = eT.AddDays(-7);
             string type = string.Empty;
-            string st = string.Empty;
+            string condition = string.Empty;
 
             if (checkBox2.Checked)
             {
-                eT = dateTimePicker1.Value;
-                sT = dateTimePicker2.Value;
-                if (eT > sT)
+                sT = dateTimePicker1.Value;
+                eT = dateTimePicker2.Value;
+                if (sT > eT)
                 {
                     MessageBox.Show("开始日期不能大于结束日期！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
@@ -85,8 +83,8 @@ namespace ZenmeFen
             {
                 // When the time filter is off, the default window is written back to the pickers
                 // so they show the range actually searched.
-                dateTimePicker1.Value = eT;
-                dateTimePicker2.Value = sT;
+                dateTimePicker1.Value = sT;
+                dateTimePicker2.Value = eT;
             }
 
             if (rdoHumid.Checked)
@@ -97,23 +95,23 @@ namespace ZenmeFen
             {
                 type = "温度";
             }
-            float te, ys;
+            float max, min;
 
             if (checkBox1.Checked)
             {
-                te = (float)txtTMax.Value;
-                ys = (float)txtTMin.Value;
+                max = (float)txtTMax.Value;
+                min = (float)txtTMin.Value;
             }
             else 
             {
                 // These defaults match the Minimum and Maximum of the numeric boxes, so an
                 // unchecked range matches every value those boxes can enter.
-                te = 150;
-                ys = -50;
+                max = 150;
+                min = -50;
             }
-            st = GetSqlString(te, ys, type, eT, sT);
+            condition = GetSqlString(max, min, type, sT, eT);
 
-            _findItem = ds.GetModule(st);
+            _findItem = alarm.GetModule(condition);
             // The dialog stays open when nothing matches, and DialogResult is set only when
             // FindItem holds at least one record.
             if (_findItem == null || _findItem.Count <= 0)
@@ -131,7 +129,7 @@ namespace ZenmeFen
         public string GetSqlString(float Max, float Min, string type, DateTime sT, DateTime eT)
         {
             string sql = string.Empty;
-            StringBuilder s = new StringBuilder();
+            StringBuilder condition = new StringBuilder();
             for (int i = 0; i < listView1.Items.Count; i++)
             {
                 if (listView1.Items[i].Checked)
@@ -149,26 +147,26 @@ namespace ZenmeFen
                 // parenthesis.
                 sql = sql.Substring(0, sql.Length - 3);
                 sql += ")";
-                s.Append(sql);
-                s.Append(" and ");
+                condition.Append(sql);
+                condition.Append(" and ");
             }
-            s.Append(" ([_value] >= " + Min + " and  [_value] <=" + Max + ")");
+            condition.Append(" ([_value] >= " + Min + " and  [_value] <=" + Max + ")");
             // When this is true, dates are written as #-delimited literals; otherwise they are
             // cast from strings. ConvterTime gives the form "2024-01-05 08:03:09".
             if (Program.SysParam.Setting.DataBaseType)
             {
-                s.Append(" and [_alarmtime]>=#" + ConvterTime(sT) + "# and [_alarmtime]<=#" + ConvterTime(eT) + "# ");
+                condition.Append(" and [_alarmtime]>=#" + ConvterTime(sT) + "# and [_alarmtime]<=#" + ConvterTime(eT) + "# ");
             }
             else
             {
-                s.Append(" and _alarmtime between cast('" + ConvterTime(sT) + "' as datetime) and cast('" + ConvterTime(eT) + "' as datetime) ");
+                condition.Append(" and _alarmtime between cast('" + ConvterTime(sT) + "' as datetime) and cast('" + ConvterTime(eT) + "' as datetime) ");
             }
             // An empty type means "all types", so no type condition is added.
             if (!string.IsNullOrEmpty(type))
             {
-                s.Append("and  [_type]='" + type + "'");
+                condition.Append("and  [_type]='" + type + "'");
             }
-            return s.ToString();
+            return condition.ToString();
         }
 
         private void btn_all_Click(object sender, EventArgs e)
