@@ -74,9 +74,9 @@ namespace ZenmeFen
         /// </summary>
         public void CreateCurve(int index, string name, Color color)
         {
-            Curve c = new Curve { Line = new Line(Plot.Width, Plot.Height), Name = name };
-            c.Line.LineColor = color;
-            curves[index] = c;
+            Curve curve = new Curve { Line = new Line(Plot.Width, Plot.Height), Name = name };
+            curve.Line.LineColor = color;
+            curves[index] = curve;
             Invalidate();
         }
 
@@ -115,10 +115,10 @@ namespace ZenmeFen
         /// </summary>
         public void AddValue(int index, float value)
         {
-            Curve c = curves[index];
-            c.Values.Add(value);
-            int keep = Math.Min(SetPointCount, c.Line.PosCount);
-            if (c.Values.Count > keep) c.Values.RemoveRange(0, c.Values.Count - keep);
+            Curve curve = curves[index];
+            curve.Values.Add(value);
+            int keep = Math.Min(SetPointCount, curve.Line.PosCount);
+            if (curve.Values.Count > keep) curve.Values.RemoveRange(0, curve.Values.Count - keep);
             Rescale();
             Invalidate();
         }
@@ -166,15 +166,15 @@ namespace ZenmeFen
             }
             foreach (Curve c in curves.Values)
             {
-                int max = c.Line.PosCount, n = c.Values.Count;
-                if (max < 2 || n == 0) continue;
+                int max = c.Line.PosCount, count = c.Values.Count;
+                if (max < 2 || count == 0) continue;
                 for (int slot = 1; slot < max; slot++)
                 {
-                    int j = max - slot;
-                    int y = j <= n - 1 ? ToY(c.Values[n - 1 - j]) : Plot.Height;
+                    int fromNewest = max - slot;
+                    int y = fromNewest <= count - 1 ? ToY(c.Values[count - 1 - fromNewest]) : Plot.Height;
                     c.Line[slot] = new Point(c.Line[slot].X, y);
                 }
-                c.Line.AddPoint = ToY(c.Values[n - 1]);
+                c.Line.AddPoint = ToY(c.Values[count - 1]);
             }
         }
 
@@ -199,16 +199,16 @@ namespace ZenmeFen
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            Graphics g = e.Graphics;
+            Graphics graphics = e.Graphics;
             Rectangle plot = Plot;
             if (LinearGradient && Width > 0 && Height > 0)
             {
-                using (LinearGradientBrush b = new LinearGradientBrush(ClientRectangle, StartColor, EndColor, LinearGradientMode.Vertical))
-                    g.FillRectangle(b, ClientRectangle);
+                using (LinearGradientBrush brush = new LinearGradientBrush(ClientRectangle, StartColor, EndColor, LinearGradientMode.Vertical))
+                    graphics.FillRectangle(brush, ClientRectangle);
             }
             else
             {
-                using (SolidBrush b = new SolidBrush(SetBackColor)) g.FillRectangle(b, ClientRectangle);
+                using (SolidBrush brush = new SolidBrush(SetBackColor)) graphics.FillRectangle(brush, ClientRectangle);
             }
             using (Pen axis = new Pen(SetLineColor))
             using (Pen grid = new Pen(LineColor) { DashStyle = DashStyle.Dot })
@@ -217,39 +217,39 @@ namespace ZenmeFen
                 for (int i = 0; i <= 5; i++)
                 {
                     int y = plot.Top + plot.Height * i / 5;
-                    float v = High - (High - Low) * i / 5;
-                    g.DrawString(v.ToString("0"), Font, text, 2, y - 6);
-                    if (ShowGrid) g.DrawLine(grid, plot.Left, y, plot.Right, y);
+                    float value = High - (High - Low) * i / 5;
+                    graphics.DrawString(value.ToString("0"), Font, text, 2, y - 6);
+                    if (ShowGrid) graphics.DrawLine(grid, plot.Left, y, plot.Right, y);
                 }
                 if (ShowGrid)
                 {
-                    for (int x = plot.Left; x <= plot.Right; x += 40) g.DrawLine(grid, x, plot.Top, x, plot.Bottom);
+                    for (int x = plot.Left; x <= plot.Right; x += 40) graphics.DrawLine(grid, x, plot.Top, x, plot.Bottom);
                 }
-                g.DrawRectangle(axis, plot);
-                if (!string.IsNullOrEmpty(Title)) g.DrawString(Title, Font, text, plot.Left, 2);
+                graphics.DrawRectangle(axis, plot);
+                if (!string.IsNullOrEmpty(Title)) graphics.DrawString(Title, Font, text, plot.Left, 2);
                 int legend = plot.Top;
                 foreach (Curve c in curves.Values)
                 {
                     string last = c.Values.Count > 0 ? c.Values[c.Values.Count - 1].ToString("0.0") : "--";
-                    using (SolidBrush b = new SolidBrush(c.Line.LineColor))
-                        g.DrawString(c.Name + "  " + last, Font, b, plot.Right + 10, legend);
+                    using (SolidBrush brush = new SolidBrush(c.Line.LineColor))
+                        graphics.DrawString(c.Name + "  " + last, Font, brush, plot.Right + 10, legend);
                     legend += 20;
                 }
                 if (SetMousePoint && plot.Contains(mouse))
                 {
-                    float v = High - (mouse.Y - plot.Top) * (High - Low) / plot.Height;
-                    g.DrawString(v.ToString("0.0"), Font, text, mouse.X + 8, mouse.Y - 16);
+                    float value = High - (mouse.Y - plot.Top) * (High - Low) / plot.Height;
+                    graphics.DrawString(value.ToString("0.0"), Font, text, mouse.X + 8, mouse.Y - 16);
                 }
             }
-            GraphicsState state = g.Save();
-            g.SetClip(plot);
-            g.TranslateTransform(plot.Left, plot.Top);
+            GraphicsState state = graphics.Save();
+            graphics.SetClip(plot);
+            graphics.TranslateTransform(plot.Left, plot.Top);
             foreach (Curve c in curves.Values)
             {
                 if (!c.Visible || c.Values.Count == 0) continue;
-                using (Pen p = new Pen(c.Line.LineColor, 2)) g.DrawPath(p, c.Line.GPath);
+                using (Pen pen = new Pen(c.Line.LineColor, 2)) graphics.DrawPath(pen, c.Line.GPath);
             }
-            g.Restore(state);
+            graphics.Restore(state);
         }
     }
 }

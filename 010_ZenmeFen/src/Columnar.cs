@@ -357,31 +357,31 @@ namespace ZenmeFen
         private void Columnar_Paint(object sender, PaintEventArgs e)
         {
             LinearGradientBrush drawBrush;
-            float max, min;
+            float tempSpan, humnidSpan;
 
             // Width is split into fifths: temperature bar in the second fifth, humidity bar in the
             // fourth.
-            int h = this.Width / 5;
+            int barWidth = this.Width / 5;
             // Bars use the panel height minus 40 pixels, the same height as the panel filled
             // below.
-            float h2 = this.Height - 40;
-            max = (float)(m_max_temp_value - m_min_temp_value);
-            min = (float)(m_max_humnid_value - m_min_humnid_value);
+            float barHeight = this.Height - 40;
+            tempSpan = (float)(m_max_temp_value - m_min_temp_value);
+            humnidSpan = (float)(m_max_humnid_value - m_min_humnid_value);
             // A zero span is forced to 1 to avoid division by zero when min equals max.
-            if (max == 0)
-                max = 1;
-            if (min == 0)
-                min = 1;
+            if (tempSpan == 0)
+                tempSpan = 1;
+            if (humnidSpan == 0)
+                humnidSpan = 1;
             // Pixels per unit, e.g. height 240 gives 200 pixels; over 200 temperature units that
             // is 1 px per degree, so 75 draws a 75 px bar.
-            float onepx_valueofhumnid = (h2 / (float)min);
-            float onepx_valueoftemp = (h2 / (float)max);
+            float onepx_valueofhumnid = (barHeight / (float)humnidSpan);
+            float onepx_valueoftemp = (barHeight / (float)tempSpan);
 
             SolidBrush brush_T = new SolidBrush(m_color_info.T_normal_color);
             SolidBrush brush_H = new SolidBrush(m_color_info.H_normal_color);
             SolidBrush brush_P = new SolidBrush(m_color_info.Panel_color);
-            Pen p = new Pen(Color.White);
-            Font f = new System.Drawing.Font("黑体", 12);
+            Pen whitePen = new Pen(Color.White);
+            Font nameFont = new System.Drawing.Font("黑体", 12);
             pen.Color = m_color_info.Frame_color;
             font_sb.Color = Color.White;
             if(_Item == null)
@@ -407,7 +407,7 @@ namespace ZenmeFen
 
             // Font size is a quarter of one bar width; a control narrower than 20 pixels gives
             // size 0 and Font throws.
-            m_font = new Font("宋体", (float)(h / 4));
+            m_font = new Font("宋体", (float)(barWidth / 4));
             drawBrush = new LinearGradientBrush(this.ClientRectangle, Color.White, m_color_info.Back_color, LinearGradientMode.Vertical);
             e.Graphics.FillRectangle(drawBrush, this.ClientRectangle);
             e.Graphics.FillRectangle(brush_P, 10, 10, this.Width - 20, this.Height - 40);
@@ -418,28 +418,28 @@ namespace ZenmeFen
             {
                 m_font.Dispose();
                 drawBrush.Dispose();
-                m_font = new Font("Arial", h / 4.5f);
+                m_font = new Font("Arial", barWidth / 4.5f);
                 drawBrush = new LinearGradientBrush(this.ClientRectangle, Color.White, m_color_info.Back_color, LinearGradientMode.Vertical);
                 e.Graphics.FillRectangle(drawBrush, this.ClientRectangle);
                 e.Graphics.FillRectangle(brush_P, 10, 10, this.Width - 20, this.Height - 40);
                 // Bars grow upward from the panel bottom; a value below the minimum gives a
                 // negative height and no bar is drawn.
-                e.Graphics.FillRectangle(brush_T, (float)h, (float)(h2 - onepx_valueoftemp * m_temp_value) + 10, (float)h, (float)(onepx_valueoftemp * m_temp_value));
-                e.Graphics.FillRectangle(brush_H, (float)h * 3, (float)(h2 - onepx_valueofhumnid * m_humnid_value) + 10, (float)h, (float)(onepx_valueofhumnid * m_humnid_value));
-                e.Graphics.DrawString(Convert.ToString(m_humnid_value + m_min_humnid_value) + "%", m_font, font_sb, (float)(h * 3), (float)(h2 - onepx_valueofhumnid * m_humnid_value / 2));
-                e.Graphics.DrawString(Convert.ToString(m_temp_value + m_min_temp_value) + "℃", m_font, font_sb, (float)h, (float)(h2 - onepx_valueoftemp * m_temp_value / 2));
+                e.Graphics.FillRectangle(brush_T, (float)barWidth, (float)(barHeight - onepx_valueoftemp * m_temp_value) + 10, (float)barWidth, (float)(onepx_valueoftemp * m_temp_value));
+                e.Graphics.FillRectangle(brush_H, (float)barWidth * 3, (float)(barHeight - onepx_valueofhumnid * m_humnid_value) + 10, (float)barWidth, (float)(onepx_valueofhumnid * m_humnid_value));
+                e.Graphics.DrawString(Convert.ToString(m_humnid_value + m_min_humnid_value) + "%", m_font, font_sb, (float)(barWidth * 3), (float)(barHeight - onepx_valueofhumnid * m_humnid_value / 2));
+                e.Graphics.DrawString(Convert.ToString(m_temp_value + m_min_temp_value) + "℃", m_font, font_sb, (float)barWidth, (float)(barHeight - onepx_valueoftemp * m_temp_value / 2));
                 // Name is centred by assuming every character is one font size wide.
-                e.Graphics.DrawString(m_name, f, font_sb, (this.Width - m_name.Length * f.Size) / 2, this.Height - 20);
+                e.Graphics.DrawString(m_name, nameFont, font_sb, (this.Width - m_name.Length * nameFont.Size) / 2, this.Height - 20);
             }
             else
             {
                 m_font.Dispose();
                 drawBrush.Dispose();
-                m_font = new Font("Arial Black", (float)(h / 4));
+                m_font = new Font("Arial Black", (float)(barWidth / 4));
                 drawBrush = new LinearGradientBrush(this.ClientRectangle, Color.White, Color.Silver, LinearGradientMode.Vertical);
                 e.Graphics.FillRectangle(drawBrush, this.ClientRectangle);
                 e.Graphics.FillRectangle(Brushes.SlateGray, 10, 10, this.Width - 20, this.Height - 40);
-                e.Graphics.DrawString(m_name, f, font_sb, (this.Width - m_name.Length * f.Size) / 2, this.Height - 20);
+                e.Graphics.DrawString(m_name, nameFont, font_sb, (this.Width - m_name.Length * nameFont.Size) / 2, this.Height - 20);
             }
             e.Graphics.DrawRectangle(pen, new Rectangle(0, 0, this.Width - 1, this.Height - 1));
             m_font.Dispose();
@@ -447,8 +447,8 @@ namespace ZenmeFen
             brush_T.Dispose();
             brush_H.Dispose();
             brush_P.Dispose();
-            p.Dispose();
-            f.Dispose();
+            whitePen.Dispose();
+            nameFont.Dispose();
         }
 
     }
