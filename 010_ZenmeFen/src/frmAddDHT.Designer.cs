@@ -10,7 +10,7 @@ namespace ZenmeFen
 {
     public class frmAddDHT:Form
     {
-        private IList<short> add;
+        private IList<short> usedAddresses;
         private DHT _item;
 
         public frmAddDHT()
@@ -84,8 +84,8 @@ namespace ZenmeFen
 
         private void loadAddress()
         {
-            add = Program.dht.CheckAddress();
-            if (add==null)
+            usedAddresses = Program.dht.CheckAddress();
+            if (usedAddresses==null)
             {
                 for (int i = 1; i <256; i++)
                 {
@@ -105,9 +105,9 @@ namespace ZenmeFen
         }
         bool CheckNumber(short address)
         {
-            for (int i = 0; i < add.Count; i++)
+            for (int i = 0; i < usedAddresses.Count; i++)
             {
-                if (address==add[i])
+                if (address==usedAddresses[i])
                 {
                   return true; 
                 }
@@ -371,9 +371,9 @@ namespace ZenmeFen
 
         private void pictureBox1_Paint(object sender, PaintEventArgs e)
         {
-            using (Font fm = new Font("宋体", 12, FontStyle.Bold))
+            using (Font font = new Font("宋体", 12, FontStyle.Bold))
             {
-                e.Graphics.DrawString("参数编辑", fm, Brushes.White, 5, 7);
+                e.Graphics.DrawString("参数编辑", font, Brushes.White, 5, 7);
             }
               
         }
