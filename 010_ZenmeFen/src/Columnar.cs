@@ -365,8 +365,8 @@ namespace ZenmeFen
             // Bars use the panel height minus 40 pixels, the same height as the panel filled
             // below.
             float barHeight = this.Height - 40;
-            tempSpan = (float)(m_max_temp_value - m_min_temp_value);
-            humnidSpan = (float)(m_max_humnid_value - m_min_humnid_value);
+            tempSpan = m_max_temp_value - m_min_temp_value;
+            humnidSpan = m_max_humnid_value - m_min_humnid_value;
             // A zero span is forced to 1 to avoid division by zero when min equals max.
             if (tempSpan == 0)
                 tempSpan = 1;
@@ -374,8 +374,8 @@ namespace ZenmeFen
                 humnidSpan = 1;
             // Pixels per unit, e.g. height 240 gives 200 pixels; over 200 temperature units that
             // is 1 px per degree, so 75 draws a 75 px bar.
-            float onepx_valueofhumnid = (barHeight / (float)humnidSpan);
-            float onepx_valueoftemp = (barHeight / (float)tempSpan);
+            float onepx_valueofhumnid = (barHeight / humnidSpan);
+            float onepx_valueoftemp = (barHeight / tempSpan);
 
             SolidBrush brush_T = new SolidBrush(m_color_info.T_normal_color);
             SolidBrush brush_H = new SolidBrush(m_color_info.H_normal_color);
@@ -424,10 +424,10 @@ namespace ZenmeFen
                 e.Graphics.FillRectangle(brush_P, 10, 10, this.Width - 20, this.Height - 40);
                 // Bars grow upward from the panel bottom; a value below the minimum gives a
                 // negative height and no bar is drawn.
-                e.Graphics.FillRectangle(brush_T, (float)barWidth, (float)(barHeight - onepx_valueoftemp * m_temp_value) + 10, (float)barWidth, (float)(onepx_valueoftemp * m_temp_value));
-                e.Graphics.FillRectangle(brush_H, (float)barWidth * 3, (float)(barHeight - onepx_valueofhumnid * m_humnid_value) + 10, (float)barWidth, (float)(onepx_valueofhumnid * m_humnid_value));
-                e.Graphics.DrawString(Convert.ToString(m_humnid_value + m_min_humnid_value) + "%", m_font, font_sb, (float)(barWidth * 3), (float)(barHeight - onepx_valueofhumnid * m_humnid_value / 2));
-                e.Graphics.DrawString(Convert.ToString(m_temp_value + m_min_temp_value) + "℃", m_font, font_sb, (float)barWidth, (float)(barHeight - onepx_valueoftemp * m_temp_value / 2));
+                e.Graphics.FillRectangle(brush_T, (float)barWidth, (float)(barHeight - onepx_valueoftemp * m_temp_value) + 10, (float)barWidth, onepx_valueoftemp * m_temp_value);
+                e.Graphics.FillRectangle(brush_H, (float)barWidth * 3, (float)(barHeight - onepx_valueofhumnid * m_humnid_value) + 10, (float)barWidth, onepx_valueofhumnid * m_humnid_value);
+                e.Graphics.DrawString(Convert.ToString(m_humnid_value + m_min_humnid_value) + "%", m_font, font_sb, (float)(barWidth * 3), barHeight - onepx_valueofhumnid * m_humnid_value / 2);
+                e.Graphics.DrawString(Convert.ToString(m_temp_value + m_min_temp_value) + "℃", m_font, font_sb, (float)barWidth, barHeight - onepx_valueoftemp * m_temp_value / 2);
                 // Name is centred by assuming every character is one font size wide.
                 e.Graphics.DrawString(m_name, nameFont, font_sb, (this.Width - m_name.Length * nameFont.Size) / 2, this.Height - 20);
             }

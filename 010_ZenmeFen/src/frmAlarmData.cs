@@ -758,7 +758,7 @@ namespace ZenmeFen
         {
             using (Font font = new Font("宋体", 12f, FontStyle.Bold))
             {
-                e.Graphics.DrawString("报警数据", font, Brushes.White, (float)7f, (float)11f);
+                e.Graphics.DrawString("报警数据", font, Brushes.White, 7f, 11f);
             }
         }
 
