@@ -379,10 +379,9 @@ namespace ZenmeFen
                         {
                             return;
                         }
-                        int i = item.Count;
                         Currentitems = item;
                         progressForm = new frmExport();
-                        progressForm.Max = i;
+                        progressForm.Max = item.Count;
                         progressForm.Show();
                         // DoEvents lets the progress form paint before InitPage fills the list on
                         // this same thread.

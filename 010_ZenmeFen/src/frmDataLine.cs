@@ -159,7 +159,7 @@ namespace ZenmeFen
                         double y = item[i].Temp;
                         pointItem.Add(x, y);
                     }
-                    LineItem curve = myPane.AddCurve(title, pointItem,
+                    myPane.AddCurve(title, pointItem,
                                                         System.Drawing.Color.Red, SymbolType.Circle);
 
                 }
@@ -171,7 +171,7 @@ namespace ZenmeFen
                         double y = item[i].Humi;
                         pointItem.Add(x, y);
                     }
-                    LineItem curve = myPane.AddCurve(title, pointItem, 
+                    myPane.AddCurve(title, pointItem, 
                                                     System.Drawing.Color.Blue, SymbolType.Circle);
                 }
 

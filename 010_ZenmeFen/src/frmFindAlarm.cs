@@ -62,7 +62,6 @@ namespace ZenmeFen
         {
             BLL.Alarm alarm = new BLL.Alarm(Program.SysParam.Setting.ConnectionString, Program.SysParam.Setting.DataBaseType);
 
-            StringBuilder s = new StringBuilder();
             // The default window is the last 7 days.
             DateTime eT = DateTime.Now;
             DateTime sT = eT.AddDays(-7);
