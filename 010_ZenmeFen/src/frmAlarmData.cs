@@ -813,23 +813,23 @@ namespace ZenmeFen
                     {
                         base.Show();
                     }
-                    StringBuilder tmpstr = new StringBuilder();
+                    StringBuilder condition = new StringBuilder();
                     DateTime FromDateTime = DateTime.Today;
                     DateTime ToDateTime = DateTime.Now;
                     // Doubling single quotes keeps the id inside its SQL string literal.
-                    tmpstr.Append("[_number]='" + id.Replace("'", "''") + "'");
+                    condition.Append("[_number]='" + id.Replace("'", "''") + "'");
                     // When DataBaseType is true the filter uses Access/Jet #date# delimiters.
                     // Otherwise it casts quoted strings to datetime. In both cases the dates are
                     // formatted with the current culture.
                     if (Program.SysParam.Setting.DataBaseType)
                     {
-                        tmpstr.Append(" and [_alarmtime]>=#" + FromDateTime + "# and [_alarmtime]<=#" + ToDateTime + "#");
+                        condition.Append(" and [_alarmtime]>=#" + FromDateTime + "# and [_alarmtime]<=#" + ToDateTime + "#");
                     }
                     else
                     {
-                        tmpstr.Append(" and _alarmtime between cast('" + FromDateTime + "' as datetime) and cast('" + ToDateTime + "' as datetime) ");
+                        condition.Append(" and _alarmtime between cast('" + FromDateTime + "' as datetime) and cast('" + ToDateTime + "' as datetime) ");
                     }
-                    IList<AlarmDHT> item = alarm.GetModule(tmpstr.ToString());
+                    IList<AlarmDHT> item = alarm.GetModule(condition.ToString());
                     // The list is cleared even when nothing is found, so a miss leaves it empty.
                     this.listView1.Items.Clear();
                     if ((item != null) && (item.Count > 0))
