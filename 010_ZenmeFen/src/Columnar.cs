@@ -256,7 +256,7 @@ namespace ZenmeFen
                     sb.Append("设备位置：" + _Item.FullPath);
                     sb.Append('\r');
                     // Address type 1 shows the IP address, any other type the bus address.
-                    if (_Item.AddrType == 1)
+                    if (_Item.AddrType == Program.ETH_TYPE)
                         sb.Append("设备地址：" + IPAddress.LongToString(_Item.Param.IPAddress));
                     else
                         sb.Append("设备地址：" + _Item.Param.Address.ToString());
