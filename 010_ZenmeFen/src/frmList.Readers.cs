@@ -262,7 +262,7 @@ namespace ZenmeFen
             try
             {
                 this.b_Wifi_Scan_state = true;
-                byte[] bytes = new byte[6];
+                byte[] request = new byte[6];
                 while (true)
                 {
                     try
@@ -271,7 +271,7 @@ namespace ZenmeFen
                         {
                             if (Program.SysParam.Transducer[i].Read && Program.SysParam.Transducer[i].AddrType == 3 && !Program.SysParam.Transducer[i].Error)
                             {
-                                bytes = m_protocol.Read5433Command(Program.SysParam.Transducer[i].Param.WFGroupAddress, Program.SysParam.Transducer[i].Param.Address);
+                                request = m_protocol.Read5433Command(Program.SysParam.Transducer[i].Param.WFGroupAddress, Program.SysParam.Transducer[i].Param.Address);
                                 if (this.OnMessageInfo != null)
                                 {
                                     this.OnMessageInfo("", "run");
@@ -286,20 +286,20 @@ namespace ZenmeFen
                                     else
                                     {
                                         Thread.Sleep(5);
-                                        byte[] buffer2 = new byte[11];
-                                        int length = writePort(bytes, ref buffer2, 11, DelayTime_485);
+                                        byte[] reply = new byte[11];
+                                        int length = writePort(request, ref reply, 11, DelayTime_485);
                                         // Only an 11-byte reply is parsed. A short or missing
                                         // reply is skipped with no error count on this path.
-                                        if (buffer2 != null && buffer2.Length == 11)
+                                        if (reply != null && reply.Length == 11)
                                         {
-                                            if (this.m_protocol.checkCRC(ref buffer2, buffer2.Length))
+                                            if (this.m_protocol.checkCRC(ref reply, reply.Length))
                                             {
                                                 Program.SysParam.Transducer[i].TimeOut = false;
                                                 // A CRC-valid reply whose status byte (index 4) is
                                                 // not 1 counts as a failed read. TimeOut is set to
                                                 // false just before this, so the timeout display is
                                                 // raised on the first pass that turns Error true.
-                                                if (buffer2[4] != 1)
+                                                if (reply[4] != 1)
                                                 {
                                                     Program.SysParam.Transducer[i].ErrCount();
                                                     if (Program.SysParam.Transducer[i].Error)
@@ -327,30 +327,30 @@ namespace ZenmeFen
                                                     // Humidity is big-endian in bytes 5 and 6, in
                                                     // tenths. For example, 0x02 0x58 = 600, which gives
                                                     // 60.0 %RH.
-                                                    ushort num3 = buffer2[5];
-                                                    num3 = (ushort)(num3 << 8);
-                                                    num3 = (ushort)(num3 | buffer2[6]);
-                                                    huminity = (float)num3;
+                                                    ushort raw = reply[5];
+                                                    raw = (ushort)(raw << 8);
+                                                    raw = (ushort)(raw | reply[6]);
+                                                    huminity = (float)raw;
                                                     // The temperature word is sign-magnitude, not two's
                                                     // complement. Bit 7 of the high byte is the sign and
                                                     // the other 15 bits are the size in tenths. For
                                                     // example, 0x81 0x2C clears to 0x012C = 300, which
                                                     // gives -30.0. Reading it as a signed short would
                                                     // give a wrong value.
-                                                    if ((buffer2[7] & 0x80) == 0x80)
+                                                    if ((reply[7] & 0x80) == 0x80)
                                                     {
-                                                        buffer2[7] = (byte)(buffer2[7] & 0x7f);
-                                                        num3 = buffer2[7];
-                                                        num3 = (ushort)(num3 << 8);
-                                                        num3 = (ushort)(num3 | buffer2[8]);
-                                                        temperature = num3 * -1f;
+                                                        reply[7] = (byte)(reply[7] & 0x7f);
+                                                        raw = reply[7];
+                                                        raw = (ushort)(raw << 8);
+                                                        raw = (ushort)(raw | reply[8]);
+                                                        temperature = raw * -1f;
                                                     }
                                                     else
                                                     {
-                                                        num3 = buffer2[7];
-                                                        num3 = (ushort)(num3 << 8);
-                                                        num3 = (ushort)(num3 | buffer2[8]);
-                                                        temperature = (float)num3;
+                                                        raw = reply[7];
+                                                        raw = (ushort)(raw << 8);
+                                                        raw = (ushort)(raw | reply[8]);
+                                                        temperature = (float)raw;
                                                     }
                                                     huminity /= 10f;
                                                     temperature /= 10f;
@@ -450,8 +450,8 @@ namespace ZenmeFen
         private void Read_5045_Transducer(object state)
         {
             this.b_Eth_Scan_state = true;
-            byte[] buffer = new byte[4];
-            byte[] buffer2 = new byte[6];
+            byte[] ip = new byte[4];
+            byte[] request = new byte[6];
             try
             {
                 while (true)
@@ -463,22 +463,22 @@ namespace ZenmeFen
                             int num2 = 0;
                             // An empty buffer stands for "no reply". A send or receive exception
                             // leaves it empty, so the length check below counts it as an error.
-                            byte[] buffer3 = new byte[num2];
+                            byte[] reply = new byte[num2];
                             try
                             {
                                 // The stored IPAddress is split into four octets for the endpoint.
                                 // The last octet is also passed to Command to build the request.
-                                buffer[0] = (byte)IPAddress.IP_1(Program.SysParam.Transducer[i].Param.IPAddress);
-                                buffer[1] = (byte)IPAddress.IP_2(Program.SysParam.Transducer[i].Param.IPAddress);
-                                buffer[2] = (byte)IPAddress.IP_3(Program.SysParam.Transducer[i].Param.IPAddress);
-                                buffer[3] = (byte)IPAddress.IP_4(Program.SysParam.Transducer[i].Param.IPAddress);
-                                IPEndPoint remoteEP = new IPEndPoint(new System.Net.IPAddress(buffer), Program.SysParam.Transducer[i].Param.Port);
+                                ip[0] = (byte)IPAddress.IP_1(Program.SysParam.Transducer[i].Param.IPAddress);
+                                ip[1] = (byte)IPAddress.IP_2(Program.SysParam.Transducer[i].Param.IPAddress);
+                                ip[2] = (byte)IPAddress.IP_3(Program.SysParam.Transducer[i].Param.IPAddress);
+                                ip[3] = (byte)IPAddress.IP_4(Program.SysParam.Transducer[i].Param.IPAddress);
+                                IPEndPoint remoteEP = new IPEndPoint(new System.Net.IPAddress(ip), Program.SysParam.Transducer[i].Param.Port);
                                 using (UdpClient client = new UdpClient())
                                 {
                                     client.Client.ReceiveTimeout = DelayTime_UDP;
-                                    buffer2 = this.m_protocol.Command((byte)IPAddress.IP_4(Program.SysParam.Transducer[i].Param.IPAddress));
-                                    client.Send(buffer2, buffer2.Length, remoteEP);
-                                    buffer3 = client.Receive(ref remoteEP);
+                                    request = this.m_protocol.Command((byte)IPAddress.IP_4(Program.SysParam.Transducer[i].Param.IPAddress));
+                                    client.Send(request, request.Length, remoteEP);
+                                    reply = client.Receive(ref remoteEP);
                                 }
                             }
                             catch
@@ -486,58 +486,58 @@ namespace ZenmeFen
                             }
                             // Only a 9-byte reply is parsed. Any other length counts toward the
                             // transducer's error state.
-                            if (buffer3 != null && buffer3.Length == 9)
+                            if (reply != null && reply.Length == 9)
                             {
-                                if (CRCStuff.checkCRC(ref buffer3, buffer3.Length))
+                                if (CRCStuff.checkCRC(ref reply, reply.Length))
                                 {
-                                    float num3;
-                                    float num4;
+                                    float humidity;
+                                    float temperature;
                                     // Same layout as the serial reply, shifted two bytes earlier.
                                     // Humidity is in bytes 3 and 4. Temperature is sign-magnitude
                                     // in bytes 5 and 6. Both are in tenths.
-                                    ushort num5 = buffer3[3];
-                                    num5 = (ushort)(num5 << 8);
-                                    num5 = (ushort)(num5 | buffer3[4]);
-                                    num3 = (float)num5;
-                                    if ((buffer3[5] & 0x80) == 0x80)
+                                    ushort raw = reply[3];
+                                    raw = (ushort)(raw << 8);
+                                    raw = (ushort)(raw | reply[4]);
+                                    humidity = (float)raw;
+                                    if ((reply[5] & 0x80) == 0x80)
                                     {
-                                        buffer3[5] = (byte)(buffer3[5] & 0x7f);
-                                        num5 = buffer3[5];
-                                        num5 = (ushort)(num5 << 8);
-                                        num5 = (ushort)(num5 | buffer3[6]);
-                                        num4 = num5 * -1f;
+                                        reply[5] = (byte)(reply[5] & 0x7f);
+                                        raw = reply[5];
+                                        raw = (ushort)(raw << 8);
+                                        raw = (ushort)(raw | reply[6]);
+                                        temperature = raw * -1f;
                                     }
                                     else
                                     {
-                                        num5 = buffer3[5];
-                                        num5 = (ushort)(num5 << 8);
-                                        num5 = (ushort)(num5 | buffer3[6]);
-                                        num4 = (float)num5;
+                                        raw = reply[5];
+                                        raw = (ushort)(raw << 8);
+                                        raw = (ushort)(raw | reply[6]);
+                                        temperature = (float)raw;
                                     }
-                                    num3 /= 10f;
-                                    num4 /= 10f;
-                                    if ((num3 <= 100f) && (num3 >= 0f))
+                                    humidity /= 10f;
+                                    temperature /= 10f;
+                                    if ((humidity <= 100f) && (humidity >= 0f))
                                     {
                                         lock (Program.SysParam.Transducer[i])
                                         {
-                                            Program.SysParam.Transducer[i].HumiValue = num3;
+                                            Program.SysParam.Transducer[i].HumiValue = humidity;
                                         }
                                     }
-                                    if ((num4 >= -100f) && (num4 <= 150f))
+                                    if ((temperature >= -100f) && (temperature <= 150f))
                                     {
                                         lock (Program.SysParam.Transducer[i])
                                         {
-                                            Program.SysParam.Transducer[i].TempValue = num4;
+                                            Program.SysParam.Transducer[i].TempValue = temperature;
                                         }
                                     }
                                     this.BeginInvoke(new UpdateInfo(this.UpdateDispay), new object[] { i });
                                     Program.SysParam.Transducer[i].TimeOut = false;
                                     if (this.CurrentLine == i)
                                     {
-                                        int num6 = Convert.ToInt32(Program.SysParam.Transducer[i].TempValue);
-                                        int num7 = Convert.ToInt32(Program.SysParam.Transducer[i].HumiValue);
+                                        int x = Convert.ToInt32(Program.SysParam.Transducer[i].TempValue);
+                                        int y = Convert.ToInt32(Program.SysParam.Transducer[i].HumiValue);
                                         ShowLine line = new ShowLine(this.OnShowLine);
-                                        this.BeginInvoke(line, new object[] { num6, num7 });
+                                        this.BeginInvoke(line, new object[] { x, y });
                                     }
                                     if (!this.b_Alarm_Scan_state)
                                     {
@@ -657,7 +657,7 @@ namespace ZenmeFen
             try
             {
                 this.b_Rs485_Scan_state = true;
-                byte[] bytes = new byte[6];
+                byte[] request = new byte[6];
                 while (Program.SysExit)
                 {
                     try
@@ -669,7 +669,7 @@ namespace ZenmeFen
                                 if (Program.SysParam.Transducer[i].Read && !Program.SysParam.Transducer[i].Error)
                                 {
                                     //读湿度值指令
-                                    bytes = m_protocol.ReadRegister(Program.SysParam.Transducer[i].Param.Address, 0, 6);
+                                    request = m_protocol.ReadRegister(Program.SysParam.Transducer[i].Param.Address, 0, 6);
                                     if (this.OnMessageInfo != null)
                                     {
                                         this.OnMessageInfo("", "run");
@@ -689,16 +689,16 @@ namespace ZenmeFen
                                             // ms pause after the exchange gives the same kind of
                                             // gap before the next device.
                                             Thread.Sleep(Program.SysParam.Setting.ScanDelay);
-                                            byte[] buffer2 = new byte[17];
-                                            int length = writePort(bytes, ref buffer2, 17, DelayTime_485);
+                                            byte[] reply = new byte[17];
+                                            int length = writePort(request, ref reply, 17, DelayTime_485);
                                             Thread.Sleep(20);
-                                            if (buffer2 != null && buffer2.Length == 17)
+                                            if (reply != null && reply.Length == 17)
                                             {
-                                                if (this.m_protocol.checkCRC(ref buffer2, buffer2.Length))
+                                                if (this.m_protocol.checkCRC(ref reply, reply.Length))
                                                 {
                                                     // Packet decodes the whole 17-byte reply into the
                                                     // transducer's values.
-                                                    Program.SysParam.Transducer[i].Packet(buffer2);
+                                                    Program.SysParam.Transducer[i].Packet(reply);
                                                     this.BeginInvoke(new UpdateInfo(this.UpdateDispay), new object[] { i });
                                                     Program.SysParam.Transducer[i].TimeOut = false;
                                                     if (this.CurrentLine == i)
@@ -843,7 +843,7 @@ namespace ZenmeFen
         /// transducer has a pending alarm or GetSystemPower is true, and off otherwise. The relay
         /// errors are swallowed so that the loop keeps running.
         /// </summary>
-        private void ScanAlarmStatus(object obj)
+        private void ScanAlarmStatus(object state)
         {
             // AddThreadWork queues this only while the flag is false; one queued again before
             // this one set it ends here. It clears when the loop ends.
@@ -852,25 +852,25 @@ namespace ZenmeFen
             while (Program.SysExit)
             {
                 try {
-                bool flag = false;
+                bool anyAlarm = false;
                     for (int i = 0; i < Program.SysParam.Transducer.Count; i++)
                     {
                         if (Program.SysParam.Transducer[i].Read)
                         {
                             if (Program.SysParam.Transducer[i].HAlarm != null)
                             {
-                                flag = true;
+                                anyAlarm = true;
                                 break;
                             }
                             if (Program.SysParam.Transducer[i].TAlarm != null)
                             {
-                                flag = true;
+                                anyAlarm = true;
                                 break;
                             }
                         }
                     }
-                    Program.SysParam.SoundAlarm = flag;
-                    if (flag || Program.Broad.GetSystemPower)
+                    Program.SysParam.SoundAlarm = anyAlarm;
+                    if (anyAlarm || Program.Broad.GetSystemPower)
                     {
                         try
                         {
@@ -899,7 +899,7 @@ namespace ZenmeFen
             this.b_Alarm_Status_state = false;
         }
 
-        private void thread_updatedisplay(object obj)
+        private void thread_updatedisplay(object state)
         {
             this.b_Display_state = true;
             while (true)
@@ -926,26 +926,26 @@ namespace ZenmeFen
                     return;
 
                 DataItem dataitem = new DataItem(Program.SysParam.Setting.ConnectionString, Program.SysParam.Setting.DataBaseType);
-                DataItemInfo item2 = new DataItemInfo();
-                item2.DevID = trans.GetKey;
+                DataItemInfo info = new DataItemInfo();
+                info.DevID = trans.GetKey;
                 // Only AddrType 1 is stored by IP address. Every other type, including AddrType 2,
                 // is stored by its numeric Address.
                 if (trans.AddrType == 1)
-                    item2.DevAddress = IPAddress.LongToString(trans.Param.IPAddress);
+                    info.DevAddress = IPAddress.LongToString(trans.Param.IPAddress);
                 else
-                    item2.DevAddress = trans.Param.Address.ToString();
-                item2.DevLocation = trans.FullPath;
-                item2.DevModel = trans.Param.DevType;
-                item2.DevName = trans.Name;
-                item2.DevType = trans.AddrType;
-                item2.Humi = trans.HumiValue;
-                item2.Temp = trans.TempValue;
+                    info.DevAddress = trans.Param.Address.ToString();
+                info.DevLocation = trans.FullPath;
+                info.DevModel = trans.Param.DevType;
+                info.DevName = trans.Name;
+                info.DevType = trans.AddrType;
+                info.Humi = trans.HumiValue;
+                info.Temp = trans.TempValue;
                 // The stored ranges are the buzzer limits, written as text in the form "min ～
                 // max".
-                item2.TempRange = trans.Param.TempBuzzerVal_Min.ToString() + " ～ " + trans.Param.TempBuzzerVal_Max.ToString();
-                item2.HumiRange = trans.Param.HumiBuzzerVal_Min.ToString() + " ～ " + trans.Param.HumiBuzzerVal_Max.ToString();
-                item2.ReadTime = DateTime.Now;
-                dataitem.Add(item2);
+                info.TempRange = trans.Param.TempBuzzerVal_Min.ToString() + " ～ " + trans.Param.TempBuzzerVal_Max.ToString();
+                info.HumiRange = trans.Param.HumiBuzzerVal_Min.ToString() + " ～ " + trans.Param.HumiBuzzerVal_Max.ToString();
+                info.ReadTime = DateTime.Now;
+                dataitem.Add(info);
             }
             catch { }
         }
@@ -982,15 +982,15 @@ namespace ZenmeFen
                         // The window's end and start are built as today's date at eHour:eMinute
                         // and sHour:sMinute. A start later than the end gives an empty window, so
                         // nothing is saved.
-                        DateTime time = Convert.ToDateTime(
+                        DateTime endTime = Convert.ToDateTime(
                             DateTime.Now.Year + "/" + DateTime.Now.Month + "/" + DateTime.Now.Day + " " + Program.SysParam.Setting.eHour + ":" + Program.SysParam.Setting.eMinute
                             );
-                        DateTime time2 = Convert.ToDateTime(
+                        DateTime startTime = Convert.ToDateTime(
                             DateTime.Now.Year + "/" + DateTime.Now.Month + "/" + DateTime.Now.Day + " " + Program.SysParam.Setting.sHour + ":" + Program.SysParam.Setting.sMinute
                             );
                         if (Program.SysParam.Setting.OneDay)
                         {
-                            if ((DateTime.Compare(DateTime.Now, time2) >= 0) && (DateTime.Compare(DateTime.Now, time) <= 0))
+                            if ((DateTime.Compare(DateTime.Now, startTime) >= 0) && (DateTime.Compare(DateTime.Now, endTime) <= 0))
                             {
                                 for (i = 0; i < Program.SysParam.Transducer.Count; i++)
                                 {
@@ -1003,7 +1003,7 @@ namespace ZenmeFen
                         }
                         else if (Program.SysParam.Setting.CollectionDate == DateTime.Now.Date)
                         {
-                            if ((DateTime.Compare(DateTime.Now, time2) >= 0) && (DateTime.Compare(DateTime.Now, time) <= 0))
+                            if ((DateTime.Compare(DateTime.Now, startTime) >= 0) && (DateTime.Compare(DateTime.Now, endTime) <= 0))
                             {
                                 for (i = 0; i < Program.SysParam.Transducer.Count; i++)
                                 {
