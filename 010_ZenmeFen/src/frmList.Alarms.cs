@@ -28,10 +28,10 @@ namespace ZenmeFen
         /// <summary>
         /// 本次报警扫描要通知的报警：刚记下报警时间的那一个
         /// </summary>
-        private static AlarmDHT CurrentAlarm(Transducer t)
+        private static AlarmDHT CurrentAlarm(Transducer trans)
         {
-            AlarmDHT alarm = t.TempLastAlarmTime >= t.HumidLastAlarmTime ? t.TAlarm : t.HAlarm;
-            return alarm ?? t.TAlarm ?? t.HAlarm;
+            AlarmDHT alarm = trans.TempLastAlarmTime >= trans.HumidLastAlarmTime ? trans.TAlarm : trans.HAlarm;
+            return alarm ?? trans.TAlarm ?? trans.HAlarm;
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace ZenmeFen
         /// <summary>
         /// 报警记录：交给主窗口记录（报警数据窗口与 tab_alarm）
         /// </summary>
-        private void g(AlarmDHT alarm)
+        private void RecordAlarm(AlarmDHT alarm)
         {
             UI(delegate
             {
@@ -249,12 +249,12 @@ namespace ZenmeFen
         /// </summary>
         public static SendMailResult SendMail(MailMessage mail)
         {
-            Setting s = Program.SysParam.Setting;
+            Setting setting = Program.SysParam.Setting;
             try
             {
-                using (SmtpClient client = new SmtpClient(s.SmtpAddress, (int)s.SmtpPort))
+                using (SmtpClient client = new SmtpClient(setting.SmtpAddress, (int)setting.SmtpPort))
                 {
-                    if (!string.IsNullOrEmpty(s.User)) client.Credentials = new NetworkCredential(s.User, s.Password);
+                    if (!string.IsNullOrEmpty(setting.User)) client.Credentials = new NetworkCredential(setting.User, setting.Password);
                     client.Send(mail);
                 }
                 return SendMailResult.Success;

@@ -69,7 +69,7 @@ namespace ZenmeFen
                                     // a slow or failing send cannot cause repeats within the
                                     // interval.
                                     Program.SysParam.Transducer[i].HumidLastAlarmTime = DateTime.Now;
-                                    this.g(Program.SysParam.Transducer[i].HAlarm);
+                                    this.RecordAlarm(Program.SysParam.Transducer[i].HAlarm);
                                     if (Program.SysParam.Transducer[i].SMSAlarm)
                                     {
                                         if (Program.SysParam.Transducer[i].AddrType == 10 ||
@@ -166,7 +166,7 @@ namespace ZenmeFen
                                 {
                                     this.AllAlarmState = true;
                                     Program.SysParam.Transducer[i].TempLastAlarmTime = DateTime.Now;
-                                    this.g(Program.SysParam.Transducer[i].TAlarm);
+                                    this.RecordAlarm(Program.SysParam.Transducer[i].TAlarm);
                                     if (Program.SysParam.Transducer[i].SMSAlarm)
                                     {
                                         if (Program.SysParam.Transducer[i].AddrType == 10 ||
