@@ -104,11 +104,11 @@ namespace ZenmeFen
                 }
                 cur.UpdateDev(cur_info);               
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
                 // Database errors are shown to the user with the full exception details rather
                 // than rethrown.
-                MessageBox.Show(x.Message + x.Source + x.TargetSite + x.StackTrace);
+                MessageBox.Show(ex.Message + ex.Source + ex.TargetSite + ex.StackTrace);
             }
         }       
         /// <summary>
@@ -482,7 +482,7 @@ namespace ZenmeFen
         /// Builds the single 47-byte frame used for serial and UDP devices. Unlike the 433 MHz
         /// frames, values are signed 16-bit tenths with no offset, so -20.0 is sent as 0xFF38.
         /// </summary>
-        public static byte[] memcopy(Transducer trans)
+        public static byte[] create_param(Transducer trans)
         {
             Int16 value = 0;
             byte[] buff = new byte[47];
@@ -619,8 +619,8 @@ namespace ZenmeFen
         {
             byte[] rbuff = new byte[8];
             byte[] ipbuff = new byte[4];
-            byte[] buff = memcopy(trans);
-            // memcopy always returns 47 bytes, so this early return is never taken.
+            byte[] buff = create_param(trans);
+            // create_param always returns 47 bytes, so this early return is never taken.
             if (buff.Length == 0) return false;
             try
             {
@@ -659,7 +659,7 @@ namespace ZenmeFen
         public static bool CallDownload5485Param(Transducer trans)
         {
             byte[] rbuff = new byte[8];
-            byte[] buff = memcopy(trans);
+            byte[] buff = create_param(trans);
             if (buff.Length == 0) return false;
             int ret = writePort(buff, ref rbuff, 8, DelayTime_485);
             if (ret == 8)
@@ -758,7 +758,7 @@ namespace ZenmeFen
             byte[] ipbuff = new byte[4];
             btn_save.PerformClick();
             if (Program.SysParam.Setting.Passwordcheck) return;//系统已经禁用写参数
-            byte[] buff = memcopy(trans);
+            byte[] buff = create_param(trans);
             if (buff.Length == 0) return;
             try
             {
@@ -808,7 +808,7 @@ namespace ZenmeFen
         /// </summary>
         private Transducer SaveProperites()
         {
-            Transducer t = null;
+            Transducer trans = null;
             if (Program.SysParam.Setting.Passwordcheck)
             {
                 MessageBox.Show("系统已经禁用设置功能请启用设置功能后保存设置！", "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -816,7 +816,7 @@ namespace ZenmeFen
             }
             else
             {
-                t = Program.SysParam.GetTransducer(CurrentKey);                    
+                trans = Program.SysParam.GetTransducer(CurrentKey);                    
             }
             // Equal values are rejected too, so the high buzzer threshold must be strictly
             // above the low one, for both humidity and temperature.
@@ -834,58 +834,58 @@ namespace ZenmeFen
             }
             else
             {
-                if (t == null)
+                if (trans == null)
                 {
                     return null;
                 }
                 // num_freq feeds AlarmFrequency here and SaveFrq below, but SaveFrq is
                 // overwritten further down from num_SaveFrq.
-                t.AlarmFrequency = (int)num_freq.Value;
-                t.EmailAddress = getAlarmEmail();
-                t.EmailAlarm = chk_emailalarm.Checked;
-                t.DisableHumi = chk_showhumi.Checked;
-                t.DisableTemp = chk_showtemp.Checked;
-                t.Param.DelayOutput = (UInt16)num_delay.Value;
-                t.Param.SaveFrq = (UInt16)num_freq.Value;
-                t.Param.SaveType = (UInt16)(cmd_SaveType.SelectedIndex+1);
+                trans.AlarmFrequency = (int)num_freq.Value;
+                trans.EmailAddress = getAlarmEmail();
+                trans.EmailAlarm = chk_emailalarm.Checked;
+                trans.DisableHumi = chk_showhumi.Checked;
+                trans.DisableTemp = chk_showtemp.Checked;
+                trans.Param.DelayOutput = (UInt16)num_delay.Value;
+                trans.Param.SaveFrq = (UInt16)num_freq.Value;
+                trans.Param.SaveType = (UInt16)(cmd_SaveType.SelectedIndex+1);
                 // If a text box still shows its placeholder, a fixed default is stored instead
                 // of the placeholder text.
-                if (txt_name.Text != txt_name.DefaultText) t.Name = txt_name.Text; else t.Name = "未命名";
-                if (txt_path.Text != txt_path.DefaultText) t.FullPath = txt_path.Text; else t.FullPath = "未指定";
-                if (txt_memo.Text != txt_memo.DefaultText) t.Memo = txt_memo.Text; else t.Memo = string.Empty;
-                t.PhoneCode = getAlarmPhone();
-                t.RingAlarm = false;
-                t.SMSAlarm = chk_smsalarm.Checked;
-                t.SoftAdjust = chk_softAdjust.Checked;
-                t.Param.Humi_Adjust = (float)num_humiAdjust.Value;
-                t.Param.Temp_Adjust = (float)num_tempAdjust.Value;
-                t.Param.Humi_Error_Max = (float)num_humiAlarmMaxErr.Value;
-                t.Param.Humi_Error_Min = (float)num_humiAlarmMinErr.Value;
-                t.Param.Temp_Error_Max = (float)num_tempAlarmMaxErr.Value;
-                t.Param.Temp_Error_Min = (float)num_tempAlarmMinErr.Value;
-                t.Param.HumiAlarmMax = (float)num_humiAlarmMaxVal.Value;
-                t.Param.HumiAlarmMin = (float)num_humiAlarmMinVal.Value;
-                t.Param.TempAlarmMax = (float)num_tempAlarmMaxVal.Value;
-                t.Param.TempAlarmMin = (float)num_tempAlarmMinVal.Value;
-                t.Param.HumiBuzzerCtl_Max = chk_topHumi.Checked;
-                t.Param.HumiBuzzerCtl_Min = chk_lowHumi.Checked;
-                t.Param.TempBuzzerCtl_Max = chk_topTemp.Checked;
-                t.Param.TempBuzzerCtl_Min = chk_lowTemp.Checked;
-                t.Param.HumiBuzzerVal_Max = (float)num_topHumi.Value;
-                t.Param.HumiBuzzerVal_Min = (float)num_lowHumi.Value;
-                t.Param.TempBuzzerVal_Max = (float)num_topTemp.Value;
-                t.Param.TempBuzzerVal_Min = (float)num_lowTemp.Value;
-                t.Param.WFGroupAddress = (UInt16)num_groupNo.Value;
-                t.Param.Port = (int)num_port.Value;
-                t.Param.SaveType = (UInt16)(cmd_SaveType.SelectedIndex+1);
-                t.Param.SaveFrq = (UInt16)num_SaveFrq.Value;
+                if (txt_name.Text != txt_name.DefaultText) trans.Name = txt_name.Text; else trans.Name = "未命名";
+                if (txt_path.Text != txt_path.DefaultText) trans.FullPath = txt_path.Text; else trans.FullPath = "未指定";
+                if (txt_memo.Text != txt_memo.DefaultText) trans.Memo = txt_memo.Text; else trans.Memo = string.Empty;
+                trans.PhoneCode = getAlarmPhone();
+                trans.RingAlarm = false;
+                trans.SMSAlarm = chk_smsalarm.Checked;
+                trans.SoftAdjust = chk_softAdjust.Checked;
+                trans.Param.Humi_Adjust = (float)num_humiAdjust.Value;
+                trans.Param.Temp_Adjust = (float)num_tempAdjust.Value;
+                trans.Param.Humi_Error_Max = (float)num_humiAlarmMaxErr.Value;
+                trans.Param.Humi_Error_Min = (float)num_humiAlarmMinErr.Value;
+                trans.Param.Temp_Error_Max = (float)num_tempAlarmMaxErr.Value;
+                trans.Param.Temp_Error_Min = (float)num_tempAlarmMinErr.Value;
+                trans.Param.HumiAlarmMax = (float)num_humiAlarmMaxVal.Value;
+                trans.Param.HumiAlarmMin = (float)num_humiAlarmMinVal.Value;
+                trans.Param.TempAlarmMax = (float)num_tempAlarmMaxVal.Value;
+                trans.Param.TempAlarmMin = (float)num_tempAlarmMinVal.Value;
+                trans.Param.HumiBuzzerCtl_Max = chk_topHumi.Checked;
+                trans.Param.HumiBuzzerCtl_Min = chk_lowHumi.Checked;
+                trans.Param.TempBuzzerCtl_Max = chk_topTemp.Checked;
+                trans.Param.TempBuzzerCtl_Min = chk_lowTemp.Checked;
+                trans.Param.HumiBuzzerVal_Max = (float)num_topHumi.Value;
+                trans.Param.HumiBuzzerVal_Min = (float)num_lowHumi.Value;
+                trans.Param.TempBuzzerVal_Max = (float)num_topTemp.Value;
+                trans.Param.TempBuzzerVal_Min = (float)num_lowTemp.Value;
+                trans.Param.WFGroupAddress = (UInt16)num_groupNo.Value;
+                trans.Param.Port = (int)num_port.Value;
+                trans.Param.SaveType = (UInt16)(cmd_SaveType.SelectedIndex+1);
+                trans.Param.SaveFrq = (UInt16)num_SaveFrq.Value;
                 // The device is updated in memory and its name and location in the database
                 // before anything is sent, so a failed device write still leaves the local
                 // change saved.
-                UpdataTransducer(t);
+                UpdataTransducer(trans);
                 DataItem item = new DataItem(Program.SysParam.Setting.ConnectionString, Program.SysParam.Setting.DataBaseType);
-                item.UpdateContex(t.GetKey, t.Name, t.FullPath);
-                return t;
+                item.UpdateContex(trans.GetKey, trans.Name, trans.FullPath);
+                return trans;
             }
         }
         /// <summary>
@@ -912,9 +912,9 @@ namespace ZenmeFen
             else if (SaveProperites() != null)
             {
                     if (Program.SysParam.Setting.Passwordcheck) return;//系统已经禁用写参数
-                    // The frame is built from the trans argument, not from t, which was just
-                    // edited.
-                    byte[] buff = memcopy(trans);
+                    // The frame is built from the trans argument, not from the device SaveProperites
+                    // returns, which was just edited.
+                    byte[] buff = create_param(trans);
                     if (buff.Length == 0) return;
                     int ret = writePort(buff, ref rbuff, 8, DelayTime_485);
 
@@ -955,7 +955,7 @@ namespace ZenmeFen
             if (trans == null) return;
             try
             {
-                // The request is addressed to the last IP octet, the same device address memcopy
+                // The request is addressed to the last IP octet, the same device address create_param
                 // uses for IP devices.
                 byte[] buff = m_protocol.GetDevParam(IPAddress.IP_4(trans.Param.IPAddress));
                 ipbuff[0] = IPAddress.IP_1(trans.Param.IPAddress);
