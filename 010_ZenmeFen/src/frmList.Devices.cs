@@ -23,7 +23,7 @@ namespace ZenmeFen
         /// <returns></returns>
         private Boolean CheckTransducerETH(ref Transducer trans)
         {
-            int temp_int;
+            int type;
             string sign = string.Empty;
             byte[] ip_addr = new byte[4];
             byte[] btReq = new byte[6];
@@ -31,7 +31,7 @@ namespace ZenmeFen
             try
             {
                 int m = 0;
-                byte[] bytess = new byte[m];
+                byte[] reply = new byte[m];
                 // The four octets are stored in reverse order, so ip_addr[0] holds what IP_4
                 // returns and ip_addr[3] what IP_1 returns; the endpoint below is built from this
                 // reordered array.
@@ -54,20 +54,20 @@ namespace ZenmeFen
                     sender.Send(btReq, btReq.Length, ipep);
                     // Receive overwrites ipep with the sender of the reply, so any host that
                     // answers on the local socket is accepted.
-                    bytess = sender.Receive(ref ipep);
+                    reply = sender.Receive(ref ipep);
                 }
                 // Only a 13-byte reply is treated as a device-type answer; shorter or longer
                 // replies fall through to false without an error.
-                if ((bytess != null) && (bytess.Length == 13))
+                if ((reply != null) && (reply.Length == 13))
                 {
-                    if (m_protocol.checkCRC(ref bytess, bytess.Length))
+                    if (m_protocol.checkCRC(ref reply, reply.Length))
                     {
                         // Bytes 3 and 4 form a big-endian 16-bit word whose top two bits mark the
                         // model suffix and whose low 14 bits hold the model number.
-                        temp_int = (((int)bytess[3]) << 8 | bytess[4]);
+                        type = (((int)reply[3]) << 8 | reply[4]);
                         // Masking with 0xC000 leaves only the top two bits, so the 0x0001 case can
                         // never match; 0x4000 falls through with no suffix.
-                        switch ((temp_int & 0xC000))
+                        switch ((type & 0xC000))
                         {
                             case 0x0000: break;
                             case 0x0001: break;
@@ -80,10 +80,10 @@ namespace ZenmeFen
                         }
                         // Worked example: word 0x8123 gives 0x0123 = 291 for the number and 0x8000
                         // for the suffix, so DevType becomes "291Y".
-                        trans.Param.DevType = Convert.ToString((temp_int & 0x3FFF)) + sign;
+                        trans.Param.DevType = Convert.ToString((type & 0x3FFF)) + sign;
                         // Bytes 7 to 10 form a big-endian 32-bit device ID; byte 7 above 0x7F
                         // gives a negative int.
-                        trans.Param.DevID = bytess[7] << 24 | bytess[8] << 16 | bytess[9] << 8 | bytess[10];
+                        trans.Param.DevID = reply[7] << 24 | reply[8] << 16 | reply[9] << 8 | reply[10];
                         trans.Read = true;
                         // AddrType is forced to 1 even when the caller passed a device created as
                         // type 2, so both network kinds leave here as type 1.
@@ -678,9 +678,9 @@ namespace ZenmeFen
             float topMargin     = 10;
             float x             = e.PageBounds.Width -20;
             float y             = 0;
-            // Despite the name, this is the row limit per page: margin height divided by 42, while
+            // This is the row limit per page: margin height divided by 42, while
             // each row advances 50 units.
-            float maxWidth      = e.MarginBounds.Height /42;
+            float maxRows       = e.MarginBounds.Height /42;
             int   count         = 0;
             // Rowindex grows by 40 per item, so this limit equals 40 times the item count and the
             // loop prints each item once.
@@ -689,7 +689,7 @@ namespace ZenmeFen
             StringBuilder sb    = new StringBuilder();
             // For example a 1000-unit margin height gives 1000/42 = 23 rows per page, so 30 items
             // need two pages.
-            while((count < maxWidth)&&(Rowindex < _ItemCount))
+            while((count < maxRows)&&(Rowindex < _ItemCount))
             {
                 y = topMargin + count * fongHeight.GetHeight(e.Graphics);
                 e.Graphics.DrawRectangle(new Pen(Color.Black),
@@ -743,56 +743,56 @@ namespace ZenmeFen
         private UInt16 SaveDownloadData(byte[] Data, Transducer trans)
         {
             //1，获取记录
-            UInt16 y = 0;//年
-            UInt16 m = 0;//月
-            UInt16 d = 0;//日
-            UInt16 h = 0;//时
-            UInt16 mi = 0;//分
-            UInt16 s = 0;//秒
-            UInt16 hu = 0;//湿度原始值
-            UInt16 slu;
-            Byte l;
+            UInt16 year = 0;//年
+            UInt16 month = 0;//月
+            UInt16 day = 0;//日
+            UInt16 hour = 0;//时
+            UInt16 minute = 0;//分
+            UInt16 second = 0;//秒
+            UInt16 rawHumi = 0;//湿度原始值
+            UInt16 offset;
+            Byte count;
             UInt16 saved = 0;
 
             // Byte 3 is the record count in this page; records are 10 bytes each starting at byte
             // 4.
-            l = Data[3];
+            count = Data[3];
             BLL.DataItem item = new BLL.DataItem(Program.SysParam.Setting.ConnectionString,
                       Program.SysParam.Setting.DataBaseType);
-            for (UInt16 i = 0; i < l; i++)
+            for (UInt16 i = 0; i < count; i++)
             {            
                 try
                 {
-                    UInt16 k;
-                    float t;
+                    UInt16 rawTemp;
+                    float tenths;
                     // Each record holds year, month, day, hour, minute and second in six bytes,
                     // then humidity and temperature as two big-endian words.
-                    slu = (UInt16)(10 * i);
-                    y = Data[slu + 4];
-                    m = Data[slu + 5];
-                    d = Data[slu + 6];
-                    h = Data[slu + 7];
-                    mi = Data[slu + 8];
-                    s = Data[slu + 9];
+                    offset = (UInt16)(10 * i);
+                    year = Data[offset + 4];
+                    month = Data[offset + 5];
+                    day = Data[offset + 6];
+                    hour = Data[offset + 7];
+                    minute = Data[offset + 8];
+                    second = Data[offset + 9];
 
-                    hu = Data[slu + 10];
-                    hu <<= 8;
-                    hu += Data[slu + 11];
+                    rawHumi = Data[offset + 10];
+                    rawHumi <<= 8;
+                    rawHumi += Data[offset + 11];
                     // A high nibble of F marks a negative temperature in two's complement; for
                     // example 0xFF9C is 65436 - 65536 = -100, which becomes -10.0 below.
-                    if ((Data[slu + 12] & 0xF0) == 0xF0)
+                    if ((Data[offset + 12] & 0xF0) == 0xF0)
                     {
-                        k = (UInt16)((Data[slu + 12] << 8) + (Data[slu + 13]));
-                        t = ((float)k - 65536);
+                        rawTemp = (UInt16)((Data[offset + 12] << 8) + (Data[offset + 13]));
+                        tenths = ((float)rawTemp - 65536);
                     }
                     else
                     {
-                        k = (UInt16)((Data[slu + 12] << 8) + (Data[slu + 13]));
-                        t = ((float)k);
+                        rawTemp = (UInt16)((Data[offset + 12] << 8) + (Data[offset + 13]));
+                        tenths = ((float)rawTemp);
                     }
-                    float Temp = t / 10f;
+                    float Temp = tenths / 10f;
                     // Humidity is unsigned in tenths, so 0x0258 = 600 gives 60.0.
-                    float Humi = Convert.ToSingle(hu/10.0);
+                    float Humi = Convert.ToSingle(rawHumi/10.0);
 
                     DataItemInfo info   = new DataItemInfo();
                     info.DevID          = trans.GetKey;
@@ -811,11 +811,11 @@ namespace ZenmeFen
                     // The year byte is the year less 2000 (as the clock sync sends it); an invalid
                     // date throws and that record is skipped.
                     info.ReadTime = Convert.ToDateTime(
-                             (2000 + y) + "-" + m.ToString("00") + "-" +
-                            d.ToString("00") + " " +
-                            h.ToString("00") + ":" +
-                            mi.ToString("00") + ":" +
-                            s.ToString("00"));
+                             (2000 + year) + "-" + month.ToString("00") + "-" +
+                            day.ToString("00") + " " +
+                            hour.ToString("00") + ":" +
+                            minute.ToString("00") + ":" +
+                            second.ToString("00"));
                     item.Add(info);
                     saved++;
                 }
@@ -833,8 +833,8 @@ namespace ZenmeFen
         /// </summary>
         private void menu_DownloadData_Click(object sender, EventArgs e)
         {
-            byte[] Buff = new byte [256];
-            byte[] Buff1 = new Byte[8];
+            byte[] reply = new byte [256];
+            byte[] request = new Byte[8];
             byte[] crc = new Byte[2];
             Boolean IsError = false;
             UInt16 count = 0;//记录条数
@@ -860,26 +860,26 @@ namespace ZenmeFen
                 #region 取出数据总条数
                 // Read request: function 0x03, register 0x0022, one register, then the CRC; a
                 // 7-byte reply carries the stored record count.
-                Buff1[0] = (Byte)trans.Param.Address;
-                Buff1[1] = 0x03;
-                Buff1[2] = 0x00;
-                Buff1[3] = 0x22;
-                Buff1[4] = 0x00;
-                Buff1[5] = 0x01;
-                crc = CRCStuff.calculateCRC(ref Buff1, 6);
-                Buff1[6] = crc[0];
-                Buff1[7] = crc[1];
+                request[0] = (Byte)trans.Param.Address;
+                request[1] = 0x03;
+                request[2] = 0x00;
+                request[3] = 0x22;
+                request[4] = 0x00;
+                request[5] = 0x01;
+                crc = CRCStuff.calculateCRC(ref request, 6);
+                request[6] = crc[0];
+                request[7] = crc[1];
                 //写设备,判断设备是否正常
-                int r = writePort(Buff1, ref Buff, 7, DelayTime_485);
-                if (r == 7)
+                int ret = writePort(request, ref reply, 7, DelayTime_485);
+                if (ret == 7)
                 {
-                    if (CRCStuff.checkCRC(ref Buff, 7))
+                    if (CRCStuff.checkCRC(ref reply, 7))
                     {
                         frmDownloadProcess process = new frmDownloadProcess();
                         #region 计算有效记录
-                        count = Buff[3];
+                        count = reply[3];
                         count <<= 8;
-                        count += Buff[4];
+                        count += reply[4];
                         //计算共有多少页
                         pagecount = (UInt16)(count / 25);
                         if ((count % 25) != 0)
@@ -907,24 +907,24 @@ namespace ZenmeFen
                                 }
                             }
                             Application.DoEvents();
-                            Buff1[0] = (Byte)trans.Param.Address;
-                            Buff1[1] = 0x03;
-                            Buff1[2] = 0x10;
-                            Buff1[3] = 0x00;
-                            Buff1[4] = (Byte)(i >> 8);
-                            Buff1[5] = (Byte)(i & 0xFF);
-                            crc = CRCStuff.calculateCRC(ref Buff1, 6);
-                            Buff1[6] = crc[0];
-                            Buff1[7] = crc[1];
+                            request[0] = (Byte)trans.Param.Address;
+                            request[1] = 0x03;
+                            request[2] = 0x10;
+                            request[3] = 0x00;
+                            request[4] = (Byte)(i >> 8);
+                            request[5] = (Byte)(i & 0xFF);
+                            crc = CRCStuff.calculateCRC(ref request, 6);
+                            request[6] = crc[0];
+                            request[7] = crc[1];
                             //写设备,判断设备是否正常
-                            r = writePort(Buff1, ref Buff, 256, DelayTime_485);
+                            ret = writePort(request, ref reply, 256, DelayTime_485);
                             // Only a reply of the right length and a good CRC clears the retry state;
                             // any other reply is retried like a timeout.
-                            if ((r == 256) && CRCStuff.checkCRC(ref Buff, 256))
+                            if ((ret == 256) && CRCStuff.checkCRC(ref reply, 256))
                             {
                                 repetition = 0;
                                 IsError = false;
-                                downcount += SaveDownloadData(Buff, trans);
+                                downcount += SaveDownloadData(reply, trans);
                             }
                             else
                             {
@@ -956,8 +956,8 @@ namespace ZenmeFen
         /// </summary>
        private void menu_DeleteData_Click(object sender, EventArgs e)
         {
-            byte[] Buff         = new byte[256];
-            byte[] Buff1        = new Byte[11];
+            byte[] reply        = new byte[256];
+            byte[] request      = new Byte[11];
             byte[] crc          = new Byte[2];
 
             if (listView1.SelectedItems == null)
@@ -982,22 +982,22 @@ namespace ZenmeFen
                 }
                 // Function 0x06 writes 0x0001 to register 0x0023, which the message treats as a
                 // clear-memory command; a normal reply is the 8-byte echo.
-                Buff1[0] = (Byte)trans.Param.Address;
-                Buff1[1] = 0x06;
-                Buff1[2] = 0x00;
-                Buff1[3] = 0x23;
-                Buff1[4] = 0x00;
-                Buff1[5] = 0x01;
-                crc = CRCStuff.calculateCRC(ref Buff1, 6);
-                Buff1[6] = crc[0];
-                Buff1[7] = crc[1];
+                request[0] = (Byte)trans.Param.Address;
+                request[1] = 0x06;
+                request[2] = 0x00;
+                request[3] = 0x23;
+                request[4] = 0x00;
+                request[5] = 0x01;
+                crc = CRCStuff.calculateCRC(ref request, 6);
+                request[6] = crc[0];
+                request[7] = crc[1];
                 //写设备,判断设备是否正常
-                int r = writePort(Buff1, ref Buff, 8, DelayTime_485);
-                if (r == 8)
+                int ret = writePort(request, ref reply, 8, DelayTime_485);
+                if (ret == 8)
                 {
                     // A wrong CRC on a full-length reply shows no message, neither success nor
                     // failure.
-                    if (CRCStuff.checkCRC(ref Buff, 8))
+                    if (CRCStuff.checkCRC(ref reply, 8))
                     {
                         MessageBox.Show("指令执行成功设备正在删除数据...！", "成功", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
