@@ -77,29 +77,29 @@ namespace ZenmeFen
         /// <summary>
         /// 显示设备参数
         /// </summary>
-        private void ShowParam(Param p)
+        private void ShowParam(Param param)
         {
-            SetValue(num_tempAdjust, (decimal)p.Temp_Adjust);
-            SetValue(num_humiAdjust, (decimal)p.Humi_Adjust);
-            SetValue(num_tempAlarmMaxVal, (decimal)p.TempAlarmMax);
-            SetValue(num_tempAlarmMinVal, (decimal)p.TempAlarmMin);
-            SetValue(num_humiAlarmMaxVal, (decimal)p.HumiAlarmMax);
-            SetValue(num_humiAlarmMinVal, (decimal)p.HumiAlarmMin);
-            SetValue(num_tempAlarmMaxErr, (decimal)p.Temp_Error_Max);
-            SetValue(num_tempAlarmMinErr, (decimal)p.Temp_Error_Min);
-            SetValue(num_humiAlarmMaxErr, (decimal)p.Humi_Error_Max);
-            SetValue(num_humiAlarmMinErr, (decimal)p.Humi_Error_Min);
-            SetValue(num_topTemp, (decimal)p.TempBuzzerVal_Max);
-            SetValue(num_lowTemp, (decimal)p.TempBuzzerVal_Min);
-            SetValue(num_topHumi, (decimal)p.HumiBuzzerVal_Max);
-            SetValue(num_lowHumi, (decimal)p.HumiBuzzerVal_Min);
-            chk_topTemp.Checked = p.TempBuzzerCtl_Max;
-            chk_lowTemp.Checked = p.TempBuzzerCtl_Min;
-            chk_topHumi.Checked = p.HumiBuzzerCtl_Max;
-            chk_lowHumi.Checked = p.HumiBuzzerCtl_Min;
-            SetValue(num_delay, p.DelayOutput);
-            SetValue(num_SaveFrq, p.SaveFrq);
-            cmd_SaveType.SelectedIndex = p.SaveType >= 1 && p.SaveType <= cmd_SaveType.Items.Count ? p.SaveType - 1 : -1;
+            SetValue(num_tempAdjust, (decimal)param.Temp_Adjust);
+            SetValue(num_humiAdjust, (decimal)param.Humi_Adjust);
+            SetValue(num_tempAlarmMaxVal, (decimal)param.TempAlarmMax);
+            SetValue(num_tempAlarmMinVal, (decimal)param.TempAlarmMin);
+            SetValue(num_humiAlarmMaxVal, (decimal)param.HumiAlarmMax);
+            SetValue(num_humiAlarmMinVal, (decimal)param.HumiAlarmMin);
+            SetValue(num_tempAlarmMaxErr, (decimal)param.Temp_Error_Max);
+            SetValue(num_tempAlarmMinErr, (decimal)param.Temp_Error_Min);
+            SetValue(num_humiAlarmMaxErr, (decimal)param.Humi_Error_Max);
+            SetValue(num_humiAlarmMinErr, (decimal)param.Humi_Error_Min);
+            SetValue(num_topTemp, (decimal)param.TempBuzzerVal_Max);
+            SetValue(num_lowTemp, (decimal)param.TempBuzzerVal_Min);
+            SetValue(num_topHumi, (decimal)param.HumiBuzzerVal_Max);
+            SetValue(num_lowHumi, (decimal)param.HumiBuzzerVal_Min);
+            chk_topTemp.Checked = param.TempBuzzerCtl_Max;
+            chk_lowTemp.Checked = param.TempBuzzerCtl_Min;
+            chk_topHumi.Checked = param.HumiBuzzerCtl_Max;
+            chk_lowHumi.Checked = param.HumiBuzzerCtl_Min;
+            SetValue(num_delay, param.DelayOutput);
+            SetValue(num_SaveFrq, param.SaveFrq);
+            cmd_SaveType.SelectedIndex = param.SaveType >= 1 && param.SaveType <= cmd_SaveType.Items.Count ? param.SaveType - 1 : -1;
         }
 
         /// <summary>

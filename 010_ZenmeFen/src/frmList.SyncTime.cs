@@ -29,12 +29,12 @@ namespace ZenmeFen
             if (listView1.SelectedItems == null) return;
             if (listView1.SelectedItems.Count <= 0) return;
             if (listView1.SelectedItems[0].Tag==null)return;
-            Module.Transducer t = (Module.Transducer)listView1.SelectedItems[0].Tag;
+            Module.Transducer trans = (Module.Transducer)listView1.SelectedItems[0].Tag;
             // Only AddrType 0 devices get the frame; any other type gets the unsupported-device
             // message instead.
-            if (t.AddrType == 0)
+            if (trans.AddrType == 0)
             {
-                sendBuffer[0] = (byte)t.Param.Address;
+                sendBuffer[0] = (byte)trans.Param.Address;
                 sendBuffer[1] = 0x10;
                 sendBuffer[2] = 0x00;
                 sendBuffer[3] = 0x21;
@@ -66,9 +66,9 @@ namespace ZenmeFen
                 sendBuffer[22] = crc[1];
 
                 // The reply must be exactly 8 bytes; any other count is reported as a timeout.
-                int c = writePort(sendBuffer, ref ReceiveBuffer, 8, DelayTime_485);
+                int ret = writePort(sendBuffer, ref ReceiveBuffer, 8, DelayTime_485);
 
-                if (c == 8)
+                if (ret == 8)
                 {
                     // An 8-byte reply that fails the CRC check shows no message at all.
                     if (CRCStuff.checkCRC(ref ReceiveBuffer, 8))

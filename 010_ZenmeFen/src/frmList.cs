@@ -855,19 +855,19 @@ namespace ZenmeFen
         /// <summary>
         /// 控制声音
         /// </summary>
-        /// <param name="flag"></param>
-        void PlaySound(bool flag)
+        /// <param name="play"></param>
+        void PlaySound(bool play)
         {
             string path = Program.SysParam.Setting.SoundPath;
-            Microsoft.VisualBasic.Devices.Audio auto = new Microsoft.VisualBasic.Devices.Audio();
-            if (flag)
+            Microsoft.VisualBasic.Devices.Audio audio = new Microsoft.VisualBasic.Devices.Audio();
+            if (play)
             {
                 if (b_PlaySound == true) return;
                 if (File.Exists(path))
                 {
                     try
                     {
-                        auto.Play(path, Microsoft.VisualBasic.AudioPlayMode.BackgroundLoop);
+                        audio.Play(path, Microsoft.VisualBasic.AudioPlayMode.BackgroundLoop);
                         b_PlaySound = true;
                     }
                     catch
@@ -876,7 +876,7 @@ namespace ZenmeFen
             }
             else
             {
-                auto.Stop();
+                audio.Stop();
                 b_PlaySound = false;
             }
 
