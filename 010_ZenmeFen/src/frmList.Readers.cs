@@ -21,8 +21,6 @@ namespace ZenmeFen
         /// </summary>
         private void AlarmScan(object state)
         {
-            bool flag = false;
-            bool flag2 = false;
             // The readers test this flag to decide whether to queue this scan again; a scan they
             // queued while this one was waiting to start ends here. It clears when the scan ends.
             if (this.b_Alarm_Scan_state) return;
@@ -40,7 +38,6 @@ namespace ZenmeFen
                         {
                             if (Program.SysParam.Transducer[i].HAlarm != null)
                             {
-                                flag2 = true;
                                 // AddrType 10, 0 and 3 carry a numeric Address. Every other type
                                 // is logged by its IPAddress instead.
                                 if (Program.SysParam.Transducer[i].AddrType == 10 ||
@@ -146,7 +143,6 @@ namespace ZenmeFen
                             }
                             if (Program.SysParam.Transducer[i].TAlarm != null)
                             {
-                                flag = true;
                                 if (Program.SysParam.Transducer[i].AddrType == 10 ||
                                     Program.SysParam.Transducer[i].AddrType == 0 ||
                                     Program.SysParam.Transducer[i].AddrType == 3)

@@ -928,7 +928,6 @@ namespace ZenmeFen
         private void Scan5433Drv(object state)
         {
             int LoopCount = 0;
-            bool state_m = true;
             byte[] buff;
             using (frmScanProcess prg = new frmScanProcess())
             {

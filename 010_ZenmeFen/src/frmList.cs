@@ -658,7 +658,6 @@ namespace ZenmeFen
         #region 加载传感器
         void LoadDev()
         {
-            string addr = string.Empty;
             int i;
 
 
