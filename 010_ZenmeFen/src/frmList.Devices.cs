@@ -30,8 +30,7 @@ namespace ZenmeFen
             Application.DoEvents();
             try
             {
-                int m = 0;
-                byte[] reply = new byte[m];
+                byte[] reply = new byte[0];
                 // The four octets are stored in reverse order, so ip_addr[0] holds what IP_4
                 // returns and ip_addr[3] what IP_1 returns; the endpoint below is built from this
                 // reordered array.

@@ -456,10 +456,9 @@ namespace ZenmeFen
                     {
                         if (Program.SysParam.Transducer[i].Read && Program.SysParam.Transducer[i].AddrType == 1 && !Program.SysParam.Transducer[i].Error)
                         {
-                            int num2 = 0;
                             // An empty buffer stands for "no reply". A send or receive exception
                             // leaves it empty, so the length check below counts it as an error.
-                            byte[] reply = new byte[num2];
+                            byte[] reply = new byte[0];
                             try
                             {
                                 // The stored IPAddress is split into four octets for the endpoint.
@@ -597,15 +596,13 @@ namespace ZenmeFen
                             Console.Write("正在连接" + i.ToString() + '\r');
                             if (Program.SysParam.Transducer[i].ScanNet(i))
                             {
-                                object[] args = new object[] { i };
-                                this.BeginInvoke(new UpdateInfo(this.UpdateDispay), args);
+                                this.BeginInvoke(new UpdateInfo(this.UpdateDispay), new object[] { i });
                                 if (this.CurrentLine == i)
                                 {
                                     int x = Convert.ToInt32(Program.SysParam.Transducer[i].TempValue);
                                     int y = Convert.ToInt32(Program.SysParam.Transducer[i].HumiValue);
-                                    object[] objArray3 = new object[] { x, y };
                                     ShowLine line = new ShowLine(this.OnShowLine);
-                                    this.BeginInvoke(line, objArray3);
+                                    this.BeginInvoke(line, new object[] { x, y });
                                 }
                             }
                             else
@@ -622,8 +619,7 @@ namespace ZenmeFen
                             if (!Program.SysParam.Transducer[i].TimeOut)
                             {
                                 Program.SysParam.Transducer[i].TimeOut = true;
-                                object[] objArray4 = new object[] { i };
-                                this.BeginInvoke(new UpdateInfo(this.DisplayTimeOut), objArray4);
+                                this.BeginInvoke(new UpdateInfo(this.DisplayTimeOut), new object[] { i });
                                 Console.WriteLine("变送器超时状态 地址码：{0:d}\n", i);
                             }
                             // Clears Error and TimeOut after ResetTime minutes, so the device is

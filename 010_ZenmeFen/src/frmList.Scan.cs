@@ -733,7 +733,7 @@ namespace ZenmeFen
                     Application.DoEvents();
                     try
                     {
-                        int count = 0; byte[] rcv = new byte[count];
+                        byte[] rcv = new byte[0];
                         ip[0] = IPAddress.IP_1(i);
                         ip[1] = IPAddress.IP_2(i);
                         ip[2] = IPAddress.IP_3(i);
