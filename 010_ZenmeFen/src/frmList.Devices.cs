@@ -63,7 +63,7 @@ namespace ZenmeFen
                     {
                         // Bytes 3 and 4 form a big-endian 16-bit word whose top two bits mark the
                         // model suffix and whose low 14 bits hold the model number.
-                        type = (((int)reply[3]) << 8 | reply[4]);
+                        type = (reply[3] << 8 | reply[4]);
                         // Masking with 0xC000 leaves only the top two bits, so the 0x0001 case can
                         // never match; 0x4000 falls through with no suffix.
                         switch ((type & 0xC000))

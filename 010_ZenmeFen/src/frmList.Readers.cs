@@ -310,7 +310,7 @@ namespace ZenmeFen
                                                         // rejoins the poll. For example, with ResetTime 5
                                                         // and BadDateTime 10:00, polling resumes after
                                                         // 10:05.
-                                                        if (Program.SysParam.Transducer[i].BadDateTime.AddMinutes((double)this.ResetTime) < DateTime.Now)
+                                                        if (Program.SysParam.Transducer[i].BadDateTime.AddMinutes(this.ResetTime) < DateTime.Now)
                                                         {
                                                             Program.SysParam.Transducer[i].Error = false;
                                                         }
@@ -326,7 +326,7 @@ namespace ZenmeFen
                                                     ushort raw = reply[5];
                                                     raw = (ushort)(raw << 8);
                                                     raw = (ushort)(raw | reply[6]);
-                                                    huminity = (float)raw;
+                                                    huminity = raw;
                                                     // The temperature word is sign-magnitude, not two's
                                                     // complement. Bit 7 of the high byte is the sign and
                                                     // the other 15 bits are the size in tenths. For
@@ -346,7 +346,7 @@ namespace ZenmeFen
                                                         raw = reply[7];
                                                         raw = (ushort)(raw << 8);
                                                         raw = (ushort)(raw | reply[8]);
-                                                        temperature = (float)raw;
+                                                        temperature = raw;
                                                     }
                                                     huminity /= 10f;
                                                     temperature /= 10f;
@@ -399,7 +399,7 @@ namespace ZenmeFen
                                                         Program.SysParam.Transducer[i].TimeOut = true;
                                                         this.BeginInvoke(new UpdateInfo(this.DisplayTimeOut), new object[] { i });
                                                     }
-                                                    if (Program.SysParam.Transducer[i].BadDateTime.AddMinutes((double)this.ResetTime) < DateTime.Now)
+                                                    if (Program.SysParam.Transducer[i].BadDateTime.AddMinutes(this.ResetTime) < DateTime.Now)
                                                     {
                                                         Program.SysParam.Transducer[i].Error = false;
                                                         Program.SysParam.Transducer[i].TimeOut = false;
@@ -419,7 +419,7 @@ namespace ZenmeFen
                                     this.BeginInvoke(new UpdateInfo(this.DisplayTimeOut), new object[] { i });
                                 }
                                 //提前恢复  无线
-                                if (Program.SysParam.Transducer[i].Error && Program.SysParam.Transducer[i].BadDateTime.AddMinutes((double)this.ResetTime) < DateTime.Now)
+                                if (Program.SysParam.Transducer[i].Error && Program.SysParam.Transducer[i].BadDateTime.AddMinutes(this.ResetTime) < DateTime.Now)
                                 {
                                     Program.SysParam.Transducer[i].Error = false;
                                     Program.SysParam.Transducer[i].TimeOut = false;
@@ -463,15 +463,15 @@ namespace ZenmeFen
                             {
                                 // The stored IPAddress is split into four octets for the endpoint.
                                 // The last octet is also passed to Command to build the request.
-                                ip[0] = (byte)IPAddress.IP_1(Program.SysParam.Transducer[i].Param.IPAddress);
-                                ip[1] = (byte)IPAddress.IP_2(Program.SysParam.Transducer[i].Param.IPAddress);
-                                ip[2] = (byte)IPAddress.IP_3(Program.SysParam.Transducer[i].Param.IPAddress);
-                                ip[3] = (byte)IPAddress.IP_4(Program.SysParam.Transducer[i].Param.IPAddress);
+                                ip[0] = IPAddress.IP_1(Program.SysParam.Transducer[i].Param.IPAddress);
+                                ip[1] = IPAddress.IP_2(Program.SysParam.Transducer[i].Param.IPAddress);
+                                ip[2] = IPAddress.IP_3(Program.SysParam.Transducer[i].Param.IPAddress);
+                                ip[3] = IPAddress.IP_4(Program.SysParam.Transducer[i].Param.IPAddress);
                                 IPEndPoint remoteEP = new IPEndPoint(new System.Net.IPAddress(ip), Program.SysParam.Transducer[i].Param.Port);
                                 using (UdpClient client = new UdpClient())
                                 {
                                     client.Client.ReceiveTimeout = DelayTime_UDP;
-                                    request = this.m_protocol.Command((byte)IPAddress.IP_4(Program.SysParam.Transducer[i].Param.IPAddress));
+                                    request = this.m_protocol.Command(IPAddress.IP_4(Program.SysParam.Transducer[i].Param.IPAddress));
                                     client.Send(request, request.Length, remoteEP);
                                     reply = client.Receive(ref remoteEP);
                                 }
@@ -493,7 +493,7 @@ namespace ZenmeFen
                                     ushort raw = reply[3];
                                     raw = (ushort)(raw << 8);
                                     raw = (ushort)(raw | reply[4]);
-                                    humidity = (float)raw;
+                                    humidity = raw;
                                     if ((reply[5] & 0x80) == 0x80)
                                     {
                                         reply[5] = (byte)(reply[5] & 0x7f);
@@ -507,7 +507,7 @@ namespace ZenmeFen
                                         raw = reply[5];
                                         raw = (ushort)(raw << 8);
                                         raw = (ushort)(raw | reply[6]);
-                                        temperature = (float)raw;
+                                        temperature = raw;
                                     }
                                     humidity /= 10f;
                                     temperature /= 10f;
@@ -561,7 +561,7 @@ namespace ZenmeFen
                                 }
                                 // Error transducers are skipped by the poll until ResetTime
                                 // minutes after BadDateTime. Then they are retried.
-                                if (Program.SysParam.Transducer[i].BadDateTime.AddMinutes((double)this.ResetTime) < DateTime.Now)
+                                if (Program.SysParam.Transducer[i].BadDateTime.AddMinutes(this.ResetTime) < DateTime.Now)
                                 {
                                     Program.SysParam.Transducer[i].Error = false;
                                     Program.SysParam.Transducer[i].TimeOut = false;
@@ -624,7 +624,7 @@ namespace ZenmeFen
                             }
                             // Clears Error and TimeOut after ResetTime minutes, so the device is
                             // polled again.
-                            if (Program.SysParam.Transducer[i].BadDateTime.AddMinutes((double)this.ResetTime) < DateTime.Now)
+                            if (Program.SysParam.Transducer[i].BadDateTime.AddMinutes(this.ResetTime) < DateTime.Now)
                             {
                                 Console.WriteLine("变送器定时恢复扫描 地址码：{0:d}\n", i);
                                 Program.SysParam.Transducer[i].Error = false;
@@ -734,7 +734,7 @@ namespace ZenmeFen
                                             Program.SysParam.Transducer[i].TimeOut = true;
                                             this.BeginInvoke(new UpdateInfo(this.DisplayTimeOut), new object[] { i });
                                         }
-                                        if (Program.SysParam.Transducer[i].BadDateTime.AddMinutes((double)this.ResetTime) < DateTime.Now)
+                                        if (Program.SysParam.Transducer[i].BadDateTime.AddMinutes(this.ResetTime) < DateTime.Now)
                                         {
                                             Program.SysParam.Transducer[i].Error = false;
                                             Program.SysParam.Transducer[i].TimeOut = false;

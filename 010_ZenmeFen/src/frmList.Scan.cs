@@ -414,7 +414,7 @@ namespace ZenmeFen
                 trans.Param.Humi_Error_Min = value;
 
                 tempval = (ushort)((fun[5] << 8) + fun[6]);
-                trans.Param.DelayOutput = (ushort)tempval;
+                trans.Param.DelayOutput = tempval;
                 tempval = (ushort)((fun[7] << 8) + fun[8]);
                 // Adjustments are offset by 128 in tenths. For example, a raw value of 118 gives
                 // (118 - 128) / 10 = -1.0.

@@ -42,8 +42,8 @@ namespace ZenmeFen
                 sendBuffer[5] = 0x07;
                 // 0x0E is 14 data bytes, two for each of the seven registers that follow.
                 sendBuffer[6] = 0x0E;
-                sendBuffer[7] = (byte)0x00;
-                sendBuffer[8] = (byte)0x01;
+                sendBuffer[7] = 0x00;
+                sendBuffer[8] = 0x01;
 
                 sendBuffer[9] = (byte)(nian>>8);
                 sendBuffer[10] = (byte)(nian&0xff);
