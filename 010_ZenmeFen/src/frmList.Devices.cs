@@ -86,7 +86,7 @@ namespace ZenmeFen
                         trans.Read = true;
                         // AddrType is forced to 1 even when the caller passed a device created as
                         // type 2, so both network kinds leave here as type 1.
-                        trans.AddrType = 1;
+                        trans.AddrType = Program.ETH_TYPE;
                         return true;
                     }
                 }
@@ -150,7 +150,7 @@ namespace ZenmeFen
                         for (int i = 0; i < Program.SysParam.Transducer.Count; i++)
                         {
                             if ((txt_Address.Text == IPAddress.LongToString(Program.SysParam.Transducer[i].Param.IPAddress))
-                                && (Program.SysParam.Transducer[i].AddrType == 1))
+                                && (Program.SysParam.Transducer[i].AddrType == Program.ETH_TYPE))
                             {
                                 MessageBox.Show("相同地址的设备已经存在请重新输入！", "错误",MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 txt_Address.Focus();
@@ -192,7 +192,7 @@ namespace ZenmeFen
                             // Duplicates are matched against serial devices only (AddrType 0), so
                             // the same number may exist on a type-3 device.
                             if ((txt_Address.Text == Program.SysParam.Transducer[i].Param.Address.ToString())
-                                && (Program.SysParam.Transducer[i].AddrType == 0))
+                                && (Program.SysParam.Transducer[i].AddrType == Program.RS485_TYPE))
                             {
                                 MessageBox.Show("相同地址的设备已经存在请重新输入！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 txt_Address.Focus();
@@ -231,7 +231,7 @@ namespace ZenmeFen
                         for (int i = 0; i < Program.SysParam.Transducer.Count; i++)
                         {
                             if ((txt_Address.Text == Program.SysParam.Transducer[i].Param.Address.ToString())
-                                && (Program.SysParam.Transducer[i].AddrType == 3))
+                                && (Program.SysParam.Transducer[i].AddrType == Program.WIFI_TYPE))
                             {
                                 MessageBox.Show("相同地址的设备已经存在请重新输入！", "错误",
                                     MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -313,19 +313,19 @@ namespace ZenmeFen
                 {
                     case 0:
                         trans.Param.Address = UInt16.Parse(txt_Address.Text);
-                        trans.AddrType    = 0;
+                        trans.AddrType    = Program.RS485_TYPE;
                         break;
                     case 1:
                         trans.Param.IPAddress = System.Net.IPAddress.Parse(txt_Address.Text).Address;
-                        trans.AddrType        = 1;
+                        trans.AddrType        = Program.ETH_TYPE;
                         break;
                     case 2:
                         trans.Param.IPAddress = System.Net.IPAddress.Parse(txt_Address.Text).Address;
-                        trans.AddrType = 2;
+                        trans.AddrType = Program.NEWPORT;
                         break;
                     case 3:
                         trans.Param.Address = UInt16.Parse(txt_Address.Text);
-                        trans.AddrType = 3;
+                        trans.AddrType = Program.WIFI_TYPE;
                         break;
                 }
                 trans.Param.Humi_Adjust = Convert.ToSingle(num_humiAdjust.Value);
@@ -355,13 +355,13 @@ namespace ZenmeFen
                 bool CheckOk = false ;
                 switch (trans.AddrType)
                 {
-                    case 0:
+                    case Program.RS485_TYPE:
                         CheckOk = CheckTransducerRS485(ref trans);
                         break;
-                    case 1:
+                    case Program.ETH_TYPE:
                         CheckOk = CheckTransducerETH(ref trans);
                         break;
-                    case 2:
+                    case Program.NEWPORT:
                         CheckOk = CheckTransducerETH(ref trans);
                         break;
                 }
@@ -795,7 +795,7 @@ namespace ZenmeFen
 
                     DataItemInfo info   = new DataItemInfo();
                     info.DevID          = trans.GetKey;
-                    if (trans.AddrType == 1)
+                    if (trans.AddrType == Program.ETH_TYPE)
                         info.DevAddress = IPAddress.LongToString(trans.Param.IPAddress);
                     else
                         info.DevAddress = trans.Param.Address.ToString();
@@ -854,7 +854,7 @@ namespace ZenmeFen
                 return;
             }
             Transducer trans = (Transducer)listView1.SelectedItems[0].Tag;
-            if (trans.AddrType == 0)
+            if (trans.AddrType == Program.RS485_TYPE)
             {
                 #region 取出数据总条数
                 // Read request: function 0x03, register 0x0022, one register, then the CRC; a
@@ -972,7 +972,7 @@ namespace ZenmeFen
                 return;
             }
             Transducer trans = (Transducer)listView1.SelectedItems[0].Tag;
-            if (trans.AddrType == 0)
+            if (trans.AddrType == Program.RS485_TYPE)
             {
                 if (MessageBox.Show("确认要删除远程设备上的记录吗?", "警告", MessageBoxButtons.YesNo, MessageBoxIcon.Warning)
                     == DialogResult.No)

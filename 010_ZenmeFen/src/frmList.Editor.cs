@@ -54,9 +54,9 @@ namespace ZenmeFen
             SetText(txt_name, trans.Name);
             SetText(txt_path, trans.FullPath);
             SetText(txt_memo, trans.Memo);
-            rdi_type485.Checked = trans.AddrType == 0 || trans.AddrType == 10;
-            rdi_typeEth.Checked = trans.AddrType == 1 || trans.AddrType == 2;
-            rdi_type_433.Checked = trans.AddrType == 3;
+            rdi_type485.Checked = trans.AddrType == Program.RS485_TYPE || trans.AddrType == 10;
+            rdi_typeEth.Checked = trans.AddrType == Program.ETH_TYPE || trans.AddrType == Program.NEWPORT;
+            rdi_type_433.Checked = trans.AddrType == Program.WIFI_TYPE;
             if (trans.AddrType <= 2) cmbType.SelectedIndex = trans.AddrType;
             txt_Address.Text = rdi_typeEth.Checked ? IPAddress.LongToString(trans.Param.IPAddress) : trans.Param.Address.ToString();
             SetValue(num_groupNo, trans.Param.WFGroupAddress);

@@ -490,7 +490,7 @@ namespace ZenmeFen
             float tval = 0;
             // AddrType 0 uses the bus address. Otherwise the device address is the last octet of
             // its IP address.
-            if (trans.AddrType == 0)
+            if (trans.AddrType == Program.RS485_TYPE)
             {
                 buff[0] = (byte)(trans.Param.Address);
             }

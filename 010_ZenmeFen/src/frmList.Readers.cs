@@ -41,8 +41,8 @@ namespace ZenmeFen
                                 // AddrType 10, 0 and 3 carry a numeric Address. Every other type
                                 // is logged by its IPAddress instead.
                                 if (Program.SysParam.Transducer[i].AddrType == 10 ||
-                                    Program.SysParam.Transducer[i].AddrType == 0 ||
-                                    Program.SysParam.Transducer[i].AddrType == 3)
+                                    Program.SysParam.Transducer[i].AddrType == Program.RS485_TYPE ||
+                                    Program.SysParam.Transducer[i].AddrType == Program.WIFI_TYPE)
                                 {
                                     Console.WriteLine("湿度报警 地址码：{0:d}\n", Program.SysParam.Transducer[i].Param.Address);
                                 }
@@ -70,8 +70,8 @@ namespace ZenmeFen
                                     if (Program.SysParam.Transducer[i].SMSAlarm)
                                     {
                                         if (Program.SysParam.Transducer[i].AddrType == 10 ||
-                                            Program.SysParam.Transducer[i].AddrType == 0 ||
-                                            Program.SysParam.Transducer[i].AddrType == 3)
+                                            Program.SysParam.Transducer[i].AddrType == Program.RS485_TYPE ||
+                                            Program.SysParam.Transducer[i].AddrType == Program.WIFI_TYPE)
                                         {
                                             Console.WriteLine("湿度报警发送短信 地址码：{0:d}\n", Program.SysParam.Transducer[i].Param.Address);
                                         }
@@ -87,8 +87,8 @@ namespace ZenmeFen
                                     if (Program.SysParam.Transducer[i].RingAlarm)
                                     {
                                         if (Program.SysParam.Transducer[i].AddrType == 10 ||
-                                            Program.SysParam.Transducer[i].AddrType == 0 ||
-                                            Program.SysParam.Transducer[i].AddrType == 3)
+                                            Program.SysParam.Transducer[i].AddrType == Program.RS485_TYPE ||
+                                            Program.SysParam.Transducer[i].AddrType == Program.WIFI_TYPE)
                                         {
                                             Console.WriteLine(
                                                 "湿度报警电话报警 地址码：{0:d}\n",
@@ -109,8 +109,8 @@ namespace ZenmeFen
                                     if (Program.SysParam.Transducer[i].EmailAlarm)
                                     {
                                         if (Program.SysParam.Transducer[i].AddrType == 10 ||
-                                            Program.SysParam.Transducer[i].AddrType == 0 ||
-                                            Program.SysParam.Transducer[i].AddrType == 3)
+                                            Program.SysParam.Transducer[i].AddrType == Program.RS485_TYPE ||
+                                            Program.SysParam.Transducer[i].AddrType == Program.WIFI_TYPE)
                                         {
                                             Console.WriteLine("湿度报警发送邮件 地址码：{0:d}\n", Program.SysParam.Transducer[i].Param.Address);
                                         }
@@ -127,8 +127,8 @@ namespace ZenmeFen
                                 else
                                 {
                                     if (Program.SysParam.Transducer[i].AddrType == 10 ||
-                                        Program.SysParam.Transducer[i].AddrType == 0 ||
-                                        Program.SysParam.Transducer[i].AddrType == 3)
+                                        Program.SysParam.Transducer[i].AddrType == Program.RS485_TYPE ||
+                                        Program.SysParam.Transducer[i].AddrType == Program.WIFI_TYPE)
                                     {
                                         Console.WriteLine("湿度报警但未到时间 地址码：{0:d}\n", Program.SysParam.Transducer[i].Param.Address);
                                     }
@@ -144,8 +144,8 @@ namespace ZenmeFen
                             if (Program.SysParam.Transducer[i].TAlarm != null)
                             {
                                 if (Program.SysParam.Transducer[i].AddrType == 10 ||
-                                    Program.SysParam.Transducer[i].AddrType == 0 ||
-                                    Program.SysParam.Transducer[i].AddrType == 3)
+                                    Program.SysParam.Transducer[i].AddrType == Program.RS485_TYPE ||
+                                    Program.SysParam.Transducer[i].AddrType == Program.WIFI_TYPE)
                                 {
                                     Console.WriteLine("温度报警 地址码：{0:d}\n", Program.SysParam.Transducer[i].Param.Address);
                                 }
@@ -166,8 +166,8 @@ namespace ZenmeFen
                                     if (Program.SysParam.Transducer[i].SMSAlarm)
                                     {
                                         if (Program.SysParam.Transducer[i].AddrType == 10 ||
-                                            Program.SysParam.Transducer[i].AddrType == 0 ||
-                                            Program.SysParam.Transducer[i].AddrType == 3)
+                                            Program.SysParam.Transducer[i].AddrType == Program.RS485_TYPE ||
+                                            Program.SysParam.Transducer[i].AddrType == Program.WIFI_TYPE)
                                         {
                                             Console.WriteLine("温度报警发送短信 地址码：{0:d}\n", Program.SysParam.Transducer[i].Param.Address);
                                         }
@@ -183,8 +183,8 @@ namespace ZenmeFen
                                     if (Program.SysParam.Transducer[i].RingAlarm)
                                     {
                                         if (Program.SysParam.Transducer[i].AddrType == 10 ||
-                                            Program.SysParam.Transducer[i].AddrType == 0 ||
-                                            Program.SysParam.Transducer[i].AddrType == 3)
+                                            Program.SysParam.Transducer[i].AddrType == Program.RS485_TYPE ||
+                                            Program.SysParam.Transducer[i].AddrType == Program.WIFI_TYPE)
                                         {
                                             Console.WriteLine(
                                                 "温度报警电话报警 地址码：{0:d}\n",
@@ -203,8 +203,8 @@ namespace ZenmeFen
                                     if (Program.SysParam.Transducer[i].EmailAlarm)
                                     {
                                         if (Program.SysParam.Transducer[i].AddrType == 10 ||
-                                            Program.SysParam.Transducer[i].AddrType == 0 ||
-                                            Program.SysParam.Transducer[i].AddrType == 3)
+                                            Program.SysParam.Transducer[i].AddrType == Program.RS485_TYPE ||
+                                            Program.SysParam.Transducer[i].AddrType == Program.WIFI_TYPE)
                                         {
                                             Console.WriteLine("温度报警发送邮件 地址码：{0:d}\n", Program.SysParam.Transducer[i].Param.Address);
                                         }
@@ -221,8 +221,8 @@ namespace ZenmeFen
                                 else
                                 {
                                     if (Program.SysParam.Transducer[i].AddrType == 10 ||
-                                        Program.SysParam.Transducer[i].AddrType == 0 ||
-                                        Program.SysParam.Transducer[i].AddrType == 3)
+                                        Program.SysParam.Transducer[i].AddrType == Program.RS485_TYPE ||
+                                        Program.SysParam.Transducer[i].AddrType == Program.WIFI_TYPE)
                                     {
                                         Console.WriteLine("温度报警但未到时间 地址码：{0:d}\n", Program.SysParam.Transducer[i].Param.Address);
                                     }
@@ -265,7 +265,7 @@ namespace ZenmeFen
                     {
                         for (int i = 0; i < Program.SysParam.Transducer.Count; i++)
                         {
-                            if (Program.SysParam.Transducer[i].Read && Program.SysParam.Transducer[i].AddrType == 3 && !Program.SysParam.Transducer[i].Error)
+                            if (Program.SysParam.Transducer[i].Read && Program.SysParam.Transducer[i].AddrType == Program.WIFI_TYPE && !Program.SysParam.Transducer[i].Error)
                             {
                                 request = m_protocol.Read5433Command(Program.SysParam.Transducer[i].Param.WFGroupAddress, Program.SysParam.Transducer[i].Param.Address);
                                 if (this.OnMessageInfo != null)
@@ -454,7 +454,7 @@ namespace ZenmeFen
                 {
                     for (int i = 0; i < Program.SysParam.Transducer.Count; i++)
                     {
-                        if (Program.SysParam.Transducer[i].Read && Program.SysParam.Transducer[i].AddrType == 1 && !Program.SysParam.Transducer[i].Error)
+                        if (Program.SysParam.Transducer[i].Read && Program.SysParam.Transducer[i].AddrType == Program.ETH_TYPE && !Program.SysParam.Transducer[i].Error)
                         {
                             // An empty buffer stands for "no reply". A send or receive exception
                             // leaves it empty, so the length check below counts it as an error.
@@ -591,7 +591,7 @@ namespace ZenmeFen
 
                     for (int i = 0; i < Program.SysParam.Transducer.Count; i++)
                     {
-                        if ((Program.SysParam.Transducer[i].AddrType == 2) && !Program.SysParam.Transducer[i].Error && Program.SysParam.Transducer[i].Read)
+                        if ((Program.SysParam.Transducer[i].AddrType == Program.NEWPORT) && !Program.SysParam.Transducer[i].Error && Program.SysParam.Transducer[i].Read)
                         {
                             Console.Write("正在连接" + i.ToString() + '\r');
                             if (Program.SysParam.Transducer[i].ScanNet(i))
@@ -656,7 +656,7 @@ namespace ZenmeFen
                     {
                         for (int i = 0; i < Program.SysParam.Transducer.Count; i++)
                         {
-                            if (Program.SysParam.Transducer[i].AddrType == 0)
+                            if (Program.SysParam.Transducer[i].AddrType == Program.RS485_TYPE)
                             {
                                 if (Program.SysParam.Transducer[i].Read && !Program.SysParam.Transducer[i].Error)
                                 {
@@ -922,7 +922,7 @@ namespace ZenmeFen
                 info.DevID = trans.GetKey;
                 // Only AddrType 1 is stored by IP address. Every other type, including AddrType 2,
                 // is stored by its numeric Address.
-                if (trans.AddrType == 1)
+                if (trans.AddrType == Program.ETH_TYPE)
                     info.DevAddress = IPAddress.LongToString(trans.Param.IPAddress);
                 else
                     info.DevAddress = trans.Param.Address.ToString();

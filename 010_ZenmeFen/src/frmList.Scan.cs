@@ -659,7 +659,7 @@ namespace ZenmeFen
                 // entry's type, not from the found device's type.
                 for (int j = 0; j < Program.SysParam.Transducer.Count; j++)
                 {
-                    if (Program.SysParam.Transducer[j].AddrType == 0)
+                    if (Program.SysParam.Transducer[j].AddrType == Program.RS485_TYPE)
                     {
                         if (tmp_Transducer[i].Param.Address == Program.SysParam.Transducer[j].Param.Address)
                         {
@@ -667,7 +667,7 @@ namespace ZenmeFen
                             break;
                         }
                     }
-                    if (Program.SysParam.Transducer[j].AddrType == 1)
+                    if (Program.SysParam.Transducer[j].AddrType == Program.ETH_TYPE)
                     {
                         if (tmp_Transducer[i].Param.IPAddress == Program.SysParam.Transducer[j].Param.IPAddress)
                         {
@@ -675,7 +675,7 @@ namespace ZenmeFen
                             break;
                         }
                     }
-                    if (Program.SysParam.Transducer[j].AddrType == 3)
+                    if (Program.SysParam.Transducer[j].AddrType == Program.WIFI_TYPE)
                     {
                         if (tmp_Transducer[i].Param.Address == Program.SysParam.Transducer[j].Param.Address)
                         {
@@ -780,7 +780,7 @@ namespace ZenmeFen
                                 trans.Param.DelayOutput = Program.SysParam.Setting.Param.DelayOutput;
 
                                 trans.AutoScan = true;
-                                trans.AddrType = 1;
+                                trans.AddrType = Program.ETH_TYPE;
                                 trans.Param.IPAddress = i;
 
                                 trans.AlarmFrequency = 5;
@@ -883,7 +883,7 @@ namespace ZenmeFen
                                 trans.Param.TempBuzzerVal_Max = Program.SysParam.Setting.Param.TempBuzzerVal_Max;
                                 trans.Param.TempBuzzerVal_Min = Program.SysParam.Setting.Param.TempBuzzerVal_Min;
                                 trans.AutoScan = true;
-                                trans.AddrType = 0;
+                                trans.AddrType = Program.RS485_TYPE;
                                 trans.Param.DevID = (rcv[7] << 24) | (rcv[8] << 16) | (rcv[9] << 8) | rcv[10];
                                 rtype = rcv[3] << 8 | rcv[4];
                                 rtype_s = String.Empty;
@@ -1003,7 +1003,7 @@ namespace ZenmeFen
                     Transducer trans = new Transducer();
                     trans.Param.Address = (ushort)i;
                     trans.Param.WFGroupAddress = host.GroupAddress;
-                    trans.AddrType = 3;
+                    trans.AddrType = Program.WIFI_TYPE;
                     trans.DisableHumi = false;
                     trans.DisableTemp = false;
 

@@ -32,7 +32,7 @@ namespace ZenmeFen
             Module.Transducer trans = (Module.Transducer)listView1.SelectedItems[0].Tag;
             // Only AddrType 0 devices get the frame; any other type gets the unsupported-device
             // message instead.
-            if (trans.AddrType == 0)
+            if (trans.AddrType == Program.RS485_TYPE)
             {
                 sendBuffer[0] = (byte)trans.Param.Address;
                 sendBuffer[1] = 0x10;

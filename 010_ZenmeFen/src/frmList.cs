@@ -675,15 +675,15 @@ namespace ZenmeFen
                     lstItem.Tag = Program.SysParam.Transducer[i];//Tag绑定配置主体
                     switch (Program.SysParam.Transducer[i].AddrType)
                     {
-                        case 1:
+                        case Program.ETH_TYPE:
                             lstItem.SubItems.Add(IPAddress.LongToString(Program.SysParam.Transducer[i].Param.IPAddress));
                             break;
-                        case 0:
-                        case 3:
+                        case Program.RS485_TYPE:
+                        case Program.WIFI_TYPE:
                         case 10:
                             lstItem.SubItems.Add(Program.SysParam.Transducer[i].Param.Address.ToString());
                             break;
-                        case 2:
+                        case Program.NEWPORT:
                             lstItem.SubItems.Add(IPAddress.LongToString(Program.SysParam.Transducer[i].Param.IPAddress));
                             break;
                     }
