@@ -1009,7 +1009,7 @@ namespace ZenmeFen
                     }
                     // HighFrequency is in minutes. It is multiplied by 60 and then by 1000 to give
                     // milliseconds, so a value of 5 sleeps 300,000 ms.
-                    Thread.Sleep((Program.SysParam.Setting.HighFrequency * 0x3c) * 0x3e8);
+                    Thread.Sleep((Program.SysParam.Setting.HighFrequency * 60) * 1000);
                 }
                 catch
                 {
