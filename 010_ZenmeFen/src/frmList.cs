@@ -17,7 +17,6 @@ using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Web.Mail;
 using BLL;
-using System.IO.Ports;
 
 namespace ZenmeFen
 {
