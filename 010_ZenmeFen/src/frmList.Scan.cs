@@ -180,13 +180,13 @@ namespace ZenmeFen
                 ip[2] = IPAddress.IP_3(trans.Param.IPAddress);
                 ip[3] = IPAddress.IP_4(trans.Param.IPAddress);
                 System.Net.IPEndPoint rip = new System.Net.IPEndPoint(new System.Net.IPAddress(ip), trans.Param.Port);
-                using (UdpClient m_udpc = new UdpClient())
+                using (UdpClient udpClient = new UdpClient())
                 {
-                    m_udpc.Client.ReceiveTimeout = DelayTime_UDP;
-                    m_udpc.Send(buff, buff.Length, rip);
+                    udpClient.Client.ReceiveTimeout = DelayTime_UDP;
+                    udpClient.Send(buff, buff.Length, rip);
                     // Receive throws when DelayTime_UDP passes without a reply. The empty catch
                     // then swallows it, so a silent device shows no warning.
-                    rcv = m_udpc.Receive(ref rip);
+                    rcv = udpClient.Receive(ref rip);
                     if (rcv != null && rcv.Length == 13)
                     {
                         if (CRCStuff.checkCRC(ref rcv, rcv.Length))
@@ -739,14 +739,14 @@ namespace ZenmeFen
                         ip[2] = IPAddress.IP_3(i);
                         ip[3] = IPAddress.IP_4(i);
                         System.Net.IPEndPoint rip = new System.Net.IPEndPoint(new System.Net.IPAddress(ip), Program.SysParam.Setting.ScanPort);
-                        using (UdpClient m_udpc = new UdpClient())
+                        using (UdpClient udpClient = new UdpClient())
                         {
-                            m_udpc.Client.ReceiveTimeout = DelayTime_UDP;
+                            udpClient.Client.ReceiveTimeout = DelayTime_UDP;
                             data = m_protocol.GetDevType(IPAddress.IP_4(i));
                             prg.Addr = i;
                             prg.Process = LoopCount++;
-                            m_udpc.Send(data, data.Length, rip);
-                            rcv = m_udpc.Receive(ref rip);
+                            udpClient.Send(data, data.Length, rip);
+                            rcv = udpClient.Receive(ref rip);
                         }
 
                         if (rcv != null && rcv.Length == 13)
