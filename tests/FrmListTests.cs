@@ -122,6 +122,22 @@ namespace ZenmeFen.Tests
         }
 
         [Fact]
+        public void Saving_after_a_new_device_is_added_saves_the_new_device_not_the_row_clicked_before()
+        {
+            Select(0);
+            Click("btn_newdev_Click");
+            F<MaskedTextBox>("txt_Address").Text = "3";
+            F<MyTextBox>("txt_name").Text = "NewDev3";
+            Answering(() => Click("btn_newdev_Click"));
+            Assert.Empty(Answering(() => Click("btn_save_Click")));
+            Config saved = FrmMain.LoadSysParam();
+            foreach (Transducer t in new[] { Program.SysParam.Transducer[0], saved.GetTransducer("0:1") })
+                Assert.Equal(new object[] { "Probe 1", "Room 1", 31f }, new object[] { t.Name, t.FullPath, t.Param.TempBuzzerVal_Max });
+            Assert.Equal(new[] { "Probe 1", "Probe 2", "NewDev3" }, saved.Transducer.Select(t => t.Name));
+            Assert.Equal("0:3", F<string>("CurrentKey"));
+        }
+
+        [Fact]
         public void Renaming_a_row_renames_the_sensor_and_refuses_names_over_15_characters()
         {
             var edit = new LabelEditEventArgs(1, "Freezer");

@@ -387,6 +387,7 @@ namespace ZenmeFen
                 Program.SysParam.Transducer.Add(trans);
                 FrmMain.SaveSysParam(Program.SysParam);
                 LoadDev();
+                SelectCurrent(trans);
                 btn_newdev.Text = "新建设备";
                 menuTool_newDev.Text = "新建设备";
                 btn_save.Text = "保存参数";
