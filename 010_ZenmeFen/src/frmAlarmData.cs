@@ -91,27 +91,7 @@ namespace ZenmeFen
             Alarm alarm = new Alarm(Program.SysParam.Setting.ConnectionString, Program.SysParam.Setting.DataBaseType);
             if (item != null)
             {
-                ListViewItem row = new ListViewItem();
-                row.Text = item.Name;
-                // Addresses above 255 are shown in dotted form through IPAddress.LongToString.
-                // Smaller addresses are shown as plain numbers.
-                if (item.Param.Address > 0xff)
-                {
-                    row.SubItems.Add(IPAddress.LongToString(item.Param.Address));
-                }
-                else
-                {
-                    row.SubItems.Add(item.Param.Address.ToString());
-                }
-                // The subitem order must match the column order and the indexes read in
-                // printDocument1_PrintPage.
-                row.SubItems.Add(item.FullPath);
-                row.SubItems.Add(item.AlarmTime);
-                row.SubItems.Add(item.Type);
-                row.SubItems.Add(item.AlarmValue.ToString());
-                row.SubItems.Add(item.Bound);
-                row.SubItems.Add(item.SMS);
-                row.ImageIndex = 0;
+                ListViewItem row = AlarmRow(item);
                 // Only live alarms carry their ID in Tag. Rows built by paging leave Tag empty.
                 row.Tag = item.ID;
                 // Inserting at index 0 keeps the newest alarm on top. The row is added before the
@@ -128,6 +108,35 @@ namespace ZenmeFen
                     base.TabText = "报警数据[有新的报警记录]";
                 }
             }
+        }
+
+        /// <summary>
+        /// 报警列表的一行
+        /// </summary>
+        private static ListViewItem AlarmRow(AlarmDHT item)
+        {
+            ListViewItem row = new ListViewItem();
+            row.Text = item.Name;
+            // Addresses above 255 are shown in dotted form through IPAddress.LongToString.
+            // Smaller addresses are shown as plain numbers.
+            if (item.Param.Address > 0xff)
+            {
+                row.SubItems.Add(IPAddress.LongToString(item.Param.Address));
+            }
+            else
+            {
+                row.SubItems.Add(item.Param.Address.ToString());
+            }
+            // The subitem order must match the column order and the indexes read in
+            // printDocument1_PrintPage.
+            row.SubItems.Add(item.FullPath);
+            row.SubItems.Add(item.AlarmTime);
+            row.SubItems.Add(item.Type);
+            row.SubItems.Add(item.AlarmValue.ToString());
+            row.SubItems.Add(item.Bound);
+            row.SubItems.Add(item.SMS);
+            row.ImageIndex = 0;
+            return row;
         }
 
         /// <summary>
@@ -151,24 +160,7 @@ namespace ZenmeFen
                     this.listView1.Items.Clear();
                     for (int i = startindex; i < endindex; i++)
                     {
-                        ListViewItem row = new ListViewItem();
-                        row.Text = item[i].Name;
-                        if (item[i].Param.Address > 0xff)
-                        {
-                            row.SubItems.Add(IPAddress.LongToString(item[i].Param.Address));
-                        }
-                        else
-                        {
-                            row.SubItems.Add(item[i].Param.Address.ToString());
-                        }
-                        row.SubItems.Add(item[i].FullPath);
-                        row.SubItems.Add(item[i].AlarmTime);
-                        row.SubItems.Add(item[i].Type);
-                        row.SubItems.Add(item[i].AlarmValue.ToString());
-                        row.SubItems.Add(item[i].Bound);
-                        row.SubItems.Add(item[i].SMS);
-                        row.ImageIndex = 0;
-                        this.listView1.Items.Add(row);
+                        this.listView1.Items.Add(AlarmRow(item[i]));
                     }
                     this.lab_page.Text = this.CurPage.ToString() + " / " + this.Pages.ToString();
                 }
@@ -656,24 +648,7 @@ namespace ZenmeFen
                 this.listView1.Items.Clear();
                 for (int i = 0; i < this.PageCount; i++)
                 {
-                    ListViewItem row = new ListViewItem();
-                    row.Text = item[i].Name;
-                    if (item[i].Param.Address > 0xff)
-                    {
-                        row.SubItems.Add(IPAddress.LongToString(item[i].Param.Address));
-                    }
-                    else
-                    {
-                        row.SubItems.Add(item[i].Param.Address.ToString());
-                    }
-                    row.SubItems.Add(item[i].FullPath);
-                    row.SubItems.Add(item[i].AlarmTime);
-                    row.SubItems.Add(item[i].Type);
-                    row.SubItems.Add(item[i].AlarmValue.ToString());
-                    row.SubItems.Add(item[i].Bound);
-                    row.SubItems.Add(item[i].SMS);
-                    row.ImageIndex = 0;
-                    this.listView1.Items.Add(row);
+                    this.listView1.Items.Add(AlarmRow(item[i]));
                 }
                 this.lab_page.Text = this.CurPage.ToString() + " / " + this.Pages.ToString();
             }
@@ -730,24 +705,7 @@ namespace ZenmeFen
                     this.listView1.Items.Clear();
                     for (int i = startindex; i < endindex; i++)
                     {
-                        ListViewItem row = new ListViewItem();
-                        row.Text = item[i].Name;
-                        if (item[i].Param.Address > 0xff)
-                        {
-                            row.SubItems.Add(IPAddress.LongToString(item[i].Param.Address));
-                        }
-                        else
-                        {
-                            row.SubItems.Add(item[i].Param.Address.ToString());
-                        }
-                        row.SubItems.Add(item[i].FullPath);
-                        row.SubItems.Add(item[i].AlarmTime);
-                        row.SubItems.Add(item[i].Type);
-                        row.SubItems.Add(item[i].AlarmValue.ToString());
-                        row.SubItems.Add(item[i].Bound);
-                        row.SubItems.Add(item[i].SMS);
-                        row.ImageIndex = 0;
-                        this.listView1.Items.Add(row);
+                        this.listView1.Items.Add(AlarmRow(item[i]));
                     }
                     this.lab_page.Text = this.CurPage.ToString() + " / " + this.Pages.ToString();
                 }

@@ -31,6 +31,26 @@ namespace ZenmeFen
             this.listView1.ListViewItemSorter = lvwColumnSorter;
         }
         
+        /// <summary>
+        /// 数据列表的一行
+        /// </summary>
+        private static ListViewItem ItemRow(DataItemInfo item)
+        {
+            ListViewItem lv = new ListViewItem();
+            lv.Text = item.DevName;
+            lv.Tag = item.DevID;
+            lv.ImageIndex = 0;
+            lv.SubItems.Add(item.DevModel);
+            lv.SubItems.Add(item.DevLocation);
+            lv.SubItems.Add(item.DevAddress);
+            lv.SubItems.Add(item.Temp.ToString());
+            lv.SubItems.Add(item.Humi.ToString());
+            lv.SubItems.Add(item.TempRange);
+            lv.SubItems.Add(item.HumiRange);
+            lv.SubItems.Add(item.ReadTime.ToString());
+            return lv;
+        }
+
         //上一页（倒翻页）
         private void BackPage(IList<DataItemInfo> item, int curpage)
         {
@@ -53,19 +73,7 @@ namespace ZenmeFen
             listView1.Items.Clear();
             for (int i = start; i < end; i++)
             {
-                ListViewItem lv = new ListViewItem();
-                lv.Text = item[i].DevName;
-                lv.Tag = item[i].DevID;
-                lv.ImageIndex = 0;
-                lv.SubItems.Add(item[i].DevModel);  
-                lv.SubItems.Add(item[i].DevLocation);
-                lv.SubItems.Add(item[i].DevAddress);
-                lv.SubItems.Add(item[i].Temp.ToString());
-                lv.SubItems.Add(item[i].Humi.ToString());
-                lv.SubItems.Add(item[i].TempRange);
-                lv.SubItems.Add(item[i].HumiRange);
-                lv.SubItems.Add(item[i].ReadTime.ToString());
-                listView1.Items.Add(lv);
+                listView1.Items.Add(ItemRow(item[i]));
             }
             lab_page.Text = CurPage.ToString() + " / " + Pages.ToString();
         }
@@ -85,19 +93,7 @@ namespace ZenmeFen
             listView1.Items.Clear();
             for (int i = start; i < end; i++)
             {
-                ListViewItem lv = new ListViewItem();
-                lv.Text = item[i].DevName;
-                lv.Tag = item[i].DevID;
-                lv.ImageIndex = 0;
-                lv.SubItems.Add(item[i].DevModel);
-                lv.SubItems.Add(item[i].DevLocation);
-                lv.SubItems.Add(item[i].DevAddress);
-                lv.SubItems.Add(item[i].Temp.ToString());
-                lv.SubItems.Add(item[i].Humi.ToString());
-                lv.SubItems.Add(item[i].TempRange);
-                lv.SubItems.Add(item[i].HumiRange);
-                lv.SubItems.Add(item[i].ReadTime.ToString());
-                listView1.Items.Add(lv);
+                listView1.Items.Add(ItemRow(item[i]));
             }
             lab_page.Text = CurPage.ToString() + " / " + Pages.ToString();
         }
@@ -135,19 +131,7 @@ namespace ZenmeFen
             listView1.Items.Clear();
             for (int i = 0; i < PageCount; i++)
             {
-                ListViewItem lv = new ListViewItem();
-                lv.Text = item[i].DevName;
-                lv.Tag = item[i].DevID;
-                lv.ImageIndex = 0;
-                lv.SubItems.Add(item[i].DevModel);
-                lv.SubItems.Add(item[i].DevLocation);
-                lv.SubItems.Add(item[i].DevAddress);
-                lv.SubItems.Add(item[i].Temp.ToString());
-                lv.SubItems.Add(item[i].Humi.ToString());
-                lv.SubItems.Add(item[i].TempRange);
-                lv.SubItems.Add(item[i].HumiRange);
-                lv.SubItems.Add(item[i].ReadTime.ToString());
-                listView1.Items.Add(lv);
+                listView1.Items.Add(ItemRow(item[i]));
             }
             lab_page.Text = CurPage.ToString() + " / " + Pages.ToString();
         }
